@@ -1,5 +1,4 @@
 using System;
-using MisaFen.BaseDataInfo;
 
 namespace MisaFen
 {

@@ -251,7 +251,7 @@ namespace MisaFen
         /// <param name="tableName"></param>
         /// <param name="keys"></param>
         /// <returns></returns>
-        public static bool SaveInstanceToDB(object instance, string tableName, string[] keys)
+        public static bool SaveInstanceToDB(object instance, string tableName, params string[] keys)
         {
             return SaveInstanceToDB(instance, tableName, "", keys);
         }

@@ -481,9 +481,9 @@ namespace MisaFen
             }
 
             //获得当前数据集的ADCD，将数据集库中的配置信息直接写到配置文件里
-            StaticUtil.lhsystemset = new entobj.LHSystemset();
+            StaticUtil.lhsystemset = new LHSystemset();
             StaticUtil.lhsystemset = StaticUtil.instanceObjFromRow(StaticUtil.lhsystemset, dt.Rows[0])
-                as entobj.LHSystemset;
+                as LHSystemset;
 
             StaticUtil.ADCD = StaticUtil.get15Adcd(StaticUtil.lhsystemset.adcd);
             StaticUtil.dataADCD = StaticUtil.ADCD;
@@ -682,7 +682,7 @@ namespace MisaFen
             }
             DataRow dr = dt.Rows[0];
 
-            tcp = (entobj.LHProject)StaticUtil.instanceObjFromRow(tcp, dr);
+            tcp = (LHProject)StaticUtil.instanceObjFromRow(tcp, dr);
             if (tcp.delFlg == null || tcp.delFlg.Equals("1"))
             {
                 MessageBox.Show("此项目已经被删除，项目ID：【" + tcp.projectId + "】，请联系系统管理员！");
@@ -905,7 +905,7 @@ namespace MisaFen
         /// </summary>
         /// <param name="gpsinfo"></param>
         /// <returns></returns>
-        public static string registMachineService(entobj.LHGpsInfo gpsinfo)
+        public static string registMachineService(LHGpsInfo gpsinfo)
         {
             gpsinfo.modifyUserId = "-1";
             gpsinfo.modifyUserName = "新注册";
@@ -932,7 +932,7 @@ namespace MisaFen
         /// </summary>
         /// <param name="gpspower"></param>
         /// <returns></returns>
-        public static string registPowerService(entobj.LHGpsPower gpspower)
+        public static string registPowerService(LHGpsPower gpspower)
         {
             gpspower.modifyUserId = "-1";
             gpspower.modifyUserName = "新注册";
@@ -1204,7 +1204,7 @@ namespace MisaFen
         private static void autoRegistAuto()
         {
             //注册到服务器
-            entobj.LHGpsInfo gpsinfo = new entobj.LHGpsInfo();
+            LHGpsInfo gpsinfo = new LHGpsInfo();
             gpsinfo.adcd = StaticUtil.ADCD;
             gpsinfo.imei = StaticUtil.regcode;
             //授权数量未用完则自动授权
@@ -1235,7 +1235,7 @@ namespace MisaFen
             LHSql.SaveInstanceToDB(gpsinfo, "lhgpsinfo", new string[] { "gpsId" });
 
             //注册授权信息
-            entobj.LHGpsPower gpspower = new entobj.LHGpsPower();
+            LHGpsPower gpspower = new LHGpsPower();
 
             gpspower.id = new LhgpspowerId();
             gpspower.id.gpsId = gpsid;
@@ -1747,8 +1747,8 @@ namespace MisaFen
 
             DataRow dr = dt.Rows[0];
 
-            entobj.LHGpsInfo lhgpsinfo = new entobj.LHGpsInfo();
-            StaticUtil.lhgpsInfo = StaticUtil.instanceObjFromRow(lhgpsinfo, dr) as entobj.LHGpsInfo;
+            LHGpsInfo lhgpsinfo = new LHGpsInfo();
+            StaticUtil.lhgpsInfo = StaticUtil.instanceObjFromRow(lhgpsinfo, dr) as LHGpsInfo;
             lhgpsInfo = "\n硬件授权信息：编号：" + StaticUtil.lhgpsInfo.gpsId + "，姓名：" +
                     StaticUtil.lhgpsInfo.owner + " ";
             
@@ -1765,11 +1765,11 @@ namespace MisaFen
             }
 
             DataRow dr2 = dt2.Rows[0];
-            entobj.LHGpsPower lhgpspower = new entobj.LHGpsPower();
+            LHGpsPower lhgpspower = new LHGpsPower();
 
             LhgpspowerId gpsPowerId = new LhgpspowerId();
             gpsPowerId = StaticUtil.instanceObjFromRow(gpsPowerId, dr2) as LhgpspowerId;
-            StaticUtil.lhgpsPowner = StaticUtil.instanceObjFromRow(lhgpspower, dr2) as entobj.LHGpsPower;
+            StaticUtil.lhgpsPowner = StaticUtil.instanceObjFromRow(lhgpspower, dr2) as LHGpsPower;
 
             //网络帐号登录时，按帐号的授权区划设置
             if (StaticUtil.lhgpsInfo.gpsType.Equals("2"))
@@ -2015,8 +2015,8 @@ namespace MisaFen
 
             DataRow dr = dt.Rows[0];
 
-            entobj.LHPower lhpower = new entobj.LHPower();
-            StaticUtil.lhpower = StaticUtil.instanceObjFromRow(lhpower, dr) as entobj.LHPower;
+            LHPower lhpower = new LHPower();
+            StaticUtil.lhpower = StaticUtil.instanceObjFromRow(lhpower, dr) as LHPower;
 
             LhpowerId lhpowerId = new LhpowerId();
             lhpowerId = StaticUtil.instanceObjFromRow(lhpowerId, dr) as LhpowerId;
@@ -2631,10 +2631,10 @@ namespace MisaFen
                     DataTable dt = LHSql.GetDataTable(sql);
                     if (dt != null && dt.Rows.Count > 0)
                     {
-                        List<entobj.LHRole> rolelist = new List<entobj.LHRole>();
+                        List<LHRole> rolelist = new List<LHRole>();
                         foreach (DataRow dr in dt.Rows)
                         {
-                            entobj.LHRole tempRole = new entobj.LHRole();
+                            LHRole tempRole = new LHRole();
                             StaticUtil.instanceObjFromRow(tempRole, dr);
                             rolelist.Add(tempRole);
                         }
@@ -2676,10 +2676,10 @@ namespace MisaFen
                     DataTable dt = LHSql.GetDataTable(sql);
                     if (dt != null && dt.Rows.Count > 0)
                     {
-                        List<entobj.LHGroup> grouplist = new List<entobj.LHGroup>();
+                        List<LHGroup> grouplist = new List<LHGroup>();
                         foreach (DataRow dr in dt.Rows)
                         {
-                            entobj.LHGroup tempGroup = new entobj.LHGroup();
+                            LHGroup tempGroup = new LHGroup();
                             StaticUtil.instanceObjFromRow(tempGroup, dr);
                             string tempAlias= StaticUtil.getDataRowValue(dr, "alias");
                             if (!String.IsNullOrWhiteSpace(tempAlias) && tempAlias.Length>0) {

@@ -2279,7 +2279,7 @@ namespace MisaFen
         /// <param name="url"></param>
         /// <param name="param"></param>
         /// <returns></returns>
-        public static string requestServlet(string url, string param, bool showErrorFlg)
+        public static string requestServlet(string url, string param, bool showErrorFlg = false)
         {
             string result = "servletFalse";
             HttpWebRequest myHttpWebRequest = null;

@@ -1,0 +1,103 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using MisaFen;
+
+namespace LHPlatform.Tests
+{
+    /// <summary>
+    /// 测试环境：测试库lhsoft_test（.ci/services按sql目录建好），本机中心服务替代品
+    /// </summary>
+    public static class TestEnv
+    {
+        public const string ConnStr = "Server=127.0.0.1;Port=3306;Database=lhsoft_test;Uid=lhsoft;Pwd=solvoria@password_placeholder;CharSet=utf8;";
+
+        /// <summary>
+        /// 指向测试库并按程序自己的启动步骤读取系统设置和项目信息
+        /// </summary>
+        public static void UseTestDatabase()
+        {
+            LHSql.databaseType = 0;
+            LHSql.ConnectionString = ConnStr;
+            StaticUtil.dbRealConnectString = ConnStr;
+            SoldeTec.readDataSetAndWriteConfig();
+            SoldeTec.getCurrentProjectInfo();
+        }
+
+        /// <summary>
+        /// 授权本机（测试自己写入测试库的授权行，许可检查之后的测试由此开始）
+        /// </summary>
+        public static string AuthorizeThisMachine(string roleList = "|13|")
+        {
+            string gpsid = "9001";
+            LHSql.ExecuteNoneResult("delete from lhgpsinfo where gpsid='" + gpsid + "'");
+            LHSql.ExecuteNoneResult("delete from lhgpspower where gpsid='" + gpsid + "'");
+            LHSql.ExecuteNoneResult("insert lhgpsinfo (gpsid,imei,gpsType,name,owner,adcd,status) values ('" + gpsid + "','"
+                + StaticUtil.regcode + "','1','电脑','测试电脑','" + StaticUtil.ADCD + "','1')");
+            LHSql.ExecuteNoneResult("insert lhgpspower (gpsid,projectId,gpsType,adcd,roleList,groupList,powerStatus) values ('"
+                + gpsid + "','" + StaticUtil.softID + "','1','" + StaticUtil.ADCD + "','" + roleList + "','|" + StaticUtil.ADCD + "|','1')");
+            return gpsid;
+        }
+
+        public static void RemoveAuthorization()
+        {
+            LHSql.ExecuteNoneResult("delete from lhgpspower where gpsid='9001'");
+            LHSql.ExecuteNoneResult("delete from lhgpsinfo where gpsid='9001'");
+        }
+    }
+
+    /// <summary>
+    /// 模态对话框（含MessageBox）出现时记录其文字，交给应答函数处理，未处理的按“否/取消”关闭
+    /// </summary>
+    public sealed class DialogWatcher : IDisposable
+    {
+        public readonly List<string> Messages = new List<string>();
+        private readonly Func<Form, string, bool> handler;
+        private readonly HashSet<Form> handled = new HashSet<Form>();
+        private readonly Timer timer = new Timer();
+
+        public DialogWatcher(Func<Form, string, bool> handler = null)
+        {
+            this.handler = handler;
+            timer.Interval = 100;
+            timer.Tick += (s, e) => Check();
+            timer.Start();
+        }
+
+        /// <summary>
+        /// MessageBox的正文，其它窗体的标题
+        /// </summary>
+        public static string TextOf(Form form)
+        {
+            FieldInfo field = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+            return field != null ? (string)field.GetValue(form) : form.Text;
+        }
+
+        private void Check()
+        {
+            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+            {
+                if (!form.Modal || handled.Contains(form))
+                {
+                    continue;
+                }
+                handled.Add(form);
+                string text = TextOf(form);
+                Messages.Add(text);
+                if (handler == null || !handler(form, text))
+                {
+                    form.DialogResult = DialogResult.No;
+                }
+            }
+        }
+
+        public void Dispose()
+        {
+            timer.Stop();
+            timer.Dispose();
+        }
+    }
+}
