@@ -13,7 +13,7 @@ namespace LHPlatform.Tests
     /// </summary>
     public static class TestEnv
     {
-        public const string ConnStr = "Server=127.0.0.1;Port=3306;Database=lhsoft_test;Uid=lhsoft;Pwd=solvoria@password_placeholder;CharSet=utf8;";
+        public const string ConnStr = "Server=127.0.0.1;Port=3306;Database=lhsoft_test;Uid=lhsoft;Pwd=solvoria@password_placeholder;CharSet=utf8mb4;";
 
         /// <summary>
         /// 指向测试库并按程序自己的启动步骤读取系统设置和项目信息

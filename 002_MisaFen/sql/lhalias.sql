@@ -1,0 +1,2 @@
+-- lhalias: region/group aliases per project
+CREATE TABLE IF NOT EXISTS lhalias (adcd varchar(50) NOT NULL, groupId varchar(50) NOT NULL, projectId varchar(100) NOT NULL, alias varchar(255), roleId varchar(50), sort varchar(20), type varchar(10), level varchar(10), delFlg varchar(10), modifyUserId varchar(50), modifyUserName varchar(100), modifytm varchar(30), PRIMARY KEY (adcd, groupId, projectId)) DEFAULT CHARSET=utf8mb4;

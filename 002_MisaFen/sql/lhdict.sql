@@ -1,0 +1,2 @@
+-- lhdict: dictionary tree
+CREATE TABLE IF NOT EXISTS lhdict (dictId varchar(50) NOT NULL, parentId varchar(50), projectId varchar(100), dictName varchar(255), dictKey varchar(100), dictValue varchar(255), sort varchar(20), dictDesc varchar(1000), remark varchar(1000), delFlg varchar(10), modifyUserId varchar(50), modifyUserName varchar(100), modifytm varchar(30), PRIMARY KEY (dictId)) DEFAULT CHARSET=utf8mb4;

@@ -1,0 +1,2 @@
+-- lhpower: role rights (root module, main style) per project, app, role and region
+CREATE TABLE IF NOT EXISTS lhpower (projectId varchar(100) NOT NULL, appId varchar(50) NOT NULL, roleId varchar(50) NOT NULL, adcd varchar(50) NOT NULL, moduleId varchar(50), mainStyleId varchar(50), mainStyleArgs varchar(1000), projectTitle varchar(255), modulesPower longtext, delFlg varchar(10), modifyUserId varchar(50), modifyUserName varchar(100), modifytm varchar(30), PRIMARY KEY (projectId, appId, roleId, adcd)) DEFAULT CHARSET=utf8mb4;

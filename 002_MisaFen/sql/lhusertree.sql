@@ -1,0 +1,2 @@
+-- lhusertree: user-defined group trees
+CREATE TABLE IF NOT EXISTS lhusertree (adcd varchar(50) NOT NULL, groupId varchar(50) NOT NULL, parentId varchar(50) NOT NULL, setAdcd varchar(50) NOT NULL, projectId varchar(100) NOT NULL, dictValue varchar(100) NOT NULL, sort varchar(20), delFlg varchar(10), modifyUserId varchar(50), modifyUserName varchar(100), modifytm varchar(30), PRIMARY KEY (adcd, groupId, parentId, setAdcd, projectId, dictValue)) DEFAULT CHARSET=utf8mb4;
