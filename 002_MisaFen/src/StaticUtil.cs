@@ -2727,7 +2727,7 @@ namespace MisaFen
                 {
                     try
                     {
-                        pinfo.SetValue(obj, getDataRowValue(row, pinfo.Name), null);
+                        pinfo.SetValue(obj, Convert.ChangeType(getDataRowValue(row, pinfo.Name), pinfo.PropertyType), null);
                     }
                     catch (Exception)
                     {

@@ -157,8 +157,8 @@ namespace VallaDor
             LHGpsPower lhgpsPower = lhpowerHS[selectedInfo.gpsId] as LHGpsPower;
 
             String oldPower = lhgpsPower.appList;
-            // Removes the whole pipe-delimited level 1 entry for this team from appList.
-            String datapower = oldPower.Replace("|" + teamId + "@1|", "");
+            // Removes the whole pipe-delimited level 0 (pending) entry for this team from appList.
+            String datapower = oldPower.Replace("|" + teamId + "@0|", "");
 
             lhgpsPower.appList = datapower;
             lhgpsPower.modifytm = StaticUtil.getCurrentDate2();
