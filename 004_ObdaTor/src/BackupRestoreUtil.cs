@@ -78,6 +78,8 @@ namespace ObdaTor
                                   string dumpFilePath,
                                   string port = "5432")
         {
+            // Linux (Mono): the system's PostgreSQL client instead of the bundled Windows one, given a '/' path.
+            if (Environment.OSVersion.Platform == PlatformID.Unix) { binPath = "/usr/bin/pg_restore"; dumpFilePath = dumpFilePath?.Replace('\\', '/'); }
             // Returns false before any database change if pg_restore.exe is missing or no dump
             // path was given.
             if (!File.Exists(binPath) || string.IsNullOrWhiteSpace(dumpFilePath))
@@ -190,6 +192,8 @@ namespace ObdaTor
                                   string dumpFilePath,
                                   string port = "5432")
         {
+            // Linux (Mono): the system's PostgreSQL client instead of the bundled Windows one, given a '/' path.
+            if (Environment.OSVersion.Platform == PlatformID.Unix) { binPath = "/usr/bin/pg_dump"; dumpFilePath = dumpFilePath?.Replace('\\', '/'); }
             if (!File.Exists(binPath) || string.IsNullOrWhiteSpace(dumpFilePath))
             {
                 return false;

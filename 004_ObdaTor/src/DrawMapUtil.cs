@@ -1741,6 +1741,40 @@ namespace ObdaTor
         /// <summary>
         /// Called after every feature is added. It has an empty body.
         /// </summary>
+        /// <summary>
+        /// 在要素中心（面取中心点，线取中间节点，点取自身坐标）添加一个文字标注，Id为要素Id加"_text"
+        /// </summary>
+        public static void drawLHTextForPolygon(string text, LhLayer layer, CommonStyleDTO commonStyleDTO, LhEarthLib.GIS.Features.LhFeature feature)
+        {
+            LhCoordinate coord = null;
+            if (feature is LhPolygon)
+            {
+                coord = ((LhPolygon)feature).GetCentroid();
+            }
+            else if (feature is LhPolyline && ((LhPolyline)feature).ListCoord.Count > 0)
+            {
+                coord = ((LhPolyline)feature).ListCoord[((LhPolyline)feature).ListCoord.Count / 2];
+            }
+            else if (feature is LhPointPlacemark)
+            {
+                coord = ((LhPointPlacemark)feature).Coord;
+            }
+            if (coord == null || layer == null || string.IsNullOrWhiteSpace(text))
+            {
+                return;
+            }
+            Color color = Color.White;
+            if (!string.IsNullOrWhiteSpace(commonStyleDTO.labelcolor) && commonStyleDTO.labelcolor.Length == 8)
+            {
+                color = System.Drawing.ColorTranslator.FromHtml("#" + commonStyleDTO.labelcolor.Substring(2));
+            }
+            string labelfont = string.IsNullOrWhiteSpace(commonStyleDTO.labelfont) ? "宋体" : commonStyleDTO.labelfont;
+            int fontsize = commonStyleDTO.labelfontsize > 0 ? commonStyleDTO.labelfontsize : 14;
+            LhPointPlacemark label = new LhPointPlacemark(coord, text, new Font(labelfont, fontsize, FontStyle.Bold), color, null);
+            label.Id = feature.Id + "_text";
+            layer.AddFeature(label);
+        }
+
         private static void sleepTimeForSystem32()
         {
         }

@@ -12,6 +12,9 @@ namespace ObdaTor
     /// </summary>
     public class PgsqlHelper
     {
+        // 须在其他静态字段之前：第一次打开连接之前把geometry/geography映射为文本
+        private static readonly bool postgisTypesRegistered = PostgisTypeHandler.register();
+
         /// <summary>
         /// Evaluated once, on first use of this class; touching PublicConstants here runs its
         /// static constructor first, so the adjusted port and database name are already in place.

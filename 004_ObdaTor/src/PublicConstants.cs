@@ -26,6 +26,13 @@ namespace ObdaTor
         /// </summary>
         public static List<string> notShowColumns;//不显示的列表
 
+        /// <summary>
+        /// 当前显示的是否为历史期数据；历史期表名为 原表名 + periodsTableSuf + 期数
+        /// </summary>
+        public static bool currentDataIsHistory = false;
+        public static string periodsTableSuf = "_periods";
+        public static string currentDataPeroidsNumber = "";
+
         static PublicConstants()
         {
             initDatabaseName();

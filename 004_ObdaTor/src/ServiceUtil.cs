@@ -83,6 +83,8 @@ namespace ObdaTor
         /// <returns></returns>
         public static bool serviceIsExist(string serviceName)
         {
+            // Mono on Linux has no Windows services (GetServices throws): the system's PostgreSQL is started outside the program.
+            if (Environment.OSVersion.Platform == PlatformID.Unix) return true;
             // Service names are compared case-insensitively.
             ServiceController[] services = ServiceController.GetServices();
             foreach (ServiceController s in services)

@@ -17,8 +17,8 @@ namespace Solvoria.Module
         string projectID;
         string projectIDKey;
         private IContainer components;
-        private TreeView treeView1;
-        private Label labPorjectName;
+        protected TreeView treeView1;
+        protected Label labPorjectName;
         private Button button1;
 
         /// <summary>
@@ -43,7 +43,7 @@ namespace Solvoria.Module
         }
         #endregion
         #region   GetData
-        void getData()
+        protected virtual void getData()
         {
            
             TreeNode tmp = StaticUtil.setLhAdcdTreeData(treeView1, "1110001","111000",

@@ -305,7 +305,8 @@ namespace Solvoria.Module
             // 
             // imageList1
             // 
-            this.imageList1.ImageStream = ((ImageListStreamer)(resources.GetObject("imageList1.ImageStream")));
+            // blank placeholders for the 11 images of a .resx that is not part of the code
+            for (int i = 0; i < 11; i++) this.imageList1.Images.Add(new Bitmap(16, 16));
             this.imageList1.TransparentColor = Color.Transparent;
             this.imageList1.Images.SetKeyName(0, "team.png");
             this.imageList1.Images.SetKeyName(1, "sh.png");

@@ -19,7 +19,7 @@ using Newtonsoft.Json.Linq;
 
 namespace SolvoriaCenter
 {
-    static class Center
+    static partial class Center
     {
         class Col { public string Table, Name; public bool Key, Auto; }
 

@@ -13,7 +13,13 @@ namespace LHPlatform.Tests
     /// </summary>
     public static class TestEnv
     {
-        public const string ConnStr = "Server=127.0.0.1;Port=3306;Database=lhsoft_test;Uid=lhsoft;Pwd=solvoria@password_placeholder;CharSet=utf8mb4;";
+        /// <summary>
+        /// 测试库：lhsoft_test，或环境变量LHTEST_DB指定的库（.ci/services 库名 可建一个）
+        /// </summary>
+        public static readonly string DbName = Environment.GetEnvironmentVariable("LHTEST_DB") ?? "lhsoft_test";
+
+        public static readonly string ConnStr = "Server=127.0.0.1;Port=3306;Database=" + DbName
+            + ";Uid=lhsoft;Pwd=solvoria@password_placeholder;CharSet=utf8mb4;";
 
         /// <summary>
         /// 指向测试库并按程序自己的启动步骤读取系统设置和项目信息
@@ -50,7 +56,7 @@ namespace LHPlatform.Tests
     }
 
     /// <summary>
-    /// 模态对话框（含MessageBox）出现时记录其文字，交给应答函数处理，未处理的按“否/取消”关闭
+    /// 窗体（含MessageBox）出现时记录其文字并交给应答函数处理；应答函数未处理的模态对话框按“否”关闭
     /// </summary>
     public sealed class DialogWatcher : IDisposable
     {
@@ -80,14 +86,23 @@ namespace LHPlatform.Tests
         {
             foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
             {
-                if (!form.Modal || handled.Contains(form))
+                if (!form.Visible || handled.Contains(form))
                 {
                     continue;
                 }
                 handled.Add(form);
                 string text = TextOf(form);
                 Messages.Add(text);
-                if (handler == null || !handler(form, text))
+                bool answered = false;
+                try
+                {
+                    answered = handler != null && handler(form, text);
+                }
+                catch (Exception e)
+                {
+                    Messages.Add("应答出错：" + e);
+                }
+                if (!answered && form.Modal)
                 {
                     form.DialogResult = DialogResult.No;
                 }

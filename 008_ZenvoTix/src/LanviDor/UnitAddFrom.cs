@@ -38,6 +38,19 @@ namespace LanviDor
             setData(_optGroup, _optType, _type);
         }
 
+        /// <summary>
+        /// For subclasses that hand over the parent later through setData.
+        /// </summary>
+        protected UnitAddFrom()
+        {
+            InitializeComponent();
+            if (StaticUtil.ilhgisInterface != null)
+            {
+                pmidPanel.Visible = true;
+            }
+            getRoleType();
+        }
+
         private static string sqlText(string value)
         {
             return value == null ? "" : value.Replace("'", "''");
@@ -182,7 +195,7 @@ namespace LanviDor
             setSelectedRole(sender.ToString());
         }
 
-        private void setData(LHGroup _optGroup,int _optType,int _type=0)
+        protected void setData(LHGroup _optGroup,int _optType,int _type=0)
         {
             this.optGroup = _optGroup;
             this.optType = _optType;

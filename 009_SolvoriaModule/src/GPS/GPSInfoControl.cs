@@ -170,7 +170,7 @@ namespace Solvoria.Module.GPS
             {
                 lhgpsinfo.modifyUserId = "-1";
                 lhgpsinfo.modifyUserName = "服务器";
-                LHSql.SaveInstanceToDB(lhgpsinfo, "lhgpsinfo", "gpsid", "gpsid");
+                LHSql.SaveInstanceToDB(lhgpsinfo, "lhgpsinfo", "gpsid", new string[] { "gpsid" });
                 // The id is assigned on insert, so it is read back by IMEI, taking the highest
                 // active gpsid as the one just written.
                 str_sql = "select gpsid from lhgpsinfo where imei='" + EscapeSql(lhgpsinfo.imei) + "' and status='1' order by gpsid desc";

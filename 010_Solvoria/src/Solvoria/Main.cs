@@ -21,6 +21,7 @@ namespace Solvoria
         private SplitContainer mapSplit = new SplitContainer();
         private FlowLayoutPanel projectPanel = new FlowLayoutPanel();
         private Label screenStatusLab = new Label();
+        private Button leftPanelBtn = new Button();
         private Control currentControl;
 
         public Main()
@@ -34,6 +35,10 @@ namespace Solvoria
             this.mapSplit.SplitterDistance = 320;
             this.mapSplit.Panel1Collapsed = true;
             this.mapPage.Controls.Add(this.mapSplit);
+            this.leftPanelBtn.Text = "收起面板";
+            this.leftPanelBtn.Dock = DockStyle.Top;
+            this.leftPanelBtn.Click += new EventHandler(leftPanelBtn_Click);
+            this.mapPage.Controls.Add(this.leftPanelBtn);
             this.projectPanel.Dock = DockStyle.Fill;
             this.projectPanel.AutoScroll = true;
             this.screenStatusLab.Dock = DockStyle.Top;
@@ -131,6 +136,7 @@ namespace Solvoria
             this.mapSplit.Panel1.Controls.Clear();
             this.mapSplit.Panel1.Controls.Add(ctl);
             this.mapSplit.Panel1Collapsed = false;
+            this.leftPanelBtn.Text = "收起面板";
             this.currentControl = ctl;
             this.mainTab.SelectedTab = this.mapPage;
             ILHmodule newModule = ctl as ILHmodule;
@@ -138,6 +144,28 @@ namespace Solvoria
             {
                 newModule.activeFunction();
                 newModule.leftPanelOpen();
+            }
+        }
+
+        /// <summary>
+        /// 收起或展开地图左侧的模块面板
+        /// </summary>
+        private void leftPanelBtn_Click(object sender, EventArgs e)
+        {
+            bool open = this.mapSplit.Panel1Collapsed && this.currentControl != null;
+            this.mapSplit.Panel1Collapsed = !open;
+            this.leftPanelBtn.Text = open ? "收起面板" : "展开面板";
+            ILHmodule module = this.currentControl as ILHmodule;
+            if (module != null)
+            {
+                if (open)
+                {
+                    module.leftPanelOpen();
+                }
+                else
+                {
+                    module.leftPanelClose();
+                }
             }
         }
 
