@@ -68,6 +68,7 @@ namespace LHPlatform.Tests
         public DialogWatcher(Func<Form, string, bool> handler = null)
         {
             this.handler = handler;
+            handled.UnionWith(Application.OpenForms.Cast<Form>());
             timer.Interval = 100;
             timer.Tick += (s, e) => Check();
             timer.Start();

@@ -2,7 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
+using LhEarthLib;
+using LhEarthLib.Events;
 using MisaFen;
+using ObdaTor;
 using Solvoria.tools;
 
 namespace Solvoria
@@ -23,6 +26,8 @@ namespace Solvoria
         private Label screenStatusLab = new Label();
         private Button leftPanelBtn = new Button();
         private Control currentControl;
+        private LhEarthMap earthMap = new LhEarthMap();
+        private bool earthLoaded = false;
 
         public Main()
         {
@@ -35,7 +40,13 @@ namespace Solvoria
             this.mapSplit.SplitterDistance = 320;
             this.mapSplit.Panel1Collapsed = true;
             this.mapPage.Controls.Add(this.mapSplit);
-            this.leftPanelBtn.Text = "收起面板";
+            //地球：先设置给GIS并启动PostGIS，地图句柄创建后才触发加载完成
+            LHGis.lhEarthMap = this.earthMap;
+            LHGis.StartPostGIS();
+            this.earthMap.EarthLoadEnd += new EventHandler<LhEarthLoadEndEventArgs>(earthMap_EarthLoadEnd);
+            this.earthMap.Dock = DockStyle.Fill;
+            this.mapSplit.Panel2.Controls.Add(this.earthMap);
+            this.leftPanelBtn.Text = "展开面板";
             this.leftPanelBtn.Dock = DockStyle.Top;
             this.leftPanelBtn.Click += new EventHandler(leftPanelBtn_Click);
             this.mapPage.Controls.Add(this.leftPanelBtn);
@@ -56,6 +67,20 @@ namespace Solvoria
             StaticMethod.loginFlg = StaticUtil.lhgpsPowner != null;
             createModuleTree();
             this.Shown += (sender, e) => StaticMethod.createProjectShow(this.projectPanel);
+        }
+
+        /// <summary>
+        /// 地球加载完成：按视图分级绘制图层，通知当前模块
+        /// </summary>
+        private void earthMap_EarthLoadEnd(object sender, LhEarthLoadEndEventArgs e)
+        {
+            this.earthLoaded = true;
+            LHGis.startMapViewLevel();
+            ILHmodule module = this.currentControl as ILHmodule;
+            if (module != null)
+            {
+                module.loadGESuccess();
+            }
         }
 
         public string[] getArgsNames()
@@ -144,6 +169,10 @@ namespace Solvoria
             {
                 newModule.activeFunction();
                 newModule.leftPanelOpen();
+                if (this.earthLoaded)
+                {
+                    newModule.loadGESuccess();
+                }
             }
         }
 

@@ -1,6 +1,8 @@
 using System;
+using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
+using MySql.Data.MySqlClient;
 
 namespace MisaFen.Module
 {
@@ -39,6 +41,26 @@ namespace MisaFen.Module
             panelInput.Controls.AddRange(new Control[] { this.txtInput, btnSend, btnFile });
             this.Controls.Add(this.txtHistory);
             this.Controls.Add(panelInput);
+            loadHistory();
+        }
+
+        /// <summary>
+        /// 显示与该终端往来的消息记录（lhmessage）
+        /// </summary>
+        private void loadHistory()
+        {
+            DataTable dt = new DataTable();
+            using (MySqlDataAdapter adapter = new MySqlDataAdapter("select * from lhmessage where (sendId=@me and receiveId=@him) "
+                + "or (sendId=@him and receiveId=@me) order by sendTm", LHSql.ConnectionString))
+            {
+                adapter.SelectCommand.Parameters.AddWithValue("@me", StaticUtil.lhgpsInfo.gpsId);
+                adapter.SelectCommand.Parameters.AddWithValue("@him", this.lhgpsinfo.gpsId);
+                adapter.Fill(dt);
+            }
+            foreach (DataRow row in dt.Rows)
+            {
+                setData((LHMessage)StaticUtil.instanceObjFromRow(new LHMessage(), row));
+            }
         }
 
         /// <summary>
