@@ -135,10 +135,6 @@ namespace BaseDataModule
                             row[j]=value;
                             break;
                         case "g":
-                            for (int k = 0; k < column.Length; k++)
-                            {
-                                b[k] = dbfReader.ReadByte();
-                            }
                             row[j] = System.Text.Encoding.Default.GetString(b);
                             break;
                         case "n":

@@ -28,6 +28,14 @@ namespace MisaFen
         static string strConnectionString;
 
 
+        // MariaDB 10.6+ names the charset of metadata results (SHOW COLUMNS, information_schema)
+        // "utf8mb3", which MySql.Data 6.9 does not know: it reads them as the "utf8" it knows.
+        static LHSql()
+        {
+            System.Collections.IDictionary map = (System.Collections.IDictionary)typeof(MySqlConnection).Assembly
+                .GetType("MySql.Data.MySqlClient.CharSetMap").GetField("mapping", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            if (!map.Contains("utf8mb3")) map["utf8mb3"] = map["utf8"];
+        }
 
         public static string ConnectionString
         {

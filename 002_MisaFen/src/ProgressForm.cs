@@ -165,6 +165,25 @@ namespace MisaFen
         }
 
         /// <summary>
+        /// 设置进度条总步数（分步上传用）
+        /// </summary>
+        public void setMax(int max)
+        {
+            this.progressBar1.Maximum = Math.Max(max, 1);
+            this.progressBar1.Value = 0;
+        }
+
+        /// <summary>
+        /// 进度前进value步（0只刷新），显示百分比
+        /// </summary>
+        public void addValue(int value)
+        {
+            this.progressBar1.Value = Math.Min(this.progressBar1.Value + value, this.progressBar1.Maximum);
+            this.lb_progress.Text = this.progressBar1.Value * 100 / this.progressBar1.Maximum + "%";
+            this.Refresh();
+        }
+
+        /// <summary>
         /// 上传文件
         /// </summary>
         public void uploadFile(HttpWebRequest httpRes, byte[] bytes, string boundary)

@@ -58,7 +58,7 @@ namespace RalviZo
             }
             catch (Exception ex)
             {
-                CommonUtils.writeLogToLogFile(ex.ToString());
+                CommonUtils.writeLogToFile(ex.ToString());
             }
 
         }

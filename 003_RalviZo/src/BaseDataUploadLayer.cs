@@ -86,7 +86,7 @@ namespace RalviZo{
             }
             catch (System.Exception ex)
             {
-                CommonUtils.writeLogToLogFile(ex.ToString());
+                CommonUtils.writeLogToFile(ex.ToString());
                 MessageBox.Show("上传失败！");
                 // On any exception the whole input list is reported as failed, even tables that
                 // already uploaded.
@@ -170,7 +170,7 @@ namespace RalviZo{
             }
             catch (System.Exception ex)
             {
-                CommonUtils.writeLogToLogFile(ex.ToString());
+                CommonUtils.writeLogToFile(ex.ToString());
                 MessageBox.Show("上传失败！");
                 return tables;
             }
@@ -651,7 +651,7 @@ namespace RalviZo{
             if (isExcute)
             {
                 //网络异常，上传暂停
-                CommonUtils.writeLogToLogFile("上传数据失败！网络异常");
+                CommonUtils.writeLogToFile("上传数据失败！网络异常");
                 return false;
             }
             JToken jsonT = JToken.Parse(returnResult);
@@ -663,7 +663,7 @@ namespace RalviZo{
             isExcute = !"1".Equals(returnCode);
             if (isExcute)
             {
-                CommonUtils.writeLogToLogFile("上传数据失败！错误信息为：" + msg);
+                CommonUtils.writeLogToFile("上传数据失败！错误信息为：" + msg);
                 return false;
 
             }

@@ -35,6 +35,26 @@ namespace ObdaTor
         }
 
         /// <summary>
+        /// 写数据同步日志（与writeLogToFile同一文件，行首标明“数据同步”）
+        /// </summary>
+        public static void writeDataLogToLogFile(string text)
+        {
+            writeLogToFile("数据同步：" + text);
+        }
+
+        /// <summary>
+        /// 转义JSON字符串值中的特殊字符（上传时用；下载时按replaceJsonSpecailCharacterForDown还原）
+        /// </summary>
+        public static string replaceJsonSpecailCharacter(string value)
+        {
+            if (value == null)
+            {
+                return null;
+            }
+            return value.Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("\r", "\\r").Replace("\n", "\\n").Replace("\t", "\\t");
+        }
+
+        /// <summary>
         /// 对象转换为int，null、DBNull或无法转换时返回默认值（"3.0"这类小数文本按数值取整）
         /// </summary>
         public static int objectToInt(object value, int defaultValue = 0)
@@ -164,6 +184,108 @@ namespace ObdaTor
                 errorMsg = e.Message;
                 return false;
             }
+        }
+
+        /// <summary>
+        /// 数值文本去掉末尾多余的0（null、DBNull为""）
+        /// </summary>
+        public static string formatZeroNumber(object value)
+        {
+            return formatZeroNumber(objectToString(value));
+        }
+
+        /// <summary>
+        /// 输入过滤（KeyPress）：只允许数字
+        /// </summary>
+        public static void onlyInputNumber(object sender, System.Windows.Forms.KeyPressEventArgs e)
+        {
+            e.Handled = !char.IsControl(e.KeyChar) && !(e.KeyChar >= '0' && e.KeyChar <= '9');
+        }
+
+        /// <summary>
+        /// 输入过滤（KeyPress）：不限制
+        /// </summary>
+        public static void onlyInputAll(object sender, System.Windows.Forms.KeyPressEventArgs e)
+        {
+        }
+
+        /// <summary>
+        /// 输入过滤（KeyPress）：只允许英文字母
+        /// </summary>
+        public static void onlyInputEnglishChar(object sender, System.Windows.Forms.KeyPressEventArgs e)
+        {
+            char c = char.ToLower(e.KeyChar);
+            e.Handled = !char.IsControl(e.KeyChar) && !(c >= 'a' && c <= 'z');
+        }
+
+        /// <summary>
+        /// 输入过滤（KeyPress）：只允许英文字母和数字
+        /// </summary>
+        public static void onlyInputEnglishCharAndNumber(object sender, System.Windows.Forms.KeyPressEventArgs e)
+        {
+            char c = char.ToLower(e.KeyChar);
+            e.Handled = !char.IsControl(e.KeyChar) && !(c >= 'a' && c <= 'z') && !(c >= '0' && c <= '9');
+        }
+
+        /// <summary>
+        /// 输入过滤（KeyPress）：只允许小写英文字母和数字
+        /// </summary>
+        public static void onlyInputLowEnglishCharAndNumber(object sender, System.Windows.Forms.KeyPressEventArgs e)
+        {
+            char c = e.KeyChar;
+            e.Handled = !char.IsControl(c) && !(c >= 'a' && c <= 'z') && !(c >= '0' && c <= '9');
+        }
+
+        /// <summary>
+        /// SQL字符串值：加单引号并转义，空值为null
+        /// </summary>
+        public static string addSigleQuote(string value)
+        {
+            return string.IsNullOrEmpty(value) ? "null" : "'" + value.Replace("'", "''") + "'";
+        }
+
+        /// <summary>
+        /// SQL的in条件：('a','b')
+        /// </summary>
+        public static string combineInCondition(List<string> values)
+        {
+            List<string> quoted = new List<string>();
+            foreach (string value in values)
+            {
+                quoted.Add("'" + (value ?? "").Replace("'", "''") + "'");
+            }
+            return "(" + (quoted.Count > 0 ? string.Join(",", quoted) : "''") + ")";
+        }
+
+        /// <summary>
+        /// 数据表转为HTML表格，表头为headers（与列顺序对应）
+        /// </summary>
+        public static string dataTableToHtmlString(System.Data.DataTable dt, List<string> headers)
+        {
+            StringBuilder sb = new StringBuilder("<html><head><meta charset='utf-8' /></head><body><table border='1'><tr>");
+            foreach (string header in headers)
+            {
+                sb.Append("<th>").Append(System.Net.WebUtility.HtmlEncode(header)).Append("</th>");
+            }
+            sb.Append("</tr>");
+            foreach (System.Data.DataRow row in dt.Rows)
+            {
+                sb.Append("<tr>");
+                foreach (object value in row.ItemArray)
+                {
+                    sb.Append("<td>").Append(System.Net.WebUtility.HtmlEncode(objectToString(value) ?? "")).Append("</td>");
+                }
+                sb.Append("</tr>");
+            }
+            return sb.Append("</table></body></html>").ToString();
+        }
+
+        /// <summary>
+        /// 把HTML表格写成Excel可打开的xls文件
+        /// </summary>
+        public static void exportExcelByHtml(string fileName, string html)
+        {
+            File.WriteAllText(fileName, html, Encoding.UTF8);
         }
     }
 }

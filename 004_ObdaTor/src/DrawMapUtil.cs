@@ -674,7 +674,7 @@ namespace ObdaTor
                 linetype = 0,//轮廓线线型
                 linewidth = 3,//轮廓线宽度 
                 linewidthhilight = 4,//轮廓线宽度
-                stylefield = "",//风格化字段名
+                stylefield = "######",//风格化字段名
                 stylefieldvalue = "",//风格化字段值
                 labelshowtype = 0,//标注显示方式 0：全部显示
                 linebordercolor = null,//线条边框线颜色 

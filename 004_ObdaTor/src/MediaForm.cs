@@ -96,7 +96,8 @@ namespace ObdaTor
                         else
                         {
                             MessageBox.Show("获取文件失败", "系统提示", MessageBoxButtons.OK);
-                            this.Close();
+                            // Mono: a form closed inside its Load makes the Show() that raised Load throw; close once Show has returned.
+                            this.BeginInvoke(new MethodInvoker(this.Close));
                         }
                     }
                 }

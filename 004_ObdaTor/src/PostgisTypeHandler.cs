@@ -42,6 +42,19 @@ namespace ObdaTor
             return true;
         }
 
+        /// <summary>
+        /// 新建PostGIS扩展之后调用：Npgsql按连接串缓存了建扩展之前读到的类型（其中还没有geometry），重新读取并清掉连接池中的旧连接
+        /// </summary>
+        public static void reloadTypes(string connectionString)
+        {
+            using (NpgsqlConnection conn = new NpgsqlConnection(connectionString))
+            {
+                conn.Open();
+                conn.ReloadTypes();
+                NpgsqlConnection.ClearPool(conn);
+            }
+        }
+
         public PostgisTypeHandler(PostgresType postgresType) : base(postgresType) { }
 
         public override async ValueTask<string> Read(NpgsqlReadBuffer buf, int len, bool async, FieldDescription fieldDescription = null)

@@ -428,6 +428,7 @@ namespace ObdaTor
                 sqls.Add("CREATE EXTENSION postgis_tiger_geocoder");
                 sqls.Add("CREATE EXTENSION address_standardizer");
                 PgsqlHelper.ExecuteNoneResultBatch(sqls);
+                PostgisTypeHandler.reloadTypes(PgsqlHelper.strConnectionString);
             }
         }
 

@@ -45,6 +45,9 @@ namespace LHModule1
             // handler twice.
             showMapLayer();
             addLhEarthMapEvent();
+            addLocationEditFormEvent();
+            addQueryHistoryUCEvent();
+            addLocationStopEditFormEvent();
         }
         /// <summary>
         /// 当模块关闭时被调用
@@ -53,6 +56,9 @@ namespace LHModule1
         {
             hideMapLayer();
             removeLhEarthMapEvent();
+            removeLocationEditFormEvent();
+            removeQueryHistoryUCEvent();
+            removeLocationStopEditFormEvent();
         }
         /// <summary>
         /// 当左侧面板关闭时调用
@@ -85,7 +91,10 @@ namespace LHModule1
         {
             // GlobalConstant must be set up before initGlobalVariable, because the layer reads its
             // altitude limits from it.
-            GlobalConstant.initGlobalConstant();
+            if (firstInitMapFlag)
+            {
+                GlobalConstant.initGlobalConstant();
+            }
             // The layer must exist before loadGps draws into it.
             initGlobalVariable();
 
@@ -361,7 +370,7 @@ namespace LHModule1
                 string vedioPara= e.ButtonParameter.Replace("&", " ");
                 // ShowVideo.exe receives the parameter's &-separated parts as space-separated
                 // arguments, followed by a trailing newVideo flag.
-                vedioPara += " newVideo";
+                vedioPara += " " + StaticUtil.lhproject.serverForPower + " newVideo";
                 //播放视频监控
                 StaticUtil.runEXE(AppDomain.CurrentDomain.BaseDirectory + "\\ShowVideo.exe", vedioPara);
             }
@@ -870,7 +879,7 @@ namespace LHModule1
             //合并list所有点位，筛选条件是距离小于GlobalConstant.historyTrackPointDistance米
             List<HistoryTrackPointDTO> newList = mergeHistoryTrackPoint(list);
             //判断要画轨迹的点位个数了
-            if (list.Count < 2)
+            if (newList.Count < 2)
             {
                 return;
             }
@@ -1427,6 +1436,14 @@ namespace LHModule1
                 locationlayer.MaxActiveAltitude = GlobalConstant.locationlayerMaxActiveAltitude;
                 locationlayer.PickEnabled = true;
                 ObdaTor.LHGis.lhEarthMap.Layers.AddRenderableLayer(locationlayer);
+                historytracklayer = new LhRenderableLayer("historytracklayer");
+                historytracklayer.MinActiveAltitude = GlobalConstant.historytracklayerMinActiveAltitude;
+                historytracklayer.MaxActiveAltitude = GlobalConstant.historytracklayerMaxActiveAltitude;
+                ObdaTor.LHGis.lhEarthMap.Layers.AddRenderableLayer(historytracklayer);
+                historytrackpointlayer = new LhAnnotationLayer("historytrackpointlayer");
+                historytrackpointlayer.MinActiveAltitude = GlobalConstant.historytrackpointlayerMinActiveAltitude;
+                historytrackpointlayer.MaxActiveAltitude = GlobalConstant.historytrackpointlayerMaxActiveAltitude;
+                ObdaTor.LHGis.lhEarthMap.Layers.AddAnnotationLayer(historytrackpointlayer);
 
                 #endregion
             }
@@ -1646,20 +1663,14 @@ namespace LHModule1
         /// <param name="size">二维码尺寸(3-7)</param> 
         private Bitmap createImgCode(string codeNumber, int size)
         {
-            ThoughtWorks.QRCode.Codec.QRCodeEncoder qrCodeEncoder = new ThoughtWorks.QRCode.Codec.QRCodeEncoder();
+            QRCoder.QRCodeGenerator qrCodeEncoder = new QRCoder.QRCodeGenerator();
 
-            qrCodeEncoder.QRCodeEncodeMode =
-                ThoughtWorks.QRCode.Codec.QRCodeEncoder.ENCODE_MODE.BYTE;
-            // size is the pixel scale of each module.
-            qrCodeEncoder.QRCodeScale = size;
-            // Version 0 lets the encoder pick the smallest version that fits the content.
-            qrCodeEncoder.QRCodeVersion = 0;
+            // The encoder picks the smallest version that fits the content.
             // Level H tolerates the most damage, which the logo pasted over the centre relies on.
-            qrCodeEncoder.QRCodeErrorCorrect =
-                ThoughtWorks.QRCode.Codec.QRCodeEncoder.ERROR_CORRECTION.H;
-
             // Byte mode with UTF-8 lets non-ASCII content encode.
-            Bitmap image = qrCodeEncoder.Encode(codeNumber, Encoding.UTF8);
+            QRCoder.QRCodeData qrCodeData = qrCodeEncoder.CreateQrCode(codeNumber, QRCoder.QRCodeGenerator.ECCLevel.H, true);
+            // size is the pixel scale of each module.
+            Bitmap image = new QRCoder.QRCode(qrCodeData).GetGraphic(size);
 
             return image;
         }

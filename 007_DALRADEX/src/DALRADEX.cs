@@ -25,6 +25,7 @@ using Solvoria.tools;
 using LhEarthUnifiedFramework.security;
 using System.Reflection.Emit;
 using System.Text.RegularExpressions;
+using WFEOWebBroswer;
 
 namespace DALRADEX
 {

@@ -66,6 +66,7 @@ namespace Solvoria.Module
                 lab.Size = new Size(90, 23);
                 this.Controls.Add(lab);
                 inputs[i] = new TextBox();
+                inputs[i].Name = fields[i, 0];
                 inputs[i].Location = new Point(105 + (i % 2) * 340, 270 + (i / 2) * 36);
                 inputs[i].Size = new Size(220, 23);
                 this.Controls.Add(inputs[i]);

@@ -68,6 +68,7 @@ namespace Solvoria.Module
                 {
                     input = new TextBox();
                 }
+                input.Name = name;
                 input.Location = new Point(x + 115, y);
                 input.Size = new Size(name == "sourceId" ? 150 : 220, 23);
                 this.Controls.Add(input);

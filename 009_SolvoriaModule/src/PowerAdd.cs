@@ -10,7 +10,7 @@ namespace Solvoria.Module
 {
     public partial class PowerAdd : Form
     {
-        public event EventHandler saveSuccessEvent;
+        public event EventHandler saveSuccessEvent = delegate { };
         string styleID;
         string styleName;
         DataRow sourceRow;
@@ -51,7 +51,8 @@ namespace Solvoria.Module
             {
                 return "";
             }
-            return value.ToString().Replace("'", "''");
+            // MySQL literals also take backslashes as escapes (the module rights are JSON), as LHSql.EscapeValue does
+            return LHSql.databaseType == 0 ? MySql.Data.MySqlClient.MySqlHelper.EscapeString(value.ToString()) : value.ToString().Replace("'", "''");
         }
 
         /// <summary>
@@ -172,17 +173,14 @@ namespace Solvoria.Module
 
             string sql = "select * from LHProject where projectType=1 and delFlg=0 order by sort asc";
             appDT = LHSql.GetDataTable(sql);
-            if(appDT == null || appDT.Rows.Count == 0)
+            // Without apps the app list stays unbound (appID "-1"); the project list loads anyway.
+            if(appDT != null && appDT.Rows.Count > 0)
             {
-                // If there are no apps, this returns before the project list is loaded, and
-                // cbprojectID stays unbound.
-                return;
-            }
-
             cbAppList.DataSource = appDT;
             cbAppList.DisplayMember = "projectName";
             cbAppList.ValueMember = "projectID";
             cbAppList.SelectedIndex = 0;
+            }
 
             sql = "select * from LHProject where (projectType=0 or projectType=3 or projectType=4) " + whereProject + " and delFlg=0 order by sort asc";
             projectDT = LHSql.GetDataTable(sql);

@@ -7,7 +7,7 @@ namespace Solvoria.Module
 {
     public class ProjectSelect : Form
     {
-        public event EventHandler selectEvent;
+        public event EventHandler selectEvent = delegate { };
 
         private IContainer components = null;
         private ProjectManager projectManager1;

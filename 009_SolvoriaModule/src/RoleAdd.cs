@@ -10,7 +10,7 @@ namespace Solvoria.Module
 {
     public class RoleAdd : Form
     {
-        public event EventHandler saveSuccessEvent;
+        public event EventHandler saveSuccessEvent = delegate { };
 
         private DataRow sourceRow = null;
         private string sourceID;

@@ -329,15 +329,17 @@ namespace Solvoria.Module
             this.cbroleID.DisplayMember = "roleName";
             this.cbroleID.ValueMember = "roleID"; 
            
+            // binding selects the first role, whose quota (if any) then replaces sourceLicense
+            LHLicense wanted = sourceLicense;
             this.cbroleID.DataSource = data;
             // If the loaded license's role is not in the filtered list, the first role stays
             // selected.
-            if (sourceLicense != null)
+            if (wanted != null)
             {
                 for (int i = 0; i < data.Count; i++)
                 {
                     LHRole row = data[i];
-                    if (row.roleId.Equals(sourceLicense.id.roleOrLicense))
+                    if (row.roleId.Equals(wanted.id.roleOrLicense))
                     {
                         this.cbroleID.SelectedIndex = i;
                         break;

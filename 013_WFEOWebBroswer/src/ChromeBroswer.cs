@@ -177,6 +177,7 @@ namespace WFEOWebBroswer {
             }
             EO.WebBrowser.WebView webView = new WebView();
             this.WebView = webView;
+            this.WebView.ObjectForScripting = defaultObjectForScripting;
             WebView.Reload(true);
             this.WebView.BeforeContextMenu += WebView1_BeforeContextMenu;
             this.WebView.LoadFailed += webView1_LoadFailed;
@@ -546,7 +547,7 @@ namespace WFEOWebBroswer {
                 string queryStringUserName = "userid=" + singleLoginObj.userId + "&username=" + singleLoginObj.userId
                     + "&password=" + singleLoginObj.password;
                 string taken = StaticUtil.requestServlet(singleLoginObj.loginUrl, queryStringUserName, false);
-                string getkeyUrl = singleLoginObj.finalUrl + "?taken=" + taken;
+                string getkeyUrl = singleLoginObj.finalUrl + "&taken=" + taken;
                 WebViewLoadUrl(getkeyUrl);
             } else if (singleLoginObj.loginType.Equals("4")) {
 

@@ -59,11 +59,17 @@ namespace SolvoriaCenter
             try
             {
                 string body;
+                byte[] raw = path == "/datasynweb/uploadFile" ? ReadAll(ctx.Request.InputStream) : null; // multipart with a file: bytes
                 using (var r = new StreamReader(ctx.Request.InputStream, Encoding.UTF8)) body = r.ReadToEnd();
                 var p = HttpUtility.ParseQueryString(ctx.Request.Url.Query, Encoding.UTF8);
                 p.Add(HttpUtility.ParseQueryString(body, Encoding.UTF8));
                 if (path.StartsWith("/SolvoriaCenter/servlet/")) answer = Servlet(path.Substring(24), p);
                 else if (path == "/soldetec/api/v1/hzzzhxxglxt/commitGps") answer = CommitGps(body, p);
+                else if (path == "/datasynweb/querySLFHGPSPath") answer = GpsPath(p["data"]);
+                else if (path == "/soldetec/api/v1/downloadGps") answer = DownloadGps(p);
+                else if (DatasynPaths.Contains(path)) answer = Datasyn(path, p, raw, ctx.Request.ContentType);
+                else if (path.StartsWith("/soldetec/api/v1/oss/") && Oss(ctx, path.Substring(21))) return;
+                else if (path.StartsWith("/SolvoriaCenter/") && CenterFile(ctx, path.Substring(16))) return;
             }
             catch (Exception e)
             {
@@ -110,8 +116,18 @@ namespace SolvoriaCenter
                     return pr.Count == 0 ? "-1" : Get(pr[0], "downloadKey") ?? "";
                 case "LhLogin":
                     return Login(p["userid"] ?? "", p["password"] ?? "");
+                case "RegistNetEaseMsg":
+                    return RegistNetEase(p);
+                case "GetNetEaseMsgToken":
+                    return NetEaseToken(p);
                 case "GetGPSInfo":
                     return GpsInfo(p["gpsid"] ?? "", p["imei"] ?? "", p["softid"] ?? "");
+                case "GetVideoLinkList":
+                    return VideoLinks(p);
+                case "GetDevelopTeamForUser":
+                    return DevelopTeams(pid, p["gpsid"] ?? "");
+                case "GetDownloadFilePathForProject":
+                    return DownloadPath(pid, p["type"] ?? "", p["adcd"] ?? "", p["dbid"] ?? "");
                 // Licence checks: always refused. "-2" = machine unknown (SoldeTec.syncGPSPower);
                 // a licence of 0 seats (GetLicenseCount: "-1" would mean "no limit" to GPSAdd);
                 // no licences; "-1" = not granted.
@@ -181,8 +197,9 @@ namespace SolvoriaCenter
 
         // Inserts or updates each JSON object in its table: columns are the keys that name columns;
         // a nested object (e.g. "id": {gpsId, projectId}) supplies its keys too. An empty single
-        // key gets a new id. Answers the key value(s) ("a,b" for a composite key), for a list the
-        // number of rows saved, "-1" on failure.
+        // key gets a new id. Answers the key value (a composite key as its "id" object, since a
+        // value such as adcd "-1" must not lead the answer), for a list the number of rows saved,
+        // "-1" on failure.
         static string Save(string table, JToken data, bool list)
         {
             var cols = Columns(table ?? "");
@@ -208,12 +225,13 @@ namespace SolvoriaCenter
             // A terminal's own registration (modifyUserId -1) may not grant itself a licence.
             if (t == "lhgpspower" && v.TryGetValue("modifyUserId", out s) && s == "-1"
                 && v.TryGetValue("powerStatus", out s) && (s == "1" || s == "2")) return null;
+            if (t == "lhgpspower" && SelfGrant(v)) return null;
             var keys = cols.Where(c => c.Key).ToList();
             bool auto = false;
             if (keys.Count == 1 && (!v.TryGetValue(keys[0].Name, out s) || s == ""))
             {
                 if (keys[0].Auto) { auto = true; v.Remove(keys[0].Name); }
-                else v[keys[0].Name] = Rows(null, "select ifnull(max(`" + keys[0].Name + "`+0),0)+1 n from `" + t + "`")[0]["n"].ToString();
+                else v[keys[0].Name] = Rows(null, "select ifnull(max(`" + keys[0].Name + "`+0),0)+1 n from `" + t + "` where `" + keys[0].Name + "` regexp '^[0-9]+$'")[0]["n"].ToString();
             }
             if (!auto && keys.Any(k => !v.ContainsKey(k.Name) || v[k.Name] == "")) return null;
             var set = cols.Where(c => v.ContainsKey(c.Name)).ToList();
@@ -225,7 +243,8 @@ namespace SolvoriaCenter
             using (var cmd = Cmd(c, sql, set.Select(x => (object)v[x.Name]).ToArray()))
             {
                 cmd.ExecuteNonQuery();
-                return auto ? cmd.LastInsertedId.ToString() : string.Join(",", keys.Select(k => v[k.Name]));
+                return auto ? cmd.LastInsertedId.ToString() : keys.Count == 1 ? v[keys[0].Name]
+                    : new JObject(keys.Select(k => new JProperty(k.Name, v[k.Name]))).ToString(Formatting.None);
             }
         }
 

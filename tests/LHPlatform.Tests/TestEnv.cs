@@ -5,6 +5,8 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using MisaFen;
+using Npgsql;
+using ObdaTor;
 
 namespace LHPlatform.Tests
 {
@@ -46,6 +48,41 @@ namespace LHPlatform.Tests
             LHSql.ExecuteNoneResult("insert lhgpspower (gpsid,projectId,gpsType,adcd,roleList,groupList,powerStatus) values ('"
                 + gpsid + "','" + StaticUtil.softID + "','1','" + StaticUtil.ADCD + "','" + roleList + "','|" + StaticUtil.ADCD + "|','1')");
             return gpsid;
+        }
+
+        /// <summary>
+        /// PostGIS库名由PublicConstants/PgsqlHelper在类型初始化时按softID+数据行政区划定下：按给定的行政区划再初始化一次
+        /// </summary>
+        public static void NamePostGisDatabase(string dataAdcd)
+        {
+            StaticUtil.dataADCD = dataAdcd;
+            foreach (Type type in new[] { typeof(PublicConstants), typeof(ObdaTor.PgsqlHelper), typeof(BaseDataModule.PgsqlHelper) })
+            {
+                type.TypeInitializer.Invoke(null, null);
+            }
+        }
+
+        public static void DropPostGisDatabase()
+        {
+            NpgsqlConnection.ClearAllPools();
+            Pg(ObdaTor.PgsqlHelper.postgresConnectionString, "DROP DATABASE IF EXISTS \"" + PublicConstants.dataBaseName + "\" WITH (FORCE)");
+        }
+
+        /// <summary>
+        /// 在PostGIS上执行一条语句（参数依次为@p0、@p1……），连接为空时用程序当前的库
+        /// </summary>
+        public static object Pg(string connection, string sql, params object[] values)
+        {
+            using (NpgsqlConnection conn = new NpgsqlConnection(connection ?? ObdaTor.PgsqlHelper.strConnectionString))
+            using (NpgsqlCommand cmd = new NpgsqlCommand(sql, conn))
+            {
+                for (int i = 0; i < values.Length; i++)
+                {
+                    cmd.Parameters.AddWithValue("p" + i, values[i]);
+                }
+                conn.Open();
+                return cmd.ExecuteScalar();
+            }
         }
 
         public static void RemoveAuthorization()

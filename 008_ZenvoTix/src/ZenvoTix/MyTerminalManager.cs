@@ -1,6 +1,6 @@
 using MisaFen;
 using MisaFen.entobj;
-// using SolvoriaCenterTools; (no such namespace here; nothing from it is used)
+using SolvoriaCenterTools;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

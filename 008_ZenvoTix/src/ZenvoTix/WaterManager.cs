@@ -573,7 +573,7 @@ namespace ZenvoTix
             }
 
             UnitAddFrom frm = new UnitAddFrom(tempLHGroup, 0, 6);
-            frm.Text = "添加流域";
+            frm.Text = "添加水系";
             frm.addSuccessEvent += new EventHandler(addForm_addSuccessEvent);
             frm.saveSuccessEvent += new EventHandler(addForm_saveSuccessEvent);
             frm.ShowDialog();

@@ -147,9 +147,21 @@ namespace Solvoria
             }
             if (module.urlType.Equals("1"))
             {
-                TabPage webPage = new TabPage(module.moduleName);
-                webPage.Controls.Add(ctl);
-                this.mainTab.TabPages.Add(webPage);
+                //框架缓存同一个浏览器控件：切换模块时先离开再进入，载入该模块的网页
+                ILHmodule webModule = ctl as ILHmodule;
+                if (webModule != null)
+                {
+                    webModule.inactiveFunction();
+                    webModule.activeFunction();
+                }
+                TabPage webPage = ctl.Parent as TabPage;
+                if (webPage == null)
+                {
+                    webPage = new TabPage();
+                    webPage.Controls.Add(ctl);
+                    this.mainTab.TabPages.Add(webPage);
+                }
+                webPage.Text = module.moduleName;
                 this.mainTab.SelectedTab = webPage;
                 return;
             }
@@ -158,9 +170,16 @@ namespace Solvoria
             {
                 oldModule.inactiveFunction();
             }
+            //左侧面板按模块设定的宽度（未设定时按控件本身的宽度）展开
+            int width;
+            if (!int.TryParse(module.moduleWidth, out width) || width <= 0)
+            {
+                width = ctl.Width;
+            }
             this.mapSplit.Panel1.Controls.Clear();
             this.mapSplit.Panel1.Controls.Add(ctl);
             this.mapSplit.Panel1Collapsed = false;
+            this.mapSplit.SplitterDistance = Math.Max(200, Math.Min(width, this.mapSplit.Width - 200));
             this.leftPanelBtn.Text = "收起面板";
             this.currentControl = ctl;
             this.mainTab.SelectedTab = this.mapPage;

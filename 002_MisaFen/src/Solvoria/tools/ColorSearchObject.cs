@@ -6,7 +6,7 @@ namespace Solvoria.tools
     /// Pairs a colour with a step value; both are set by the constructor and stay publicly settable
     /// afterwards.
     /// </summary>
-    class ColorSearchObject
+    public class ColorSearchObject
     {       
         public Color color { get; set; }
 

@@ -43,7 +43,7 @@ namespace Solvoria.tools
         {
             try
             {
-                string __base = Path.GetFullPath(baseFolder).TrimEnd('\\', '/') + "\\";
+                string __base = Path.GetFullPath(baseFolder).TrimEnd('\\', '/') + Path.DirectorySeparatorChar;
                 string __full = Path.GetFullPath(path).TrimEnd('\\', '/');
                 return __full.StartsWith(__base, StringComparison.OrdinalIgnoreCase);
             }

@@ -13,7 +13,7 @@ namespace LHModule.Nvideo
     {
         private List<VideoLink> videoLinkList;
 
-        private WebBrowser browser;
+        private VideoBrowser browser;
 
         private EntVideo mEv;
 
@@ -115,7 +115,7 @@ namespace LHModule.Nvideo
             }
             this.mEv = new EntVideo(this.addressLab.Text, videoLink.remoteIp, videoLink.port, videoLink.useraccount, videoLink.password, value);
             string url = Application.StartupPath + "\\NetVideo\\doc\\Index.htm";
-            this.browser = new WebBrowser();
+            this.browser = new VideoBrowser();
             this.browser.Dock = DockStyle.Fill;
             this.browser.ScrollBarsEnabled = false;
             this.browserBox.Controls.Add(this.browser);
@@ -128,7 +128,7 @@ namespace LHModule.Nvideo
 
         private void browser_DocumentCompleted(object sender, WebBrowserDocumentCompletedEventArgs e)
         {
-            HtmlDocument document = this.browser.Document;
+            PageDocument document = this.browser.Document;
             string functionNameStr = "Turnonvideo";
             // The order must match the parameters of the page's Turnonvideo function.
             object[] args = new object[6];
