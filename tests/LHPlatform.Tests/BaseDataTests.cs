@@ -28,8 +28,6 @@ namespace LHPlatform.Tests
     /// </summary>
     public class BaseDataTests : IDisposable
     {
-        private const string CenterDb = "Server=127.0.0.1;Port=3306;Database=solvoriacenter;Uid=center;Pwd=center;CharSet=utf8mb4;";
-        private const string CenterPg = "Server=127.0.0.1;Port=5430;User Id=gisuser;Database=datacenterhzz";
         private const string DataAdcd = "330197000000000";
         private readonly string programDataAdcd;
         private readonly string dir = Path.Combine(Path.GetTempPath(), "bdtest" + Process.GetCurrentProcess().Id);
@@ -577,7 +575,7 @@ namespace LHPlatform.Tests
                     Find<Button>(form, "btn_scsj").PerformClick();
                     Assert.Equal(new[] { "上传成功！" }, watcher.Messages.Where(m => m != "ProgressForm"));
                 }
-                Assert.Equal("点2|hzz", TestEnv.Pg(CenterPg, "select string_agg(name||'|'||projectid, ',') from bdup"));
+                Assert.Equal("点2|hzz", TestEnv.Pg(TestEnv.CenterPg, "select string_agg(name||'|'||projectid, ',') from bdup"));
                 Assert.Equal("点1|0,点2|2", TestEnv.Pg(null, "select string_agg(pmname||'|'||uploadflag, ',' order by pmname) from baselayerupload"));
                 Assert.NotNull(TestEnv.Pg(null, "select uploaddt from baselayerupload where pmname='点2'"));
                 Assert.Equal(1, grid.Rows.Count);
@@ -585,7 +583,7 @@ namespace LHPlatform.Tests
             }
             finally
             {
-                TestEnv.Pg(CenterPg, "drop table if exists bdup");
+                TestEnv.Pg(TestEnv.CenterPg, "drop table if exists bdup");
             }
         }
 
@@ -603,12 +601,12 @@ namespace LHPlatform.Tests
                     Find<Button>(form, "btn_sc").PerformClick();
                     Assert.Equal(new[] { "上传成功！" }, watcher.Messages.Where(m => m != "ProgressForm"));
                 }
-                Assert.Equal("点1,点2,点3", TestEnv.Pg(CenterPg, "select string_agg(name, ',' order by name) from bdup"));
+                Assert.Equal("点1,点2,点3", TestEnv.Pg(TestEnv.CenterPg, "select string_agg(name, ',' order by name) from bdup"));
                 form.Close();
             }
             finally
             {
-                TestEnv.Pg(CenterPg, "drop table if exists bdup");
+                TestEnv.Pg(TestEnv.CenterPg, "drop table if exists bdup");
             }
         }
 
@@ -627,12 +625,12 @@ namespace LHPlatform.Tests
                     Find<Button>(form, "btn_sc").PerformClick();
                     Assert.Equal(new[] { "上传成功！" }, watcher.Messages);
                 }
-                Assert.Equal("code|0|code,name|0|name", TestEnv.Pg(CenterPg, "select string_agg(columnname||'|'||flag||'|'||columncnname, ',' order by columnname) from mobilecolumnset where tablename='bdpoint' and columnname in ('name','code')"));
+                Assert.Equal("code|0|code,name|0|name", TestEnv.Pg(TestEnv.CenterPg, "select string_agg(columnname||'|'||flag||'|'||columncnname, ',' order by columnname) from mobilecolumnset where tablename='bdpoint' and columnname in ('name','code')"));
                 form.Close();
             }
             finally
             {
-                TestEnv.Pg(CenterPg, "delete from mobilecolumnset where tablename='bdpoint'");
+                TestEnv.Pg(TestEnv.CenterPg, "delete from mobilecolumnset where tablename='bdpoint'");
             }
         }
     }

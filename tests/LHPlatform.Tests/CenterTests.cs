@@ -12,7 +12,6 @@ namespace LHPlatform.Tests
     /// </summary>
     public class CenterTests
     {
-        private const string CenterDb = "Server=127.0.0.1;Port=3306;Database=solvoriacenter;Uid=center;Pwd=center;CharSet=utf8mb4;";
 
         public CenterTests()
         {
@@ -23,7 +22,7 @@ namespace LHPlatform.Tests
         public void SyncBringsARowThatExistsOnlyInTheCenterIntoTheLocalTable()
         {
             LHSql.ExecuteNoneResult("insert lhrole (roleId,projectId,roleName,delFlg,modifytm) values (9301,'hzz','同步角色','0','"
-                + StaticUtil.getCurrentDate2() + "')", CenterDb);
+                + StaticUtil.getCurrentDate2() + "')", TestEnv.CenterDb);
             try
             {
                 new SoldeTecSync().syncSysTable("Lhrole", false);
@@ -31,7 +30,7 @@ namespace LHPlatform.Tests
             }
             finally
             {
-                LHSql.ExecuteNoneResult("delete from lhrole where roleId=9301", CenterDb);
+                LHSql.ExecuteNoneResult("delete from lhrole where roleId=9301", TestEnv.CenterDb);
                 LHSql.ExecuteNoneResult("delete from lhrole where roleId=9301");
             }
         }
@@ -54,17 +53,17 @@ namespace LHPlatform.Tests
                 Assert.Equal("9401", SoldeTec.saveOrUpdateInstanceToServer(group, "lhgroup"));
                 group.name = "中心单位改名";
                 Assert.Equal("9401", SoldeTec.saveOrUpdateInstanceToServer(group, "lhgroup"));
-                Assert.Equal("中心单位改名", LHSql.GetSingleValue("select name from lhgroup where groupId='9401'", CenterDb));
+                Assert.Equal("中心单位改名", LHSql.GetSingleValue("select name from lhgroup where groupId='9401'", TestEnv.CenterDb));
 
                 List<LHGroup> list = new List<LHGroup> { new LHGroup { groupId = "9402", name = "甲" }, new LHGroup { groupId = "9403", name = "乙" } };
                 Assert.Equal("2", SoldeTec.saveOrUpdateInstanceListToServer(list, "lhgroup"));
-                Assert.Equal("乙", LHSql.GetSingleValue("select name from lhgroup where groupId='9403'", CenterDb));
+                Assert.Equal("乙", LHSql.GetSingleValue("select name from lhgroup where groupId='9403'", TestEnv.CenterDb));
 
                 Assert.Equal("", SoldeTec.saveOrUpdateInstanceToServer(group, "no_such_table"));
             }
             finally
             {
-                LHSql.ExecuteNoneResult("delete from lhgroup where groupId in ('9401','9402','9403')", CenterDb);
+                LHSql.ExecuteNoneResult("delete from lhgroup where groupId in ('9401','9402','9403')", TestEnv.CenterDb);
             }
         }
 
@@ -101,12 +100,12 @@ namespace LHPlatform.Tests
                 typeof(SoldeTecSync).GetMethod("uploadloginInfo", BindingFlags.NonPublic | BindingFlags.Instance)
                     .Invoke(new SoldeTecSync(), null);
                 Assert.Equal(0, LHSql.GetDataTable("select * from lhlog where gpsID='9501'").Rows.Count);
-                Assert.Equal("登录", LHSql.GetSingleValue("select remark from lhlog where gpsID='9501'", CenterDb));
+                Assert.Equal("登录", LHSql.GetSingleValue("select remark from lhlog where gpsID='9501'", TestEnv.CenterDb));
             }
             finally
             {
                 LHSql.ExecuteNoneResult("delete from lhlog where gpsID='9501'");
-                LHSql.ExecuteNoneResult("delete from lhlog where gpsID='9501'", CenterDb);
+                LHSql.ExecuteNoneResult("delete from lhlog where gpsID='9501'", TestEnv.CenterDb);
             }
         }
 

@@ -14,7 +14,6 @@ namespace LHPlatform.Tests
     /// </summary>
     public class MessageTests : IDisposable
     {
-        private const string CenterDb = "Server=127.0.0.1;Port=3306;Database=solvoriacenter;Uid=center;Pwd=center;CharSet=utf8mb4;";
         private readonly Form mainForm = new Form();
 
         public MessageTests()
@@ -26,7 +25,7 @@ namespace LHPlatform.Tests
             Assert.True(SoldeTec.loginMethod("-", "-"));
             LHSql.ExecuteNoneResult("replace lhgpsinfo (gpsid,gpsType,owner,status) values ('9002','0','张三','1'),('9003','0','李四','1')");
             // 本机终端在中心也有授权，注册云消息帐号后才能把帐号保存到中心
-            LHSql.ExecuteNoneResult("replace lhgpspower (gpsId,projectId,gpsType,roleList,powerStatus) values ('9001','hzz','1','|13|','1')", CenterDb);
+            LHSql.ExecuteNoneResult("replace lhgpspower (gpsId,projectId,gpsType,roleList,powerStatus) values ('9001','hzz','1','|13|','1')", TestEnv.CenterDb);
             StaticUtil.lhproject.msgKey = "testkey";
             mainForm.Show();
             StaticUtil.mainForm = mainForm;
@@ -51,7 +50,7 @@ namespace LHPlatform.Tests
             TestEnv.RemoveAuthorization();
             LHSql.ExecuteNoneResult("delete from lhgpsinfo where gpsid in ('9002','9003')");
             LHSql.ExecuteNoneResult("delete from lhmessage where sendId in ('9001','9002')");
-            LHSql.ExecuteNoneResult("delete from lhgpspower where gpsid='9001'", CenterDb);
+            LHSql.ExecuteNoneResult("delete from lhgpspower where gpsid='9001'", TestEnv.CenterDb);
         }
 
         [Fact]

@@ -19,7 +19,6 @@ namespace LHPlatform.Tests
     /// </summary>
     public class ModuleManagerTests : IDisposable
     {
-        private const string CenterDb = "Server=127.0.0.1;Port=3306;Database=solvoriacenter;Uid=center;Pwd=center;CharSet=utf8mb4;";
         private readonly List<Form> forms = new List<Form>();
 
         public ModuleManagerTests()
@@ -97,7 +96,7 @@ namespace LHPlatform.Tests
 
         private static void InsertModules(string values)
         {
-            foreach (string db in new[] { TestEnv.ConnStr, CenterDb })
+            foreach (string db in new[] { TestEnv.ConnStr, TestEnv.CenterDb })
             {
                 LHSql.ExecuteNoneResult("insert lhmodule (moduleId,parentId,projectId,moduleName,sort,subInitOpenFlg,clickType,urlType,dllName,className,delFlg,"
                     + "modifyUserId,modifyUserName,modifytm) values " + values, db);
@@ -107,7 +106,7 @@ namespace LHPlatform.Tests
         private static void DeleteModules(string ids)
         {
             LHSql.ExecuteNoneResult("delete from lhmodule where moduleId in (" + ids + ")");
-            LHSql.ExecuteNoneResult("delete from lhmodule where moduleId in (" + ids + ")", CenterDb);
+            LHSql.ExecuteNoneResult("delete from lhmodule where moduleId in (" + ids + ")", TestEnv.CenterDb);
         }
 
         private static string Value(string sql, string db = null)
@@ -169,7 +168,7 @@ namespace LHPlatform.Tests
         [Fact]
         public void AModuleAddedUnderAFolderTakesTheCentersNextNumberAndIsInTheMainWindowsTreeAfterANewLogin()
         {
-            string id = (Convert.ToInt32(Value("select max(moduleId+0) from lhmodule", CenterDb)) + 1).ToString();
+            string id = (Convert.ToInt32(Value("select max(moduleId+0) from lhmodule", TestEnv.CenterDb)) + 1).ToString();
             try
             {
                 Control manager = Open("151");
@@ -201,7 +200,7 @@ namespace LHPlatform.Tests
                 DataRow row = LHSql.GetDataTable("select * from lhmodule where moduleId='" + id + "'").Rows[0];
                 Assert.Equal(new[] { "150", "hzz", "0", "0", "0", "9001" },
                     new[] { "parentId", "projectId", "urlType", "clickType", "delFlg", "modifyUserId" }.Select(c => row[c].ToString()));
-                Assert.Equal("测试模块", Value("select moduleName from lhmodule where moduleId='" + id + "' and parentId='150'", CenterDb));
+                Assert.Equal("测试模块", Value("select moduleName from lhmodule where moduleId='" + id + "' and parentId='150'", TestEnv.CenterDb));
                 Assert.Equal("主菜单", Value("select moduleName from lhmodule where moduleId='1' and parentId='0'"));
 
                 List<string> main = MainWindowAfterLogin();
@@ -257,7 +256,7 @@ namespace LHPlatform.Tests
                     Assert.Equal(new[] { "保存成功！", "选择模块", "不能选择根模块，请重新选择！", "选择模块", "目标位置就是当前位置，请重新选择！",
                         "选择模块", "保存成功！" }, watcher.Messages.Where(m => m != ""));
                 }
-                foreach (string db in new[] { TestEnv.ConnStr, CenterDb })
+                foreach (string db in new[] { TestEnv.ConnStr, TestEnv.CenterDb })
                 {
                     DataRow row = LHSql.GetDataTable("select * from lhmodule where moduleId='191'", db).Rows[0];
                     Assert.Equal(new[] { "改名模块", "150", "9001" }, new[] { "moduleName", "parentId", "modifyUserId" }.Select(c => row[c].ToString()));
@@ -300,7 +299,7 @@ namespace LHPlatform.Tests
                     Assert.Equal(new[] { "此模块不允许删除！", "确定要删除模块【测试父模块】吗？删除后，所有下级模块都将删除。", "删除成功，请重新登录系统刷新模块显示！" },
                         watcher.Messages.Where(m => m != ""));
                 }
-                foreach (string db in new[] { TestEnv.ConnStr, CenterDb })
+                foreach (string db in new[] { TestEnv.ConnStr, TestEnv.CenterDb })
                 {
                     DataTable rows = LHSql.GetDataTable("select moduleId,delFlg from lhmodule where moduleId in ('1','190','191','192','193') order by moduleId+0", db);
                     Assert.Equal(new[] { "1:0", "190:1", "191:1", "192:1", "193:0" }, rows.Rows.Cast<DataRow>().Select(r => r[0] + ":" + r[1]));
@@ -322,7 +321,7 @@ namespace LHPlatform.Tests
             LHSql.ExecuteNoneResult("insert lhmodule (moduleId,parentId,projectId,moduleName,sort,delFlg,modifytm) values ('194','150','hzz','本地模块','9','0','"
                 + StaticUtil.getCurrentDate2() + "')");
             LHSql.ExecuteNoneResult("insert lhmodule (moduleId,parentId,projectId,moduleName,sort,urlType,delFlg,modifytm) values ('195','150','hzz','中心模块','9','4','0','"
-                + StaticUtil.getCurrentDate2() + "')", CenterDb);
+                + StaticUtil.getCurrentDate2() + "')", TestEnv.CenterDb);
             try
             {
                 Control manager = Open("151");
@@ -332,7 +331,7 @@ namespace LHPlatform.Tests
                     Assert.Equal(new[] { "刷新成功！" }, watcher.Messages.Where(m => m != ""));
                 }
                 string ids = "select group_concat(moduleId order by moduleId+0) from lhmodule";
-                Assert.Equal(Value(ids, CenterDb), Value(ids));
+                Assert.Equal(Value(ids, TestEnv.CenterDb), Value(ids));
                 Assert.Contains("195", Value(ids).Split(','));
                 Assert.DoesNotContain("194", Value(ids).Split(','));
                 TreeView tree = LoginTests.Find<TreeView>(manager, "treeView1");
@@ -416,21 +415,21 @@ namespace LHPlatform.Tests
                     LoginTests.Find<Button>(sources, "editBtn").PerformClick();
                     TerminalRegistrationTests.ThrowIfFailed();
                     string id = grid.Rows[0].Cells["Column1"].Value.ToString();
-                    Assert.Equal("改名图标", Value("select sourceName from lhsource where sourceId='" + id + "'", CenterDb));
+                    Assert.Equal("改名图标", Value("select sourceName from lhsource where sourceId='" + id + "'", TestEnv.CenterDb));
                     Assert.StartsWith("iVBOR", Value("select content from lhsource where sourceId='" + id + "'"));
                     grid.Rows[0].Selected = true;
                     LoginTests.Find<Button>(sources, "delBtn").PerformClick();
                     Assert.Equal(new[] { "项目里不允许添加全局的图片！，请从下拉框选择本项目进行添加。", "添加资源", "Open", "保存成功！", "编辑资源", "保存成功！",
                         "确定要删除资源【改名图标】吗？", "删除成功！" }, watcher.Messages.Where(m => m != ""));
                     Assert.Equal("1", Value("select delFlg from lhsource where sourceId='" + id + "'"));
-                    Assert.Equal("1", Value("select delFlg from lhsource where sourceId='" + id + "'", CenterDb));
+                    Assert.Equal("1", Value("select delFlg from lhsource where sourceId='" + id + "'", TestEnv.CenterDb));
                     Assert.Equal(0, grid.Rows.Count);
                 }
             }
             finally
             {
                 LHSql.ExecuteNoneResult("delete from lhsource where sourceName in ('测试图标','改名图标')");
-                LHSql.ExecuteNoneResult("delete from lhsource where sourceName in ('测试图标','改名图标')", CenterDb);
+                LHSql.ExecuteNoneResult("delete from lhsource where sourceName in ('测试图标','改名图标')", TestEnv.CenterDb);
                 File.Delete(png);
             }
         }

@@ -20,7 +20,6 @@ namespace LHPlatform.Tests
     /// </summary>
     public class ProjectPanelTests : IDisposable
     {
-        private const string CenterDb = "Server=127.0.0.1;Port=3306;Database=solvoriacenter;Uid=center;Pwd=center;CharSet=utf8mb4;";
         private readonly List<Form> opened = new List<Form>();
 
         public ProjectPanelTests()
@@ -34,18 +33,18 @@ namespace LHPlatform.Tests
             Cleanup();
             string server = StaticUtil.lhproject.serverForInstall;
             // 团队9711归本机（pmid），有管理员甲、成员乙、申请人丙和项目pt9711；本机在团队9721申请中
-            foreach (string db in new[] { CenterDb, TestEnv.ConnStr })
+            foreach (string db in new[] { TestEnv.CenterDb, TestEnv.ConnStr })
             {
                 LHSql.ExecuteNoneResult("insert lhgroup (groupId,name,type,unitCode,pmid,delFlg) values ('9711','测试开发团队','9','"
                     + Evbeza.Usually.EncodeByKey("TD9711", "YOUR_KEY") + "','9001','0'),('9721','申请中团队','9','','9799','0')", db);
             }
             LHSql.ExecuteNoneResult("insert lhgpsinfo (gpsId,owner,gpsType,unit,ownerPhone,status) values ('9712','甲管理员','2','测试单位','1','1'),"
-                + "('9713','乙成员','2','测试单位','2','1'),('9714','丙申请','2','测试单位','3','1')", CenterDb);
+                + "('9713','乙成员','2','测试单位','2','1'),('9714','丙申请','2','测试单位','3','1')", TestEnv.CenterDb);
             LHSql.ExecuteNoneResult("insert lhgpspower (gpsId,projectId,gpsType,appList,powerStatus) values ('9712','hzz','2','|9711@2|','1'),"
-                + "('9713','hzz','2','|9711@1|','1'),('9714','hzz','2','|9711@0||9721@1|','0'),('9001','hzz','1','|9721@0|','1')", CenterDb);
+                + "('9713','hzz','2','|9711@1|','1'),('9714','hzz','2','|9711@0||9721@1|','0'),('9001','hzz','1','|9721@0|','1')", TestEnv.CenterDb);
             LHSql.ExecuteNoneResult("insert lhproject (projectId,projectName,projectType,sourceId,exePath,dbtype,dbminLevel,manualAuthFlg,downloadKey,registDefaultRole,"
                 + "serverForInstall,serverForPower,createPerson,createUnit,delFlg,sort) values ('pt9711','团队项目','0','','pt9711','0','0','0','','13','"
-                + server + "','" + server + "','甲管理员','9711','0','1'),('pt9721','他队项目','0','','','0','0','0','','13','" + server + "','" + server + "','','9721','0','1')", CenterDb);
+                + server + "','" + server + "','甲管理员','9711','0','1'),('pt9721','他队项目','0','','','0','0','0','','13','" + server + "','" + server + "','','9721','0','1')", TestEnv.CenterDb);
             LHSql.ExecuteNoneResult("update lhgpspower set appList='|9721@0|' where gpsId='9001'");
         }
 
@@ -68,14 +67,14 @@ namespace LHPlatform.Tests
 
         private static void Cleanup()
         {
-            foreach (string db in new[] { CenterDb, TestEnv.ConnStr })
+            foreach (string db in new[] { TestEnv.CenterDb, TestEnv.ConnStr })
             {
                 LHSql.ExecuteNoneResult("delete from lhgroup where groupId in ('9711','9721')", db);
                 LHSql.ExecuteNoneResult("delete from lhgpspower where gpsId in ('9712','9713','9714') or gpsId='9001' and projectId<>'hzz'", db);
                 LHSql.ExecuteNoneResult("delete from lhproject where createUnit in ('9711','9721')", db);
             }
-            LHSql.ExecuteNoneResult("delete from lhgpsinfo where gpsId in ('9712','9713','9714')", CenterDb);
-            LHSql.ExecuteNoneResult("delete from lhgpspower where gpsId='9001'", CenterDb);
+            LHSql.ExecuteNoneResult("delete from lhgpsinfo where gpsId in ('9712','9713','9714')", TestEnv.CenterDb);
+            LHSql.ExecuteNoneResult("delete from lhgpspower where gpsId='9001'", TestEnv.CenterDb);
             LHSql.ExecuteNoneResult("delete from databaselist where mainID in ('demo','pt9711')");
             File.Delete(Path.Combine(Application.StartupPath, "demo-data.zip"));
             foreach (string dir in new[] { "demo", "pt9711" })
@@ -215,7 +214,7 @@ namespace LHPlatform.Tests
                 LinkClick(Team(main, 0), "llTotal");
                 Assert.Equal(new[] { "团队成员", "确定要将用户【乙成员】设为管理员吗？", "设置管理员成功！" }, watcher.Messages);
             }
-            Assert.Equal("|9711@2|", AppList("9713", CenterDb));
+            Assert.Equal("|9711@2|", AppList("9713", TestEnv.CenterDb));
             Assert.Equal("|9711@2|", AppList("9713", TestEnv.ConnStr));
             Assert.Equal(new[] { "2", "0", "1" }, Counts(main));
 
@@ -223,7 +222,7 @@ namespace LHPlatform.Tests
             {
                 LinkClick(Team(main, 0), "llCheck");
             }
-            Assert.Equal("|9711@1||9721@1|", AppList("9714", CenterDb));
+            Assert.Equal("|9711@1||9721@1|", AppList("9714", TestEnv.CenterDb));
             Assert.Equal("|9711@1||9721@1|", AppList("9714", TestEnv.ConnStr));
             Assert.Equal(new[] { "2", "1", "0" }, Counts(main));
         }
@@ -236,14 +235,14 @@ namespace LHPlatform.Tests
             {
                 LinkClick(Team(main, 0), "llManager");
             }
-            Assert.Equal("|9711@1|", AppList("9712", CenterDb));
+            Assert.Equal("|9711@1|", AppList("9712", TestEnv.CenterDb));
             Assert.Equal(new[] { "0", "2", "1" }, Counts(main));
 
             using (new DialogWatcher(Pick("9713", "btnDel")))
             {
                 LinkClick(Team(main, 0), "llTotal");
             }
-            Assert.Equal("", AppList("9713", CenterDb));
+            Assert.Equal("", AppList("9713", TestEnv.CenterDb));
             Assert.Equal("", AppList("9713", TestEnv.ConnStr));
             Assert.Equal(new[] { "0", "1", "1" }, Counts(main));
 
@@ -260,7 +259,7 @@ namespace LHPlatform.Tests
             {
                 TestEnv.UseTestDatabase();
             }
-            Assert.Equal("|9711@0||9721@1|", AppList("9714", CenterDb));
+            Assert.Equal("|9711@0||9721@1|", AppList("9714", TestEnv.CenterDb));
             Assert.Null(LHSql.GetSingleValue("select appList from lhgpspower where gpsId='9714'"));
         }
 
@@ -315,7 +314,7 @@ namespace LHPlatform.Tests
                 LinkClick(Team(main, 0), "llCreteProject");
                 Assert.Equal(new[] { "创建项目", "请输入项目名称！", "创建项目成功！" }, watcher.Messages);
             }
-            string id = LHSql.GetSingleValue("select projectId from lhproject where createUnit='9711' and projectName='新建测试项目'", CenterDb).ToString();
+            string id = LHSql.GetSingleValue("select projectId from lhproject where createUnit='9711' and projectName='新建测试项目'", TestEnv.CenterDb).ToString();
             Assert.Equal("9001", LHSql.GetSingleValue("select createPersonId from lhproject where projectId='" + id + "'").ToString());
             Assert.Equal(new[] { "团队项目", "新建测试项目" }, All(main).OfType<SoftIcon>().Select(s => Find<Label>(s, "labName").Text).OrderBy(n => n.Length));
         }
@@ -324,7 +323,7 @@ namespace LHPlatform.Tests
         public void AProjectsSoftwareAndDatabaseAreDownloadedFromTheCenterWithAProgressRowEach()
         {
             OpenMain();
-            LHProject demo = (LHProject)StaticUtil.instanceObjFromRow(new LHProject(), LHSql.GetDataTable("select * from lhproject where projectId='demo'", CenterDb).Rows[0]);
+            LHProject demo = (LHProject)StaticUtil.instanceObjFromRow(new LHProject(), LHSql.GetDataTable("select * from lhproject where projectId='demo'", TestEnv.CenterDb).Rows[0]);
             demo.serverForInstall = StaticUtil.lhproject.serverForInstall;
             object[] args = { new List<DownloadObj>(), demo };
             Call("getNeedBusinessSystem", args);
@@ -350,7 +349,7 @@ namespace LHPlatform.Tests
         public void AProjectWithoutSoftwareOnTheCenterFailsItsDownloadAndLeavesNoFolder()
         {
             OpenMain();
-            LHProject project = (LHProject)StaticUtil.instanceObjFromRow(new LHProject(), LHSql.GetDataTable("select * from lhproject where projectId='pt9711'", CenterDb).Rows[0]);
+            LHProject project = (LHProject)StaticUtil.instanceObjFromRow(new LHProject(), LHSql.GetDataTable("select * from lhproject where projectId='pt9711'", TestEnv.CenterDb).Rows[0]);
             object[] args = { new List<DownloadObj>(), project };
             Call("getNeedBusinessSystem", args);
             using (DialogWatcher watcher = new DialogWatcher((f, t) =>
@@ -394,7 +393,7 @@ namespace LHPlatform.Tests
                 Find<Button>(icon, "installBtn").PerformClick();
                 Assert.Equal(new[] { "确定要申请授权吗？申请后，系统管理员将审核你的信息。", "提交服务器失败，请重试或联系系统管理员！" }, watcher.Messages);
             }
-            Assert.Null(LHSql.GetSingleValue("select powerStatus from lhgpspower where gpsId='9001' and projectId='pt9711'", CenterDb));
+            Assert.Null(LHSql.GetSingleValue("select powerStatus from lhgpspower where gpsId='9001' and projectId='pt9711'", TestEnv.CenterDb));
             Assert.Null(LHSql.GetSingleValue("select powerStatus from lhgpspower where gpsId='9001' and projectId='pt9711'"));
 
             // 本地有授权行（测试自己写入）也要中心的授权状态

@@ -20,8 +20,6 @@ namespace LHPlatform.Tests
     /// </summary>
     public class RalviZoTests : IDisposable
     {
-        private const string CenterDb = "Server=127.0.0.1;Port=3306;Database=solvoriacenter;Uid=center;Pwd=center;CharSet=utf8mb4;";
-        private const string CenterPg = "Server=127.0.0.1;Port=5430;User Id=gisuser;Database=datacenterhzz";
         private const string DataAdcd = "330198000000000";
         private const string Area = "330198001000000";
         private readonly string programDataAdcd;
@@ -84,7 +82,7 @@ namespace LHPlatform.Tests
         {
             foreach (string table in new[] { "gpsreal", "gpswarn", "gpsmedia" })
             {
-                LHSql.ExecuteNoneResult("delete from " + table + " where gpsID like 'rz%'", CenterDb);
+                LHSql.ExecuteNoneResult("delete from " + table + " where gpsID like 'rz%'", TestEnv.CenterDb);
                 LHSql.ExecuteNoneResult("delete from " + table + " where gpsID like 'rz%'");
             }
             LHSql.ExecuteNoneResult("delete from gpsmuti where gpsID like 'rz%'");
@@ -97,10 +95,10 @@ namespace LHPlatform.Tests
             string tm1 = DateTime.Now.AddMinutes(-30).ToString("yyyy-MM-dd HH:mm:ss"), tm2 = DateTime.Now.AddMinutes(-20).ToString("yyyy-MM-dd HH:mm:ss");
             DeleteGps();
             string cols = " (gpsID,tm,latitude,longitude,multiType,filePath,adcd,sysID,writetm) values ";
-            LHSql.ExecuteNoneResult("insert gpsreal" + cols + "('rz01','" + tm1 + "','30.1','120.1','1','[{\"id\":\"m/a.jpg\",\"type\":\"1\"},{\"id\":\"m/b.mp4\",\"type\":\"2\"}]','" + Area + "','hzz','" + tm1 + "')", CenterDb);
+            LHSql.ExecuteNoneResult("insert gpsreal" + cols + "('rz01','" + tm1 + "','30.1','120.1','1','[{\"id\":\"m/a.jpg\",\"type\":\"1\"},{\"id\":\"m/b.mp4\",\"type\":\"2\"}]','" + Area + "','hzz','" + tm1 + "')", TestEnv.CenterDb);
             LHSql.ExecuteNoneResult("insert gpswarn" + cols + "('rz01','" + tm1 + "','30.1','120.1',null,null,'" + Area + "','hzz','" + tm1 + "'),"
-                + "('rz01','" + tm2 + "','30.2','120.2',null,null,'" + Area + "','hzz','" + tm2 + "'),('rz02','" + tm2 + "','30.3','120.3',null,null,'" + Area + "','other','" + tm2 + "')", CenterDb);
-            LHSql.ExecuteNoneResult("insert gpsmedia" + cols + "('rz01','" + tm2 + "','30.2','120.2',null,null,'330299001000000','hzz','" + tm2 + "')", CenterDb);
+                + "('rz01','" + tm2 + "','30.2','120.2',null,null,'" + Area + "','hzz','" + tm2 + "'),('rz02','" + tm2 + "','30.3','120.3',null,null,'" + Area + "','other','" + tm2 + "')", TestEnv.CenterDb);
+            LHSql.ExecuteNoneResult("insert gpsmedia" + cols + "('rz01','" + tm2 + "','30.2','120.2',null,null,'330299001000000','hzz','" + tm2 + "')", TestEnv.CenterDb);
             try
             {
                 // 登录后SoldeTec按DLL名启动下载线程（GPS数据和基础数据）
@@ -133,7 +131,7 @@ namespace LHPlatform.Tests
             string tm = DateTime.Now.AddHours(-1).ToString("yyyy-MM-dd HH:mm:ss.fff");
             DeleteGps();
             LHSql.ExecuteNoneResult("insert datasynpoint (tableName,value,downNumber,writetm) values ('gpswarn','" + tm + "',5,now())");
-            LHSql.ExecuteNoneResult("insert gpswarn (gpsID,tm,adcd,sysID,writetm) values ('rz01','" + tm + "','" + Area + "','hzz','" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "')", CenterDb);
+            LHSql.ExecuteNoneResult("insert gpswarn (gpsID,tm,adcd,sysID,writetm) values ('rz01','" + tm + "','" + Area + "','hzz','" + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "')", TestEnv.CenterDb);
             string server = StaticUtil.lhproject.serverForGpsupload;
             StaticUtil.lhproject.serverForGpsupload = "127.0.0.1:1";
             try
@@ -161,8 +159,8 @@ namespace LHPlatform.Tests
             Assert.True(BaseDataUploadUtil.uploadConfigData(new Dictionary<string, List<Dictionary<string, string>>> { { "tableinfos", new List<Dictionary<string, string>> {
                 new Dictionary<string, string> { { "adcd", DataAdcd }, { "projectid", "hzz" }, { "tablename", "rz_center" }, { "tablecnname", "中心图层" }, { "shapetype", "1" }, { "writetm", "" } } } } },
                 new Dictionary<string, string> { { "tableinfos", "adcd,projectid,tablename" } }));
-            TestEnv.Pg(CenterPg, "drop table if exists rz_center; drop table if exists rz_local; create table rz_center (pmid varchar(100) primary key, name varchar(500), adcd varchar(15), projectid varchar(100), flag int, writetm timestamp, geom geometry(Point,4326))");
-            TestEnv.Pg(CenterPg, "insert into rz_center values ('rz-c1','中心要素',@p0,'hzz',0,'2024-05-01 10:00:00.5',ST_GeomFromText('POINT(120.1 30.2)',4326)),"
+            TestEnv.Pg(TestEnv.CenterPg, "drop table if exists rz_center; drop table if exists rz_local; create table rz_center (pmid varchar(100) primary key, name varchar(500), adcd varchar(15), projectid varchar(100), flag int, writetm timestamp, geom geometry(Point,4326))");
+            TestEnv.Pg(TestEnv.CenterPg, "insert into rz_center values ('rz-c1','中心要素',@p0,'hzz',0,'2024-05-01 10:00:00.5',ST_GeomFromText('POINT(120.1 30.2)',4326)),"
                 + "('rz-c2','别的项目',@p0,'other',0,'2024-05-01 10:00:01',null),('rz-c3','别的地区','330299001000000','hzz',0,'2024-05-01 10:00:02',null)", Area);
             try
             {
@@ -173,12 +171,12 @@ namespace LHPlatform.Tests
                 Assert.Equal("中心要素|POINT(120.1 30.2)", TestEnv.Pg(null, "select name||'|'||ST_AsText(geom) from rz_center where pmid='rz-c1'"));
                 Assert.Equal("中心图层", TestEnv.Pg(null, "select tablecnname from tableinfos where tablename='rz_center'"));
                 Assert.Equal("2024-05-01 10:00:00.5", TestEnv.Pg(null, "select downtm from basedatasynpoint where tablename='rz_center'"));
-                Assert.Equal("geometry(Point,4326)", TestEnv.Pg(CenterPg, "select format_type(atttypid,atttypmod) from pg_attribute where attrelid='rz_local'::regclass and attname='geom'"));
+                Assert.Equal("geometry(Point,4326)", TestEnv.Pg(TestEnv.CenterPg, "select format_type(atttypid,atttypmod) from pg_attribute where attrelid='rz_local'::regclass and attname='geom'"));
                 Assert.Equal(new[] { "rz_local", "rz_center" }, BaseDataCommon.dataTaskList.Select(t => t.tableName).Where(t => t.StartsWith("rz_")));
             }
             finally
             {
-                TestEnv.Pg(CenterPg, "drop table if exists rz_center; drop table if exists rz_local; delete from tableinfos where tablename like 'rz_%'");
+                TestEnv.Pg(TestEnv.CenterPg, "drop table if exists rz_center; drop table if exists rz_local; delete from tableinfos where tablename like 'rz_%'");
             }
         }
 
@@ -216,13 +214,13 @@ namespace LHPlatform.Tests
                 // 上传前须已同步表结构（中心建表）
                 BaseDataCommon.createLocalTable();
                 Assert.DoesNotContain("rz_up", BaseDataUploadLayer.uploadData());
-                Assert.Equal("上传要素|POINT(120.5 30.5)|hzz", TestEnv.Pg(CenterPg, "select name||'|'||ST_AsText(geom)||'|'||projectid from rz_up where pmid='rz-u1'"));
-                Assert.Equal("照片.jpg", TestEnv.Pg(CenterPg, "select name from featuremedia where pmid='rz-u1' and orderindex='1'"));
+                Assert.Equal("上传要素|POINT(120.5 30.5)|hzz", TestEnv.Pg(TestEnv.CenterPg, "select name||'|'||ST_AsText(geom)||'|'||projectid from rz_up where pmid='rz-u1'"));
+                Assert.Equal("照片.jpg", TestEnv.Pg(TestEnv.CenterPg, "select name from featuremedia where pmid='rz-u1' and orderindex='1'"));
                 Assert.Equal(bytes, File.ReadAllBytes(stored));
             }
             finally
             {
-                TestEnv.Pg(CenterPg, "drop table if exists rz_up; delete from featuremedia where pmid='rz-u1'");
+                TestEnv.Pg(TestEnv.CenterPg, "drop table if exists rz_up; delete from featuremedia where pmid='rz-u1'");
                 Directory.Delete(Path.GetDirectoryName(file), true);
                 Directory.Delete(Path.GetDirectoryName(stored), true);
             }
@@ -239,15 +237,15 @@ namespace LHPlatform.Tests
             {
                 Assert.True(upload("rz_cfg", "配置图层"));
                 Assert.True(upload("rz_cfg", "配置图层改名"));
-                Assert.Equal("1|配置图层改名", TestEnv.Pg(CenterPg, "select count(*)||'|'||max(tablecnname) from synconfig where tablename='rz_cfg'"));
-                Assert.NotNull(TestEnv.Pg(CenterPg, "select writetm from synconfig where tablename='rz_cfg'"));
+                Assert.Equal("1|配置图层改名", TestEnv.Pg(TestEnv.CenterPg, "select count(*)||'|'||max(tablecnname) from synconfig where tablename='rz_cfg'"));
+                Assert.NotNull(TestEnv.Pg(TestEnv.CenterPg, "select writetm from synconfig where tablename='rz_cfg'"));
 
                 Assert.False(upload("", "无表名"));
-                Assert.Equal(0L, TestEnv.Pg(CenterPg, "select count(*) from synconfig where tablecnname='无表名'"));
+                Assert.Equal(0L, TestEnv.Pg(TestEnv.CenterPg, "select count(*) from synconfig where tablecnname='无表名'"));
             }
             finally
             {
-                TestEnv.Pg(CenterPg, "delete from synconfig where tablename like 'rz_%'");
+                TestEnv.Pg(TestEnv.CenterPg, "delete from synconfig where tablename like 'rz_%'");
             }
         }
     }

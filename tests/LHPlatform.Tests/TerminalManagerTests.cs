@@ -18,7 +18,7 @@ namespace LHPlatform.Tests
         {
             // 本机的授权在中心也有（中心不许终端给自己授权）
             UnitManagerTests.Exec("replace lhgpspower (gpsId,projectId,gpsType,adcd,roleList,groupList,powerStatus) values "
-                + "('9001','hzz','1','330100000000000','|13|','|330100000000000|','1')", UnitManagerTests.CenterDb);
+                + "('9001','hzz','1','330100000000000','|13|','|330100000000000|','1')", TestEnv.CenterDb);
         }
 
         public void Dispose()
@@ -26,7 +26,7 @@ namespace LHPlatform.Tests
             session.Dispose();
             UnitManagerTests.Exec("delete from lhgpspower where gpsId='900001'");
             UnitManagerTests.Exec("delete from lhgpsinfo where gpsId='900001'");
-            UnitManagerTests.Exec("update lhgpspower set terminalList='' where gpsId='900001'", UnitManagerTests.CenterDb);
+            UnitManagerTests.Exec("update lhgpspower set terminalList='' where gpsId='900001'", TestEnv.CenterDb);
         }
 
         private static string Terminals(string gpsId, string db = null)
@@ -68,7 +68,7 @@ namespace LHPlatform.Tests
                 Assert.Equal(new[] { "请输入帐号密码进行验证", "帐号密码验证错误！", "保存成功！" }, watcher.Messages);
             }
             Assert.Equal(new[] { "9001", "900001" }, Listed(module));
-            Assert.Equal("|9001||900001|", Terminals("900001", UnitManagerTests.CenterDb));
+            Assert.Equal("|9001||900001|", Terminals("900001", TestEnv.CenterDb));
             Assert.Equal("|9001||900001|", Terminals("9001"));
 
             using (DialogWatcher watcher = session.Watch((f, t) => t == "确定要取消关联吗？" && UnitManagerTests.Yes(f)))
@@ -80,8 +80,8 @@ namespace LHPlatform.Tests
                 Assert.Equal(new[] { "取消关联失败！不允许对当前登录帐号取消关联。", "确定要取消关联吗？", "取消关联成功。" }, watcher.Messages);
             }
             Assert.Equal(new[] { "9001" }, Listed(module));
-            Assert.Equal("", Terminals("900001", UnitManagerTests.CenterDb));
-            Assert.Equal("|9001|", Terminals("9001", UnitManagerTests.CenterDb));
+            Assert.Equal("", Terminals("900001", TestEnv.CenterDb));
+            Assert.Equal("|9001|", Terminals("9001", TestEnv.CenterDb));
         }
 
         [Fact]
@@ -121,7 +121,7 @@ namespace LHPlatform.Tests
                     "验证码已经发送到手机，请用手机打开程序查看验证码并输入。测试：" + code, "输入验证码", "保存成功！" }, watcher.Messages);
             }
             Assert.Equal(new[] { "9001", "9101" }, Listed(module));
-            Assert.Equal("|9001||9101|", Terminals("9101", UnitManagerTests.CenterDb));
+            Assert.Equal("|9001||9101|", Terminals("9101", TestEnv.CenterDb));
             Assert.Equal("|9001||9101|", Terminals("9001"));
         }
 
@@ -138,7 +138,7 @@ namespace LHPlatform.Tests
                 Assert.Equal("绑定当前电脑成功。", watcher.Messages.Last());
             }
             Assert.Equal(new[] { "900001", "9001" }, Listed(module));
-            Assert.Equal("|900001||9001|", Terminals("9001", UnitManagerTests.CenterDb));
+            Assert.Equal("|900001||9001|", Terminals("9001", TestEnv.CenterDb));
         }
     }
 }

@@ -26,7 +26,6 @@ namespace LHPlatform.Tests
     /// </summary>
     public class TerminalMapTests : IDisposable
     {
-        private const string CenterDb = "Server=127.0.0.1;Port=3306;Database=solvoriacenter;Uid=center;Pwd=center;CharSet=utf8mb4;";
         // 模块的图层是静态的，只加到第一次载入时的地球上：本类的测试共用一个地球
         private static readonly LhEarthMap map = new LhEarthMap();
         private readonly Form host = new Form();
@@ -84,7 +83,7 @@ namespace LHPlatform.Tests
 
         private static object Center(string sql)
         {
-            using (MySqlConnection c = new MySqlConnection(CenterDb))
+            using (MySqlConnection c = new MySqlConnection(TestEnv.CenterDb))
             {
                 c.Open();
                 return new MySqlCommand(sql, c).ExecuteScalar();

@@ -17,7 +17,6 @@ namespace LHPlatform.Tests
     /// </summary>
     public class TerminalRegistrationTests : IDisposable
     {
-        private const string CenterDb = "Server=127.0.0.1;Port=3306;Database=solvoriacenter;Uid=center;Pwd=center;CharSet=utf8mb4;";
 
         public TerminalRegistrationTests()
         {
@@ -49,7 +48,7 @@ namespace LHPlatform.Tests
         {
             forms.Reverse();
             forms.ForEach(f => f.Dispose());
-            foreach (string db in new[] { TestEnv.ConnStr, CenterDb })
+            foreach (string db in new[] { TestEnv.ConnStr, TestEnv.CenterDb })
             {
                 LHSql.ExecuteNoneResult("delete from lhgpslink where gpsId in (select gpsId from lhgpsinfo where imei like 'T-%')", db);
                 LHSql.ExecuteNoneResult("delete from lhgpspower where gpsId in (select gpsId from lhgpsinfo where imei like 'T-%')", db);
@@ -124,7 +123,7 @@ namespace LHPlatform.Tests
             string softID = StaticUtil.softID;
             LHProject project = StaticUtil.lhproject;
             LHGpsInfo terminal = StaticUtil.lhgpsInfo;
-            LHSql.ConnectionString = CenterDb;
+            LHSql.ConnectionString = TestEnv.CenterDb;
             StaticUtil.softID = "lhpower";
             StaticUtil.lhproject = null;
             StaticUtil.lhgpsInfo = null;
@@ -194,7 +193,7 @@ namespace LHPlatform.Tests
             // 编号由中心给出，中心也有同样的记录；授权被拒绝，哪里都没有授权行
             Assert.Equal(gpsId + "值班室电脑", Value("select concat(gpsId,owner) from lhgpsinfo where imei='T-PC-0001'"));
             Assert.Equal("0", LHSql.GetSingleValue("select count(*) from lhgpspower where gpsId='" + gpsId + "'").ToString());
-            Assert.Equal("0", LHSql.GetSingleValue("select count(*) from lhgpspower where gpsId='" + gpsId + "'", CenterDb).ToString());
+            Assert.Equal("0", LHSql.GetSingleValue("select count(*) from lhgpspower where gpsId='" + gpsId + "'", TestEnv.CenterDb).ToString());
         }
 
         [Fact]
@@ -272,7 +271,7 @@ namespace LHPlatform.Tests
             DataRow link1 = LHSql.GetDataTable("select * from lhgpslink where gpsId='" + gpsId + "'").Rows.Cast<DataRow>().Single();
             Assert.Equal("192.168.1.64", link1["remoteIp"]);
             Assert.Equal("554", link1["port"]);
-            Assert.Equal("192.168.1.64", LHSql.GetSingleValue("select remoteIp from lhgpslink where linkId='" + link1["linkId"] + "' and gpsId='" + gpsId + "'", CenterDb));
+            Assert.Equal("192.168.1.64", LHSql.GetSingleValue("select remoteIp from lhgpslink where linkId='" + link1["linkId"] + "' and gpsId='" + gpsId + "'", TestEnv.CenterDb));
         }
 
         [Fact]
@@ -300,7 +299,7 @@ namespace LHPlatform.Tests
                     ThrowIfFailed();
                     Assert.Equal(new[] { "选择导入角色", "本区域【330100000000000】护林员授权数量为：0，已有数量为：0，不可再导入2个护林员" }, watcher.Messages);
                 }
-                Assert.Equal("0", LHSql.GetSingleValue("select count(*) from lhgpsinfo where imei like 'T-PH-%'", CenterDb).ToString());
+                Assert.Equal("0", LHSql.GetSingleValue("select count(*) from lhgpsinfo where imei like 'T-PH-%'", TestEnv.CenterDb).ToString());
             }
             finally
             {
@@ -410,12 +409,12 @@ namespace LHPlatform.Tests
         [Fact]
         public void ThePowerCentersLicenceManagerCountsUsedSeatsUnderSubLevelsOnlyWhenTheQuotaIncludesThemAndSavesAnEditedQuota()
         {
-            LHSql.ExecuteNoneResult("insert lhrole (roleId,projectId,roleName,roleType,sort,delFlg,modifytm) values (9702,'hzz','席位角色','1','9','0','2001-01-01 00:00:00.000')", CenterDb);
+            LHSql.ExecuteNoneResult("insert lhrole (roleId,projectId,roleName,roleType,sort,delFlg,modifytm) values (9702,'hzz','席位角色','1','9','0','2001-01-01 00:00:00.000')", TestEnv.CenterDb);
             LHSql.ExecuteNoneResult("insert lhgpspower (gpsId,projectId,gpsType,adcd,roleList,powerStatus,modifytm) values "
                 + "('9801','hzz','1','330100000000000','|9702|','1','2001-01-01 00:00:00.000'),('9802','hzz','1','330102000000000','|9702|','1','2001-01-01 00:00:00.000'),"
-                + "('9803','hzz','1','330102000000000','|9702|','0','2001-01-01 00:00:00.000'),('9804','hzz','1','330200000000000','|9702|','1','2001-01-01 00:00:00.000')", CenterDb);
+                + "('9803','hzz','1','330102000000000','|9702|','0','2001-01-01 00:00:00.000'),('9804','hzz','1','330200000000000','|9702|','1','2001-01-01 00:00:00.000')", TestEnv.CenterDb);
             LHSql.ExecuteNoneResult("insert lhlicense (projectId,adcd,roleOrLicense,licenseType,count,used,subFlg,validaty,remark,contractNo,contractName,contractCount,powerBeginTime,powerEndTime,modifytm) "
-                + "values ('hzz','330100000000000','9702','0','5','','1','0','','','','','2024-01-01','2099-12-31','2024-01-01 00:00:00.000')", CenterDb);
+                + "values ('hzz','330100000000000','9702','0','5','','1','0','','','','','2024-01-01','2099-12-31','2024-01-01 00:00:00.000')", TestEnv.CenterDb);
             try
             {
                 AsPowerCenter(() =>
@@ -456,13 +455,13 @@ namespace LHPlatform.Tests
                         Assert.Equal(new[] { "1", "1" }, new[] { quota.count, quota.used });
                     }
                 });
-                Assert.Equal("0", LHSql.GetSingleValue("select subFlg from lhlicense where projectId='hzz' and roleOrLicense='9702'", CenterDb));
+                Assert.Equal("0", LHSql.GetSingleValue("select subFlg from lhlicense where projectId='hzz' and roleOrLicense='9702'", TestEnv.CenterDb));
             }
             finally
             {
-                LHSql.ExecuteNoneResult("delete from lhlicense where roleOrLicense='9702'", CenterDb);
-                LHSql.ExecuteNoneResult("delete from lhgpspower where gpsId in ('9801','9802','9803','9804')", CenterDb);
-                LHSql.ExecuteNoneResult("delete from lhrole where roleId=9702", CenterDb);
+                LHSql.ExecuteNoneResult("delete from lhlicense where roleOrLicense='9702'", TestEnv.CenterDb);
+                LHSql.ExecuteNoneResult("delete from lhgpspower where gpsId in ('9801','9802','9803','9804')", TestEnv.CenterDb);
+                LHSql.ExecuteNoneResult("delete from lhrole where roleId=9702", TestEnv.CenterDb);
             }
         }
 
@@ -471,7 +470,7 @@ namespace LHPlatform.Tests
         {
             // 区划选择从全国开始：项目在全国这一级的别名
             LHSql.ExecuteNoneResult("insert lhalias (adcd,groupId,projectId,alias,roleId,sort,type,level,delFlg,modifytm) values "
-                + "('000000000000000','0','hzz','全国','0','0','9','0','0','2001-01-01 00:00:00.000')", CenterDb);
+                + "('000000000000000','0','hzz','全国','0','0','9','0','0','2001-01-01 00:00:00.000')", TestEnv.CenterDb);
             try
             {
                 AsPowerCenter(() =>
@@ -535,22 +534,22 @@ namespace LHPlatform.Tests
             }
             finally
             {
-                LHSql.ExecuteNoneResult("delete from lhlicense where roleOrLicense in ('T-LIC-0001','earth')", CenterDb);
-                LHSql.ExecuteNoneResult("delete from lhalias where adcd='000000000000000' and projectId='hzz' and alias='全国'", CenterDb);
+                LHSql.ExecuteNoneResult("delete from lhlicense where roleOrLicense in ('T-LIC-0001','earth')", TestEnv.CenterDb);
+                LHSql.ExecuteNoneResult("delete from lhalias where adcd='000000000000000' and projectId='hzz' and alias='全国'", TestEnv.CenterDb);
             }
         }
 
         private static string Value(string sql)
         {
-            object value = LHSql.GetSingleValue(sql, CenterDb);
+            object value = LHSql.GetSingleValue(sql, TestEnv.CenterDb);
             return value == null ? null : value.ToString();
         }
 
         [Fact]
         public void ThePowerCenterRefusesAGrantOnceTheQuotasSeatsAreAllUsed()
         {
-            LHSql.ExecuteNoneResult("insert lhgpsinfo (gpsId,imei,gpsType,owner,adcd,status,modifytm) values (9811,'T-PC-9811','1','席位电脑','330100000000000','1','2001-01-01 00:00:00.000')", CenterDb);
-            LHSql.ExecuteNoneResult("insert lhlicense (projectId,adcd,roleOrLicense,licenseType,count,used,subFlg,modifytm) values ('hzz','000000000000000','13','0','2','2','0','2024-01-01 00:00:00.000')", CenterDb);
+            LHSql.ExecuteNoneResult("insert lhgpsinfo (gpsId,imei,gpsType,owner,adcd,status,modifytm) values (9811,'T-PC-9811','1','席位电脑','330100000000000','1','2001-01-01 00:00:00.000')", TestEnv.CenterDb);
+            LHSql.ExecuteNoneResult("insert lhlicense (projectId,adcd,roleOrLicense,licenseType,count,used,subFlg,modifytm) values ('hzz','000000000000000','13','0','2','2','0','2024-01-01 00:00:00.000')", TestEnv.CenterDb);
             try
             {
                 AsPowerCenter(() =>
@@ -575,11 +574,11 @@ namespace LHPlatform.Tests
                         Assert.Equal(new[] { "修改电脑", "已经达到授权数量，授权数量是：2,已授权:2" }, watcher.Messages);
                     }
                 });
-                Assert.Equal("0", LHSql.GetSingleValue("select count(*) from lhgpspower where gpsId='9811'", CenterDb).ToString());
+                Assert.Equal("0", LHSql.GetSingleValue("select count(*) from lhgpspower where gpsId='9811'", TestEnv.CenterDb).ToString());
             }
             finally
             {
-                LHSql.ExecuteNoneResult("delete from lhlicense where roleOrLicense='13' and adcd='000000000000000'", CenterDb);
+                LHSql.ExecuteNoneResult("delete from lhlicense where roleOrLicense='13' and adcd='000000000000000'", TestEnv.CenterDb);
             }
         }
     }

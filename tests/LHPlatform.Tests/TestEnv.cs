@@ -24,6 +24,12 @@ namespace LHPlatform.Tests
             + ";Uid=lhsoft;Pwd=solvoria@password_placeholder;CharSet=utf8mb4;";
 
         /// <summary>
+        /// 中心替身的MariaDB库和基础数据PostGIS库
+        /// </summary>
+        public const string CenterDb = "Server=127.0.0.1;Port=3306;Database=solvoriacenter;Uid=center;Pwd=center;CharSet=utf8mb4;";
+        public const string CenterPg = "Server=127.0.0.1;Port=5430;User Id=gisuser;Database=datacenterhzz";
+
+        /// <summary>
         /// 指向测试库并按程序自己的启动步骤读取系统设置和项目信息
         /// </summary>
         public static void UseTestDatabase()

@@ -15,7 +15,6 @@ namespace LHPlatform.Tests
     /// </summary>
     public class UnitManagerTests : IDisposable
     {
-        internal const string CenterDb = "Server=127.0.0.1;Port=3306;Database=solvoriacenter;Uid=center;Pwd=center;CharSet=utf8mb4;";
         private readonly List<Form> hosts = new List<Form>();
         private readonly List<Form> seen = new List<Form>();
         private readonly List<string> cleanup = new List<string>();
@@ -46,7 +45,7 @@ namespace LHPlatform.Tests
             {
                 form.Dispose();
             }
-            foreach (string db in new[] { null, CenterDb })
+            foreach (string db in new[] { null, TestEnv.CenterDb })
             {
                 Exec("delete from lhalias where adcd like '33019%' or groupId in (select groupId from lhgroup where name like '单测%')", db);
                 Exec("delete from lhusertree where groupId in (select groupId from lhgroup where name like '单测%') or adcd like '33019%'", db);
@@ -58,9 +57,9 @@ namespace LHPlatform.Tests
             foreach (string sql in cleanup)
             {
                 Exec(sql);
-                Exec(sql, CenterDb);
+                Exec(sql, TestEnv.CenterDb);
             }
-            foreach (string db in new[] { null, CenterDb })
+            foreach (string db in new[] { null, TestEnv.CenterDb })
             {
                 Exec("delete from lhusertree where dictValue='dxs'", db);
                 Exec("delete from lhdict where dictKey='system_user_tree' and projectId='hzz' or dictValue='dxs'", db);
@@ -256,8 +255,8 @@ namespace LHPlatform.Tests
                 Click(module, "addUnitBtn");
             }
             string groupId = Value("select groupId from lhgroup where name='单测单位' and type='0' and parentId='330199000000000'");
-            Assert.Equal(groupId, Value("select groupId from lhgroup where name='单测单位'", CenterDb));
-            Assert.Equal("单测单位", Value("select alias from lhalias where adcd='-1' and groupId='" + groupId + "' and projectId='hzz'", CenterDb));
+            Assert.Equal(groupId, Value("select groupId from lhgroup where name='单测单位'", TestEnv.CenterDb));
+            Assert.Equal("单测单位", Value("select alias from lhalias where adcd='-1' and groupId='" + groupId + "' and projectId='hzz'", TestEnv.CenterDb));
 
             SelectChild(district, groupId);
             using (Watch((f, t) => t == "修改单位" && Later(f, () =>
@@ -270,7 +269,7 @@ namespace LHPlatform.Tests
                 ClickText(Part(module, "UnitInfo"), "编辑");
             }
             Assert.Equal("单测简称", tree.SelectedNode.Text);
-            Assert.Equal("单测单位改名", Value("select name from lhgroup where groupId='" + groupId + "'", CenterDb));
+            Assert.Equal("单测单位改名", Value("select name from lhgroup where groupId='" + groupId + "'", TestEnv.CenterDb));
             Assert.Equal("单测简称", Value("select alias from lhalias where groupId='" + groupId + "' and projectId='hzz'"));
 
             SelectChild(district, groupId);
@@ -301,8 +300,8 @@ namespace LHPlatform.Tests
                 Click(module, "btnSave");
                 Assert.Equal(new[] { "保存成功！" }, watcher.Messages);
             }
-            Assert.Equal("3", Value("select level from lhadcd where adcd='330199000000000' and name='单测区'", CenterDb));
-            Assert.Equal("单测区", Value("select alias from lhalias where adcd='330199000000000' and groupId='0' and projectId='hzz' and type='9'", CenterDb));
+            Assert.Equal("3", Value("select level from lhadcd where adcd='330199000000000' and name='单测区'", TestEnv.CenterDb));
+            Assert.Equal("单测区", Value("select alias from lhalias where adcd='330199000000000' and groupId='0' and projectId='hzz' and type='9'", TestEnv.CenterDb));
             Assert.Equal("单测区", Value("select alias from lhalias where adcd='330199000000000' and groupId='0' and projectId='hzz' and type='9'"));
 
             TreeNode district = SelectChild(city, "330199000000000");
@@ -320,7 +319,7 @@ namespace LHPlatform.Tests
             System.IO.File.Delete(png);
             Control uploaded = images.Controls[images.Controls.Count - 2];
             string roleId = uploaded.Tag.ToString();
-            string sourceId = Value("select sourceId from lhrole where roleId='" + roleId + "' and roleType='100'", CenterDb);
+            string sourceId = Value("select sourceId from lhrole where roleId='" + roleId + "' and roleType='100'", TestEnv.CenterDb);
             cleanup.Add("delete from lhrole where roleId='" + roleId + "'");
             cleanup.Add("delete from lhsource where sourceId='" + sourceId + "'");
             Assert.Equal(sourceId, Value("select sourceId from lhsource where sourceId='" + sourceId + "' and sourceName='单位树图标'"));
@@ -333,7 +332,7 @@ namespace LHPlatform.Tests
                 Click(module, "btnSave");
             }
             Assert.Equal("单测别名", district.Text);
-            Assert.Equal("单测别名|5|" + roleId, Value("select concat(alias,'|',sort,'|',roleId) from lhalias where adcd='330199000000000' and groupId='0' and projectId='hzz'", CenterDb));
+            Assert.Equal("单测别名|5|" + roleId, Value("select concat(alias,'|',sort,'|',roleId) from lhalias where adcd='330199000000000' and groupId='0' and projectId='hzz'", TestEnv.CenterDb));
 
             using (DialogWatcher watcher = Watch((f, t) => t == "确定要删除吗？删除后不可恢复。" && Yes(f)))
             {
@@ -341,7 +340,7 @@ namespace LHPlatform.Tests
                 Assert.Equal("删除成功！", watcher.Messages.Last());
             }
             Assert.Empty(city.Nodes.Find("330199000000000", false));
-            Assert.Equal("1", Value("select delFlg from lhalias where adcd='330199000000000' and groupId='0' and projectId='hzz'", CenterDb));
+            Assert.Equal("1", Value("select delFlg from lhalias where adcd='330199000000000' and groupId='0' and projectId='hzz'", TestEnv.CenterDb));
             Assert.Equal("1", Value("select delFlg from lhalias where adcd='330199000000000' and groupId='0' and projectId='hzz'"));
         }
 
@@ -393,7 +392,7 @@ namespace LHPlatform.Tests
         internal static string TreeRow(string groupId, string parentId)
         {
             return Value("select delFlg from lhusertree where dictValue='dxs' and groupId='" + groupId + "' and parentId='" + parentId
-                + "' and setAdcd='330100000000000' and projectId='hzz'", CenterDb);
+                + "' and setAdcd='330100000000000' and projectId='hzz'", TestEnv.CenterDb);
         }
 
         [Fact]
@@ -402,7 +401,7 @@ namespace LHPlatform.Tests
             Group("9190", "单测河甲", "3");
             Group("9191", "单测河乙", "3");
             Control module = Open("103");
-            Assert.Equal("1", Value("select delFlg from lhdict where dictKey='system_user_tree' and projectId='hzz' and parentId='0'", CenterDb));
+            Assert.Equal("1", Value("select delFlg from lhdict where dictKey='system_user_tree' and projectId='hzz' and parentId='0'", TestEnv.CenterDb));
             using (DialogWatcher watcher = Watch((f, t) => t == "添加自定义树" && Later(f, () =>
             {
                 TextBox[] inputs = f.Controls.OfType<TextBox>().ToArray();
@@ -426,7 +425,7 @@ namespace LHPlatform.Tests
             }
             Assert.Contains("单测河湖树", trees.Items.Cast<LHDict>().Select(d => d.dictName));
             trees.SelectedIndex = trees.Items.Cast<LHDict>().ToList().FindIndex(d => d.dictName == "单测河湖树");
-            Assert.Equal("dxs", Value("select dictValue from lhdict where dictName='单测河湖树' and delFlg='0' and parentId=(select dictId from lhdict where dictKey='system_user_tree' and projectId='hzz')", CenterDb));
+            Assert.Equal("dxs", Value("select dictValue from lhdict where dictName='单测河湖树' and delFlg='0' and parentId=(select dictId from lhdict where dictKey='system_user_tree' and projectId='hzz')", TestEnv.CenterDb));
 
             TreeView tree = Find<TreeView>(module, "treeView1");
             using (Watch((f, t) => t == "选择节点" && Pick(f, "示例市")))
@@ -544,8 +543,8 @@ namespace LHPlatform.Tests
                 ClickText(Part(module, "AdcdInfo"), "添加单位");
                 Assert.Equal(new[] { "保存失败！区划名称不能为空。", "添加单位", "保存失败！名称不能为空。" }, watcher.Messages);
             }
-            Assert.Null(Value("select adcd from lhalias where adcd='330198000000000'", CenterDb));
-            Assert.Null(Value("select groupId from lhgroup where parentId='330100000000000' and name=''", CenterDb));
+            Assert.Null(Value("select adcd from lhalias where adcd='330198000000000'", TestEnv.CenterDb));
+            Assert.Null(Value("select groupId from lhgroup where parentId='330100000000000' and name=''", TestEnv.CenterDb));
         }
 
         /// <summary>
@@ -580,7 +579,7 @@ namespace LHPlatform.Tests
             {
                 Click(module, "btnAddUnit");
             }
-            string river = Value("select groupId from lhgroup where name='单测河' and type='3' and parentId='330100000000000'", CenterDb);
+            string river = Value("select groupId from lhgroup where name='单测河' and type='3' and parentId='330100000000000'", TestEnv.CenterDb);
             Select(tree, "示例市", "单测河");
             using (Watch((f, t) => t == "修改信息" && Later(f, () =>
             {
@@ -591,7 +590,7 @@ namespace LHPlatform.Tests
             {
                 Click(module, "btnModifyUnit");
             }
-            Assert.Equal("单测大河", Value("select name from lhgroup where groupId='" + river + "'", CenterDb));
+            Assert.Equal("单测大河", Value("select name from lhgroup where groupId='" + river + "'", TestEnv.CenterDb));
 
             DataGridView people = Find<DataGridView>(module, "dataGridView1");
             Select(tree, "示例市", "单测大河");
@@ -604,7 +603,7 @@ namespace LHPlatform.Tests
                 Click(module, "btnAddPerson");
             }
             Assert.Equal(new[] { "单测人员" }, people.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["Column1"].Value));
-            Assert.Equal("|330100000000000||" + river + "|", Value("select groupList from lhgpspower where gpsId='9101' and projectId='hzz'", CenterDb));
+            Assert.Equal("|330100000000000||" + river + "|", Value("select groupList from lhgpspower where gpsId='9101' and projectId='hzz'", TestEnv.CenterDb));
 
             people.Rows[0].Selected = true;
             using (DialogWatcher watcher = Watch((f, t) => t.StartsWith("确定要删除") && Yes(f)))
@@ -620,7 +619,7 @@ namespace LHPlatform.Tests
                 Click(module, "btnDelUnit");
                 Assert.Equal(new[] { "确定要删除【单测大河】吗？", "删除成功！" }, watcher.Messages);
             }
-            Assert.Equal("1", Value("select delFlg from lhalias where adcd='-1' and groupId='" + river + "' and projectId='hzz'", CenterDb));
+            Assert.Equal("1", Value("select delFlg from lhalias where adcd='-1' and groupId='" + river + "' and projectId='hzz'", TestEnv.CenterDb));
             Assert.Empty(tree.Nodes.Find(river, true));
         }
 
@@ -629,9 +628,9 @@ namespace LHPlatform.Tests
         {
             string tm = StaticUtil.getCurrentDate2();
             Exec("insert lhgroup (groupId,parentId,parentAdcd,name,type,sort,adcd,delFlg,unitCode,modifytm) values "
-                + "('9193','330100000000000','330100000000000','单测中心河','3','0','330100000000000','0','HD01','" + tm + "')", CenterDb);
+                + "('9193','330100000000000','330100000000000','单测中心河','3','0','330100000000000','0','HD01','" + tm + "')", TestEnv.CenterDb);
             Exec("insert lhalias (adcd,groupId,projectId,alias,roleId,sort,type,level,delFlg,modifytm) values "
-                + "('-1','9193','hzz','单测中心河','0','0','3','2','0','" + tm + "')", CenterDb);
+                + "('-1','9193','hzz','单测中心河','0','0','3','2','0','" + tm + "')", TestEnv.CenterDb);
             Exec("update lhrole set roleCode='SYSTEM_MANAGER' where roleId=13");
             LogIn();
             StaticUtil.ilhgisInterface = new PmidByUnitCode();
@@ -650,7 +649,7 @@ namespace LHPlatform.Tests
                     Invoke(Find<Control>(module, "linkShp"), "OnClick", EventArgs.Empty);
                     Assert.Equal("关联成功，一共关联了1条数据！", watcher.Messages.Last());
                 }
-                Assert.Equal("330100000000000|cityriver|0|HD01", Value("select pmid from lhgroup where groupId='9193'", CenterDb));
+                Assert.Equal("330100000000000|cityriver|0|HD01", Value("select pmid from lhgroup where groupId='9193'", TestEnv.CenterDb));
                 Assert.Equal("330100000000000|cityriver|0|HD01", Value("select pmid from lhgroup where groupId='9193'"));
             }
             finally
@@ -745,7 +744,7 @@ namespace LHPlatform.Tests
             {
                 Click(module, addButton);
             }
-            string parent = Value("select groupId from lhgroup where name='" + name + "' and parentId='330100000000000'", CenterDb);
+            string parent = Value("select groupId from lhgroup where name='" + name + "' and parentId='330100000000000'", TestEnv.CenterDb);
             Select(tree, "示例市", name);
             using (DialogWatcher watcher = Watch((f, t) => t == linkTitle && Pick(f, linkPath)))
             {
@@ -755,14 +754,14 @@ namespace LHPlatform.Tests
             string linked = ((LHGroup)Select(tree, "示例市", name, linkPath.Last()).Tag).groupId;
             string row = "select delFlg from lhusertree where adcd='-1' and groupId='" + linked + "' and parentId='" + parent
                 + "' and setAdcd='330100000000000' and projectId='hzz' and dictValue='0'";
-            Assert.Equal("0", Value(row, CenterDb));
+            Assert.Equal("0", Value(row, TestEnv.CenterDb));
 
             using (DialogWatcher watcher = Watch((f, t) => t.StartsWith("确定要删除关联") && Yes(f)))
             {
                 Click(module, "btnDelUnit");
                 Assert.Equal(new[] { "确定要删除关联【" + linkPath.Last() + "】吗？" }, watcher.Messages);
             }
-            Assert.Equal("1", Value(row, CenterDb));
+            Assert.Equal("1", Value(row, TestEnv.CenterDb));
             Assert.Equal("1", Value(row));
             Assert.Empty(Select(tree, "示例市", name).Nodes.Find(linked, false));
         }
@@ -772,7 +771,7 @@ namespace LHPlatform.Tests
         {
             Group("9190", "单测河", "3");
             AddLinkAndUnlink("105", "btnAddLY", "添加水系", "单测水系", "btnLink", "关联河湖库渠", "示例市", "单测河");
-            Assert.Equal("6", Value("select type from lhgroup where name='单测水系'", CenterDb));
+            Assert.Equal("6", Value("select type from lhgroup where name='单测水系'", TestEnv.CenterDb));
         }
 
         [Fact]
@@ -780,7 +779,7 @@ namespace LHPlatform.Tests
         {
             Group("9191", "单测水系", "6");
             AddLinkAndUnlink("106", "btnAddLY", "添加流域", "单测流域", "btnLinkSX", "关联水系", "示例市", "单测水系");
-            Assert.Equal("5", Value("select type from lhgroup where name='单测流域'", CenterDb));
+            Assert.Equal("5", Value("select type from lhgroup where name='单测流域'", TestEnv.CenterDb));
         }
     }
 }

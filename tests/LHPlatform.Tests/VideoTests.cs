@@ -14,18 +14,17 @@ namespace LHPlatform.Tests
     /// </summary>
     public class VideoTests : IDisposable
     {
-        private const string CenterDb = "Server=127.0.0.1;Port=3306;Database=solvoriacenter;Uid=center;Pwd=center;CharSet=utf8mb4;";
 
         public VideoTests()
         {
             TestEnv.UseTestDatabase();
             LHSql.ExecuteNoneResult("replace lhgpslink (linkId,gpsId,type,remoteIp,channel,port,userid,password) values "
-                + "('9701','9701','可见光','10.0.0.1','','554','admin','pw'),('9702','9701','热成像','10.0.0.2','2','8000','admin','pw')", CenterDb);
+                + "('9701','9701','可见光','10.0.0.1','','554','admin','pw'),('9702','9701','热成像','10.0.0.2','2','8000','admin','pw')", TestEnv.CenterDb);
         }
 
         public void Dispose()
         {
-            LHSql.ExecuteNoneResult("delete from lhgpslink where gpsId='9701'", CenterDb);
+            LHSql.ExecuteNoneResult("delete from lhgpslink where gpsId='9701'", TestEnv.CenterDb);
         }
 
         /// <summary>

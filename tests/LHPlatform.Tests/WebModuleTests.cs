@@ -26,7 +26,6 @@ namespace LHPlatform.Tests
     /// </summary>
     public class WebModuleTests : IDisposable
     {
-        private const string CenterDb = "Server=127.0.0.1;Port=3306;Database=solvoriacenter;Uid=center;Pwd=center;CharSet=utf8mb4;";
         private const string Site = "http://127.0.0.1:18791/";
         private readonly Form host = new Form();
 
@@ -128,14 +127,14 @@ namespace LHPlatform.Tests
 
         private static void AddSignOnSystem(string projectId, string loginUrl, string type)
         {
-            LHSql.ExecuteNoneResult("replace lhlogin (projectId,projectLink,loginUrl,loginType,requestMethod) values ('" + projectId + "','" + Site + "home','" + loginUrl + "','0','0')", CenterDb);
-            LHSql.ExecuteNoneResult("replace lhloginuser (gpsId,projectId,userId,password,type,loginkey) values ('9001','" + projectId + "','webuser','口令1','" + type + "','')", CenterDb);
+            LHSql.ExecuteNoneResult("replace lhlogin (projectId,projectLink,loginUrl,loginType,requestMethod) values ('" + projectId + "','" + Site + "home','" + loginUrl + "','0','0')", TestEnv.CenterDb);
+            LHSql.ExecuteNoneResult("replace lhloginuser (gpsId,projectId,userId,password,type,loginkey) values ('9001','" + projectId + "','webuser','口令1','" + type + "','')", TestEnv.CenterDb);
         }
 
         private static void RemoveSignOnSystems()
         {
-            LHSql.ExecuteNoneResult("delete from lhlogin where projectId like 'web_t%'", CenterDb);
-            LHSql.ExecuteNoneResult("delete from lhloginuser where projectId like 'web_t%'", CenterDb);
+            LHSql.ExecuteNoneResult("delete from lhlogin where projectId like 'web_t%'", TestEnv.CenterDb);
+            LHSql.ExecuteNoneResult("delete from lhloginuser where projectId like 'web_t%'", TestEnv.CenterDb);
         }
 
         [Fact]
@@ -219,7 +218,7 @@ namespace LHPlatform.Tests
                 Assert.Equal(new[] { Site + "home", Site + "login", "0", "webuser", "口令1", "0" },
                     new[] { account.finalUrl, account.loginUrl, account.requestMethod, account.userId, account.password, account.loginType });
 
-                LHSql.ExecuteNoneResult("delete from lhloginuser where projectId='web_t2'", CenterDb);
+                LHSql.ExecuteNoneResult("delete from lhloginuser where projectId='web_t2'", TestEnv.CenterDb);
                 StaticUtil.lhloginuserlist = null;
                 Assert.Null(StaticUtil.getSingleLoginObjFromModule(WebModule("", Site + "home", "web_t2")).userId);
                 StaticUtil.lhgpsInfo.gpsType = "2";
@@ -264,21 +263,21 @@ namespace LHPlatform.Tests
             {
                 groupId = (string)Page(web, "addLhGroup('{\"name\":\"网页单位\",\"adcd\":\"330100000000000\"}', '0')");
                 Assert.Empty(watcher.Messages);
-                Assert.Equal("网页单位", LHSql.GetSingleValue("select name from lhgroup where groupId='" + groupId + "'", CenterDb));
+                Assert.Equal("网页单位", LHSql.GetSingleValue("select name from lhgroup where groupId='" + groupId + "'", TestEnv.CenterDb));
                 Assert.Equal("网页单位", LHSql.GetSingleValue("select name from lhgroup where groupId='" + groupId + "'"));
                 Assert.Equal("网页单位", LHSql.GetSingleValue("select alias from lhalias where groupId='" + groupId + "' and adcd='-1' and projectId='hzz' and type='0'"));
                 Assert.Equal(groupId, Page(web, "updateLhGroup('{\"groupId\":\"" + groupId + "\",\"name\":\"网页单位二\",\"adcd\":\"330100000000000\"}', '0')"));
                 Assert.Equal("网页单位二", LHSql.GetSingleValue("select name from lhgroup where groupId='" + groupId + "'"));
 
                 gpsId = (string)Page(web, "addLhUser('{\"imei\":\"webacc\",\"mac\":\"pw\",\"owner\":\"网页用户\",\"adcd\":\"330100000000000\"}', '13', '" + groupId + "')");
-                Assert.Equal("网页用户", LHSql.GetSingleValue("select owner from lhgpsinfo where gpsId='" + gpsId + "'", CenterDb));
+                Assert.Equal("网页用户", LHSql.GetSingleValue("select owner from lhgpsinfo where gpsId='" + gpsId + "'", TestEnv.CenterDb));
                 DataRow power = LHSql.GetDataTable("select * from lhgpspower where gpsId='" + gpsId + "' and projectId='hzz'").Rows[0];
                 Assert.Equal(new[] { "|13|", "|" + groupId + "|", "1" }, new[] { power["roleList"], power["groupList"], power["powerStatus"] }.Select(v => v.ToString()));
             }
             finally
             {
                 watcher.Dispose();
-                foreach (string db in new[] { CenterDb, TestEnv.ConnStr })
+                foreach (string db in new[] { TestEnv.CenterDb, TestEnv.ConnStr })
                 {
                     LHSql.ExecuteNoneResult("delete from lhalias where groupId in (select groupId from lhgroup where name like '网页单位%')", db);
                     LHSql.ExecuteNoneResult("delete from lhgroup where name like '网页单位%'", db);
