@@ -47,7 +47,7 @@ namespace BaseDataModule
             int subLength = getSubLength(filter.Length);
             if (subLength > filter.Length)
             {
-                string sql = "select distinct substr(adcd,1," + subLength + ") from " + PostgisSqlUtil.quote(tableName) + " where flag=0 and adcd like @a || '%' order by 1";
+                string sql = "select distinct substr(adcd,1," + subLength + ") from " + PgsqlHelper.quoteIdentifier(tableName) + " where flag=0 and adcd like @a || '%' order by 1";
                 foreach (DataRow row in PostgisSqlUtil.query(sql, "a", filter).Rows)
                 {
                     string adcd = StaticUtil.get15Adcd(row[0].ToString());

@@ -168,8 +168,9 @@ namespace BaseDataModule
                     continue;
                 }
                 hasName |= column.ColumnName == "name";
-                names.Append(',').Append(PostgisSqlUtil.quote(column.ColumnName));
-                values.Append(dbfType(column).StartsWith("varchar") || dbfType(column) == "text" ? ",@v" + j : ",cast(nullif(@v" + j + ",'') as " + dbfType(column) + ")");
+                names.Append(',').Append(PgsqlHelper.quoteIdentifier(column.ColumnName));
+                string type = dbfType(column);
+                values.Append(type.StartsWith("varchar") || type == "text" ? ",@v" + j : ",cast(nullif(@v" + j + ",'') as " + type + ")");
             }
             if (!hasName)
             {
@@ -177,7 +178,7 @@ namespace BaseDataModule
                 values.Append(",''");
             }
             string geom = "ST_GeomFromText(@wkt,4326)";
-            string sql = "insert into " + PostgisSqlUtil.quote(tableName) + "(" + names + ") values(" + values.Replace("@g", geomType == "MULTILINESTRING" ? "ST_Multi(" + geom + ")" : geom) + ")";
+            string sql = "insert into " + PgsqlHelper.quoteIdentifier(tableName) + "(" + names + ") values(" + values.Replace("@g", geomType == "MULTILINESTRING" ? "ST_Multi(" + geom + ")" : geom) + ")";
             NpgsqlConnection conn = ObdaTor.PgsqlHelper.OpenDataBase();
             if (conn == null)
             {

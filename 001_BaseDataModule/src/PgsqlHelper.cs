@@ -195,7 +195,7 @@ namespace BaseDataModule
             return oResult;
         }
 
-        private static string quoteIdentifier(string name)
+        internal static string quoteIdentifier(string name)
         {
             // Embedded quotes are doubled and null becomes an empty name. Example: my"tbl becomes
             // "my""tbl". Quoted names are case-sensitive in PostgreSQL, so Roads and roads differ.

@@ -14,7 +14,7 @@ namespace BaseDataModule
         /// </summary>
         public static DataTable findAllTables(string orderColumn)
         {
-            return query("select * from tableinfos where flag=0 order by " + quote(orderColumn));
+            return query("select * from tableinfos where flag=0 order by " + PgsqlHelper.quoteIdentifier(orderColumn));
         }
 
         /// <summary>
@@ -51,7 +51,7 @@ namespace BaseDataModule
         /// </summary>
         public static DataTable findTableData(string tableName, string adcd, int number)
         {
-            return query("select * from " + quote(tableName) + " where flag=0 and adcd like @a || '%' order by pmid limit @n", "a", adcd ?? "", "n", number);
+            return query("select * from " + PgsqlHelper.quoteIdentifier(tableName) + " where flag=0 and adcd like @a || '%' order by pmid limit @n", "a", adcd ?? "", "n", number);
         }
 
         /// <summary>
@@ -59,7 +59,7 @@ namespace BaseDataModule
         /// </summary>
         public static int findTableDataNumber(string tableName, string adcd, string name, string pmid)
         {
-            DataTable dt = query("select count(*) from " + quote(tableName) + condition, "a", adcd ?? "", "m", name ?? "", "p", pmid ?? "");
+            DataTable dt = query("select count(*) from " + PgsqlHelper.quoteIdentifier(tableName) + condition, "a", adcd ?? "", "m", name ?? "", "p", pmid ?? "");
             return dt.Rows.Count > 0 ? CommonUtils.objectToInt(dt.Rows[0][0], 0) : 0;
         }
 
@@ -68,7 +68,7 @@ namespace BaseDataModule
         /// </summary>
         public static DataTable findTableDataPage(string tableName, string adcd, int number, int offset, string name, string pmid)
         {
-            return query("select * from " + quote(tableName) + condition + " order by pmid limit @n offset @o", "a", adcd ?? "", "m", name ?? "", "p", pmid ?? "", "n", number, "o", offset);
+            return query("select * from " + PgsqlHelper.quoteIdentifier(tableName) + condition + " order by pmid limit @n offset @o", "a", adcd ?? "", "m", name ?? "", "p", pmid ?? "", "n", number, "o", offset);
         }
 
         private const string condition = " where name like '%' || @m || '%' and pmid like '%' || @p || '%' and flag=0 and adcd like @a || '%'";
@@ -88,11 +88,6 @@ namespace BaseDataModule
         public static bool updateSystemparams(string key, string value)
         {
             return execute("update systemparams set paramvalue=@v,writetm=now() where paramkey=@k", "v", value, "k", key) > 0;
-        }
-
-        internal static string quote(string name)
-        {
-            return "\"" + (name ?? "").Replace("\"", "\"\"") + "\"";
         }
 
         /// <summary>

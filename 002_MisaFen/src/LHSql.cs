@@ -107,7 +107,7 @@ namespace MisaFen
         /// </summary>
         /// <param name="value">原始值</param>
         /// <returns></returns>
-        internal static string EscapeValue(string value)
+        public static string EscapeValue(string value)
         {
             if (value == null)
             {

@@ -3842,7 +3842,7 @@ namespace MisaFen
             return roleNames;
         }
 
-        private static String getRoleIdFromRoleList(String roleList)
+        public static String getRoleIdFromRoleList(String roleList)
         {
             String[] roleIdArr = roleList.Split('|');
             foreach (String roleId in roleIdArr)

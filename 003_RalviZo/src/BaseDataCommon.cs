@@ -141,7 +141,7 @@ namespace RalviZo
             return sql + ")";
         }
 
-        private static string quote(string name)
+        internal static string quote(string name)
         {
             return "\"" + name.Replace("\"", "\"\"") + "\"";
         }

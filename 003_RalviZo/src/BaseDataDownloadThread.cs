@@ -61,7 +61,7 @@ namespace RalviZo
             object point = BaseDataCommon.query("select downtm from basedatasynpoint where tablename=@p0", dto.tableName)?.Rows.Cast<System.Data.DataRow>().Select(r => r[0]).FirstOrDefault();
             string downtm = point == null || point == DBNull.Value || point.ToString() == "" ? "1900-01-01 00:00:00" : point.ToString();
             // 一页：同步点之后最早的dataNum条，连同与其中最后一条writetm相同的记录（下一页从该writetm之后开始）
-            string table = "\"" + dto.servertableName.Replace("\"", "\"\"") + "\"";
+            string table = BaseDataCommon.quote(dto.servertableName);
             string where = " where projectid='" + StaticUtil.softID.Replace("'", "''") + "' and adcd like '" + StaticUtil.getFilterAdcd(StaticUtil.dataADCD)
                 + "%' and writetm>'" + downtm.Replace("'", "''") + "'";
             string sql = "select * from " + table + where + " and writetm<=(select max(writetm) from (select writetm from " + table + where
@@ -101,7 +101,7 @@ namespace RalviZo
                     values[i] = null;
                 }
             }
-            string table = "\"" + tableName.Replace("\"", "\"\"") + "\"";
+            string table = BaseDataCommon.quote(tableName);
             string update = "update " + table + " set " + string.Join(",", columns.Select((c, i) => "\"" + c + "\"=CAST(@p" + i + " AS " + types[c] + ")"))
                 + " where \"pmid\"=@p" + columns.IndexOf("pmid");
             if (!columns.Contains("pmid") || BaseDataCommon.execute(update, values) == 0)

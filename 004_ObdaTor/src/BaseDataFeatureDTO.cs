@@ -19,7 +19,6 @@ namespace ObdaTor
             LayertableDto = layertableDto;
             UniqueString = uniqueString;
             CommonStyle = commonStyle;
-            FeatureNum = 1;
         }
 
         public string Pmid { get; set; }
@@ -28,7 +27,6 @@ namespace ObdaTor
         public LayerTableDTO LayertableDto { get; set; }
         public string UniqueString { get; set; }
         public CommonStyleDTO CommonStyle { get; set; }
-        public int FeatureNum { get; set; }
     }
 
     /// <summary>
@@ -46,7 +44,6 @@ namespace ObdaTor
             LayertableDto = layertableDto;
             UniqueString = uniqueString;
             CommonStyle = commonStyle;
-            FeatureNum = 1;
         }
 
         public string Pmid { get; set; }
@@ -55,7 +52,6 @@ namespace ObdaTor
         public LayerTableDTO LayertableDto { get; set; }
         public string UniqueString { get; set; }
         public CommonStyleDTO CommonStyle { get; set; }
-        public int FeatureNum { get; set; }
     }
 
     /// <summary>
@@ -73,7 +69,6 @@ namespace ObdaTor
             LayertableDto = layertableDto;
             UniqueString = uniqueString;
             CommonStyle = commonStyle;
-            FeatureNum = 1;
         }
 
         public string Pmid { get; set; }
@@ -100,7 +95,6 @@ namespace ObdaTor
             LayertableDto = layertableDto;
             UniqueString = uniqueString;
             CommonStyle = commonStyle;
-            FeatureNum = coords == null ? 0 : coords.Count;
         }
 
         public string Pmid { get; set; }

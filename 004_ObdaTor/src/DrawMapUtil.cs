@@ -1739,9 +1739,6 @@ namespace ObdaTor
         }
 
         /// <summary>
-        /// Called after every feature is added. It has an empty body.
-        /// </summary>
-        /// <summary>
         /// 在要素中心（面取中心点，线取中间节点，点取自身坐标）添加一个文字标注，Id为要素Id加"_text"
         /// </summary>
         public static void drawLHTextForPolygon(string text, LhLayer layer, CommonStyleDTO commonStyleDTO, LhEarthLib.GIS.Features.LhFeature feature)
@@ -1775,6 +1772,9 @@ namespace ObdaTor
             layer.AddFeature(label);
         }
 
+        /// <summary>
+        /// Called after every feature is added. It has an empty body.
+        /// </summary>
         private static void sleepTimeForSystem32()
         {
         }

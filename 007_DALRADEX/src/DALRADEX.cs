@@ -2427,7 +2427,7 @@ namespace DALRADEX
         private void addSingleGpsinfoDtoToList(DataRow row, List<GpsLocationDTO> list, int gpstype) {
             try
             {
-                string roleId = CommonUtils.getRoleId(row["roleList"].ToString());
+                string roleId = SoldeTec.getRoleIdFromRoleList(row["roleList"].ToString());
                 string sourceId = getSourceIdByRoleId(roleId);
                 LHGpsInfo info = new LHGpsInfo();
                 GpsLocationDTO infoDto = new GpsLocationDTO();

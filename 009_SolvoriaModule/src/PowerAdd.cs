@@ -47,12 +47,8 @@ namespace Solvoria.Module
         {
             // Single quotes are doubled so the value stays inside its quoted SQL literal. For
             // example, O'Neil becomes O''Neil. A null value becomes an empty string.
-            if (value == null)
-            {
-                return "";
-            }
-            // MySQL literals also take backslashes as escapes (the module rights are JSON), as LHSql.EscapeValue does
-            return LHSql.databaseType == 0 ? MySql.Data.MySqlClient.MySqlHelper.EscapeString(value.ToString()) : value.ToString().Replace("'", "''");
+            // MySQL literals also take backslashes as escapes (the module rights are JSON)
+            return LHSql.EscapeValue(value == null ? null : value.ToString());
         }
 
         /// <summary>
@@ -385,8 +381,6 @@ namespace Solvoria.Module
 
             LHSql.ExecuteNoneResult(sql);
             MessageBox.Show("保存成功！");
-            // saveSuccessEvent is raised without a null check, so the opener must subscribe before
-            // this form can save.
             saveSuccessEvent(this, e);
             Close();
         }

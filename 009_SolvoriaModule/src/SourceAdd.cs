@@ -108,16 +108,9 @@ namespace Solvoria.Module
             ofd.Filter = "图片文件|*.png;*.jpg;*.jpeg;*.bmp;*.gif;*.ico";
             if (ofd.ShowDialog() == DialogResult.OK)
             {
-                try
-                {
-                    Image img = StaticUtil.getImageFromFilePath(ofd.FileName);
-                    content = StaticUtil.ImageToBase64String(img);
-                    picture.Image = img;
-                }
-                catch (Exception ex)
-                {
-                    MessageBox.Show(ex.Message);
-                }
+                Image img = StaticUtil.getImageFromFilePath(ofd.FileName);
+                content = StaticUtil.ImageToBase64String(img);
+                picture.Image = img;
             }
             ofd.Dispose();
         }

@@ -40,8 +40,6 @@ namespace EO.WebBrowser
             set { LoadRequest(new Request(value)); }
         }
 
-        public void LoadUrl(string url) { Url = url; }
-
         public void LoadHtml(string html)
         {
             url = "about:blank";

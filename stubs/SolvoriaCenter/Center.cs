@@ -68,8 +68,8 @@ namespace SolvoriaCenter
                 else if (path == "/datasynweb/querySLFHGPSPath") answer = GpsPath(p["data"]);
                 else if (path == "/soldetec/api/v1/downloadGps") answer = DownloadGps(p);
                 else if (DatasynPaths.Contains(path)) answer = Datasyn(path, p, raw, ctx.Request.ContentType);
-                else if (path.StartsWith("/soldetec/api/v1/oss/") && Oss(ctx, path.Substring(21))) return;
-                else if (path.StartsWith("/SolvoriaCenter/") && CenterFile(ctx, path.Substring(16))) return;
+                else if (path.StartsWith("/soldetec/api/v1/oss/") && ServeFile(ctx, OssFiles, path.Substring(21))) return;
+                else if (path.StartsWith("/SolvoriaCenter/") && ServeFile(ctx, CenterFiles, path.Substring(16))) return;
             }
             catch (Exception e)
             {

@@ -59,21 +59,6 @@ namespace SolvoriaCenter
             return file == null ? "-1" : "slfhissue/" + pid + "/" + (sub == "" ? "" : sub + "/") + file;
         }
 
-        // A GET of a file under /SolvoriaCenter/ from centerfiles; false when there is none.
-        static bool CenterFile(HttpListenerContext ctx, string path)
-        {
-            string file = Path.GetFullPath(Path.Combine(CenterFiles, Uri.UnescapeDataString(path)));
-            if (!file.StartsWith(CenterFiles + Path.DirectorySeparatorChar) || !File.Exists(file)) return false;
-            byte[] b = File.ReadAllBytes(file);
-            ctx.Response.StatusCode = 200;
-            ctx.Response.ContentType = "application/octet-stream";
-            ctx.Response.ContentLength64 = b.Length;
-            ctx.Response.OutputStream.Write(b, 0, b.Length);
-            ctx.Response.Close();
-            Console.WriteLine("GET " + ctx.Request.Url.AbsolutePath);
-            return true;
-        }
-
         // A terminal's own lhgpspower row (modifyUserId = its gpsId) saved with powerStatus 1 or 2
         // while the center's row for it has neither: a licence it would grant itself.
         static bool SelfGrant(Dictionary<string, string> v)

@@ -47,8 +47,7 @@ namespace LHPlatform.Tests
         public static string AuthorizeThisMachine(string roleList = "|13|")
         {
             string gpsid = "9001";
-            LHSql.ExecuteNoneResult("delete from lhgpsinfo where gpsid='" + gpsid + "'");
-            LHSql.ExecuteNoneResult("delete from lhgpspower where gpsid='" + gpsid + "'");
+            RemoveAuthorization();
             LHSql.ExecuteNoneResult("insert lhgpsinfo (gpsid,imei,gpsType,name,owner,adcd,status) values ('" + gpsid + "','"
                 + StaticUtil.regcode + "','1','电脑','测试电脑','" + StaticUtil.ADCD + "','1')");
             LHSql.ExecuteNoneResult("insert lhgpspower (gpsid,projectId,gpsType,adcd,roleList,groupList,powerStatus) values ('"

@@ -94,7 +94,7 @@ namespace LanviDor
             if (mode == 0)
             {
                 // 同一列表下树编码唯一（字典表映射以编码为键）
-                object obj = Solvoria.Module.ParamSql.Scalar("select dictId from lhdict where parentId=@p0 and dictValue=@p1 and delFlg='0'",
+                object obj = ParamSql.Scalar("select dictId from lhdict where parentId=@p0 and dictValue=@p1 and delFlg='0'",
                     dict.parentId, iptValue.Text.Trim());
                 if (obj != null && obj.ToString().Length > 0)
                 {

@@ -23,18 +23,8 @@ namespace LanviDor
         public event EventHandler saveSuccessEvent;
         public event EventHandler addSuccessEvent;
 
-        public UnitAddFrom(LHGroup _optGroup,int _optType,int _type=0)
+        public UnitAddFrom(LHGroup _optGroup,int _optType,int _type=0) : this()
         {
-            InitializeComponent();
-            // The pmid row is shown only when a map interface is present, matching the only place
-            // pmid is computed.
-            if (StaticUtil.ilhgisInterface != null)
-            {
-                pmidPanel.Visible = true;
-            }
-
-            getRoleType();
-
             setData(_optGroup, _optType, _type);
         }
 
@@ -44,6 +34,8 @@ namespace LanviDor
         protected UnitAddFrom()
         {
             InitializeComponent();
+            // The pmid row is shown only when a map interface is present, matching the only place
+            // pmid is computed.
             if (StaticUtil.ilhgisInterface != null)
             {
                 pmidPanel.Visible = true;

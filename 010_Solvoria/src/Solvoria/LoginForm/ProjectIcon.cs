@@ -4,7 +4,6 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using MisaFen;
-using MySql.Data.MySqlClient;
 using Solvoria.tools;
 
 namespace Solvoria.LoginForm
@@ -105,25 +104,8 @@ namespace Solvoria.LoginForm
 
         private static object queryValue(string sql, params object[] args)
         {
-            try
-            {
-                using (MySqlConnection conn = new MySqlConnection(LHSql.ConnectionString))
-                using (MySqlCommand cmd = new MySqlCommand(sql, conn))
-                {
-                    for (int i = 0; i < args.Length; i++)
-                    {
-                        cmd.Parameters.AddWithValue("@p" + i, args[i]);
-                    }
-                    conn.Open();
-                    object value = cmd.ExecuteScalar();
-                    return value == DBNull.Value ? null : value;
-                }
-            }
-            catch (Exception err)
-            {
-                LHLog.WriteLine("SQL语句：" + sql + " 错误信息：" + err.Message);
-                return null;
-            }
+            object value = ParamSql.Scalar(sql, args);
+            return value == DBNull.Value ? null : value;
         }
     }
 }

@@ -2,15 +2,14 @@ using System;
 using System.Data;
 using System.Data.Common;
 using System.Data.SqlClient;
-using MisaFen;
 using MySql.Data.MySqlClient;
 
-namespace Solvoria.Module
+namespace MisaFen
 {
     /// <summary>
     /// 带参数的SQL查询（值以@p0、@p1…传入），连接同LHSql（databaseType 0 MySQL，1 SQL Server）。
     /// </summary>
-    internal static class ParamSql
+    public static class ParamSql
     {
         private static DbConnection open()
         {
