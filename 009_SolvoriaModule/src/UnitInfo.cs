@@ -72,8 +72,11 @@ namespace Solvoria.Module
         {
             currentGroup = group;
             DataTable dt = ParamSql.Query("select alias from lhalias where groupId=@p0 and projectId=@p1", group.groupId, StaticUtil.softID);
-            int type = -1;
-            int.TryParse(group.type, out type);
+            int type;
+            if (!int.TryParse(group.type, out type))
+            {
+                type = -1;
+            }
             values[0].Text = group.name;
             values[1].Text = dt != null && dt.Rows.Count > 0 ? StaticUtil.getDataRowValue(dt.Rows[0], "alias") : "";
             values[2].Text = type >= 0 && type < typeNames.Length ? typeNames[type] : group.type;
