@@ -10,6 +10,8 @@ namespace LHApplication
         {
             Application.EnableVisualStyles();
             MisaFen.SoldeTec.start(args);
+            // Mono aborts the sync thread at exit and its catch would wait on a message box
+            Environment.Exit(0);
         }
     }
 }

@@ -192,8 +192,13 @@ namespace ObdaTor
                                   string dumpFilePath,
                                   string port = "5432")
         {
-            // Linux (Mono): the system's PostgreSQL client instead of the bundled Windows one, given a '/' path.
-            if (Environment.OSVersion.Platform == PlatformID.Unix) { binPath = "/usr/bin/pg_dump"; dumpFilePath = dumpFilePath?.Replace('\\', '/'); }
+            // Linux (Mono): the system's PostgreSQL client instead of the bundled Windows one, given a '/' path,
+            // and the dump's folder, which the bundled install (pgsql32\data) would hold.
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+            {
+                binPath = "/usr/bin/pg_dump"; dumpFilePath = dumpFilePath?.Replace('\\', '/');
+                if (!string.IsNullOrWhiteSpace(dumpFilePath)) Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(dumpFilePath)));
+            }
             if (!File.Exists(binPath) || string.IsNullOrWhiteSpace(dumpFilePath))
             {
                 return false;

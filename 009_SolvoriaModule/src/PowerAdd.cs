@@ -149,8 +149,7 @@ namespace Solvoria.Module
 
             this.iptprojectTitle.Text = StaticUtil.getDataRowValue(row, "projectTitle");
             // Style arguments are stored as one '@'-joined string. btnSetArgs_Click splits it into
-            // one value per argument name. These two fields are loaded only here and by their
-            // dialogs.
+            // one value per argument name.
             argsValues = StaticUtil.getDataRowValue(row, "mainStyleArgs");
             modulesPower = StaticUtil.getDataRowValue(row, "modulesPower");
         }
@@ -258,6 +257,10 @@ namespace Solvoria.Module
                 }
                 
    
+                // The update writes these back, so they are loaded with the row.
+                this.iptprojectTitle.Text = StaticUtil.getDataRowValue(sourceRow, "projectTitle");
+                argsValues = StaticUtil.getDataRowValue(sourceRow, "mainStyleArgs");
+                modulesPower = StaticUtil.getDataRowValue(sourceRow, "modulesPower");
                 styleID = sourceRow["mainStyleID"].ToString();
                 sql = "select * from (select * from LHStyle where styleID='" + escapeSql(styleID) + "') aa left join LHSource on aa.sourceID=LHSource.sourceID";
                 DataTable stb = LHSql.GetDataTable(sql);

@@ -1,7 +1,8 @@
 // Stand-in for the NIM instant-messaging SDK and its cloud (outside code that cannot be had): an
-// in-process relay. Login records the account; a message sent to an account logged in in this
-// process is delivered to it through TalkAPI.OnReceiveMessageHandler, media messages carry a copy
-// of their file, and every send is reported through TalkAPI.OnSendMessageCompleted.
+// in-process relay. Login records the account; a message is delivered through
+// TalkAPI.OnReceiveMessageHandler only to the account it is addressed to while that account is the
+// one logged in here, else it waits until that account logs in; media messages carry a copy of
+// their file, and every send is reported through TalkAPI.OnSendMessageCompleted.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -57,6 +58,10 @@ namespace NIM
             if (handler != null)
             {
                 handler(result);
+            }
+            if (result.Code == ResponseCode.kNIMResSuccess)
+            {
+                TalkAPI.deliverWaiting(accid);
             }
         }
 
@@ -173,12 +178,15 @@ namespace NIM
         public static EventHandler<NIMReceiveMessageEventArgs> OnReceiveMessageHandler;
         public static EventHandler<MessageArcEventArgs> OnSendMessageCompleted;
 
+        // 收件帐号未在本进程登录时暂存的消息
+        private static readonly Dictionary<string, List<NIMIMMessage>> waiting = new Dictionary<string, List<NIMIMMessage>>();
+
         public static void RegReceiveBatchMessagesCb(Action<List<NIMReceivedMessage>> callback)
         {
         }
 
         /// <summary>
-        /// 发送消息：接收者在本进程登录时送达，媒体消息带上文件的副本
+        /// 发送消息：收件帐号是本进程当前登录的帐号时送达，否则等它登录；媒体消息带上文件的副本
         /// </summary>
         public static void SendMessage(NIMIMMessage message, ReportUploadProgressDelegate progress)
         {
@@ -186,10 +194,16 @@ namespace NIM
             sent.SenderID = ClientAPI.currentAccid;
             sent.ClientMsgID = Guid.NewGuid().ToString("N");
             sent.TimeStamp = (long)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalMilliseconds;
-            bool online;
+            bool online, current;
             lock (ClientAPI.loggedIn)
             {
                 online = sent.ReceiverID != null && ClientAPI.loggedIn.Contains(sent.ReceiverID);
+                current = sent.ReceiverID != null && sent.ReceiverID == ClientAPI.currentAccid;
+                if (!current && sent.ReceiverID != null)
+                {
+                    if (!waiting.ContainsKey(sent.ReceiverID)) waiting[sent.ReceiverID] = new List<NIMIMMessage>();
+                    waiting[sent.ReceiverID].Add(sent);
+                }
             }
             if (sent.Attachment != null && File.Exists(message.LocalFilePath))
             {
@@ -211,9 +225,9 @@ namespace NIM
             }
             ThreadPool.QueueUserWorkItem(state =>
             {
-                if (online && OnReceiveMessageHandler != null)
+                if (current)
                 {
-                    OnReceiveMessageHandler(null, new NIMReceiveMessageEventArgs { Message = new NIMReceivedMessage { MessageContent = sent } });
+                    deliver(sent);
                 }
                 if (OnSendMessageCompleted != null)
                 {
@@ -222,6 +236,28 @@ namespace NIM
                     OnSendMessageCompleted(null, new MessageArcEventArgs { ArcInfo = arc });
                 }
             });
+        }
+
+        /// <summary>
+        /// 帐号登录后送达等它的消息
+        /// </summary>
+        internal static void deliverWaiting(string accid)
+        {
+            List<NIMIMMessage> list;
+            lock (ClientAPI.loggedIn)
+            {
+                if (!waiting.TryGetValue(accid, out list)) return;
+                waiting.Remove(accid);
+            }
+            ThreadPool.QueueUserWorkItem(state => list.ForEach(deliver));
+        }
+
+        private static void deliver(NIMIMMessage message)
+        {
+            if (OnReceiveMessageHandler != null)
+            {
+                OnReceiveMessageHandler(null, new NIMReceiveMessageEventArgs { Message = new NIMReceivedMessage { MessageContent = message } });
+            }
         }
     }
 

@@ -59,11 +59,12 @@ namespace SolvoriaCenter
             try
             {
                 string body;
-                byte[] raw = path == "/datasynweb/uploadFile" ? ReadAll(ctx.Request.InputStream) : null; // multipart with a file: bytes
+                byte[] raw = path == "/datasynweb/uploadFile" || path == UploadPostGisPath ? ReadAll(ctx.Request.InputStream) : null; // multipart with a file: bytes
                 using (var r = new StreamReader(ctx.Request.InputStream, Encoding.UTF8)) body = r.ReadToEnd();
                 var p = HttpUtility.ParseQueryString(ctx.Request.Url.Query, Encoding.UTF8);
                 p.Add(HttpUtility.ParseQueryString(body, Encoding.UTF8));
-                if (path.StartsWith("/SolvoriaCenter/servlet/")) answer = Servlet(path.Substring(24), p);
+                if (path == UploadPostGisPath) answer = UploadPostGis(raw, ctx.Request.ContentType);
+                else if (path.StartsWith("/SolvoriaCenter/servlet/")) answer = Servlet(path.Substring(24), p);
                 else if (path == "/soldetec/api/v1/hzzzhxxglxt/commitGps") answer = CommitGps(body, p);
                 else if (path == "/datasynweb/querySLFHGPSPath") answer = GpsPath(p["data"]);
                 else if (path == "/soldetec/api/v1/downloadGps") answer = DownloadGps(p);
@@ -226,6 +227,8 @@ namespace SolvoriaCenter
             if (t == "lhgpspower" && v.TryGetValue("modifyUserId", out s) && s == "-1"
                 && v.TryGetValue("powerStatus", out s) && (s == "1" || s == "2")) return null;
             if (t == "lhgpspower" && SelfGrant(v)) return null;
+            // A saved terminal brings an empty password when the client blanked it; the stored one stays.
+            if (t == "lhgpsinfo" && v.TryGetValue("mac", out s) && s == "") v.Remove("mac");
             var keys = cols.Where(c => c.Key).ToList();
             bool auto = false;
             if (keys.Count == 1 && (!v.TryGetValue(keys[0].Name, out s) || s == ""))

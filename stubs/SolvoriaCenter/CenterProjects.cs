@@ -1,7 +1,8 @@
 // Stand-in for the center server's development-team and download services (GetDevelopTeamForUser,
 // GetDownloadFilePathForProject, file downloads under /SolvoriaCenter/), which cannot be had:
 // teams from its lhgroup / lhgpspower / lhproject rows, files from the folder centerfiles beside
-// the exe. Also keeps a terminal from granting itself a project's licence.
+// the exe, where an uploaded PostGIS package (UploadPostGisData) is kept too. Also keeps a terminal
+// from granting itself a project's licence.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -57,6 +58,29 @@ namespace SolvoriaCenter
             string file = Directory.Exists(dir) ? Directory.GetFiles(dir).Select(Path.GetFileName)
                 .Where(f => type == "0" || f.StartsWith(dbid + adcd)).OrderBy(f => f, StringComparer.Ordinal).FirstOrDefault() : null;
             return file == null ? "-1" : "slfhissue/" + pid + "/" + (sub == "" ? "" : sub + "/") + file;
+        }
+
+        const string UploadPostGisPath = "/SolvoriaCenter/servlet/UploadPostGisData";
+
+        // multipart projectId, serverPath (a sub-folder, may be empty) and file: kept as
+        // slfhissue/<projectId>/postgis/[<serverPath>/]<file name>, replacing one of the same name.
+        // Answers {code, filePath} as the uploader reads it: "1" and the path under /SolvoriaCenter/.
+        static string UploadPostGis(byte[] raw, string contentType)
+        {
+            var parts = Multipart(raw ?? new byte[0], contentType ?? "");
+            KeyValuePair<string, byte[]> file, pid, sub;
+            if (!parts.TryGetValue("file", out file) || file.Key == null || !parts.TryGetValue("projectId", out pid))
+                return new JObject { { "code", "0" }, { "filePath", "缺少文件或项目" } }.ToString(Formatting.None);
+            parts.TryGetValue("serverPath", out sub);
+            string folder = System.Text.Encoding.UTF8.GetString(sub.Value ?? new byte[0]);
+            string rel = "slfhissue/" + System.Text.Encoding.UTF8.GetString(pid.Value) + "/postgis/" + (folder == "" ? "" : folder + "/")
+                + file.Key.Substring(file.Key.LastIndexOfAny(new[] { '/', '\\' }) + 1); // the client's name may carry its Windows path
+            string full = Path.GetFullPath(Path.Combine(CenterFiles, rel));
+            if (!full.StartsWith(CenterFiles + Path.DirectorySeparatorChar))
+                return new JObject { { "code", "0" }, { "filePath", "路径无效" } }.ToString(Formatting.None);
+            Directory.CreateDirectory(Path.GetDirectoryName(full));
+            File.WriteAllBytes(full, file.Value);
+            return new JObject { { "code", "1" }, { "filePath", rel } }.ToString(Formatting.None);
         }
 
         // A terminal's own lhgpspower row (modifyUserId = its gpsId) saved with powerStatus 1 or 2

@@ -588,6 +588,27 @@ namespace LHPlatform.Tests
         }
 
         [Fact]
+        public void InstallPackageIsDumpedFromTheMapDatabaseAndKeptByTheCenter()
+        {
+            PointLayer("bdpoint", 1);
+            // 初始安装包名为softID加数据行政区划的过滤码
+            string kept = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "centerfiles", "slfhissue", "hzz", "postgis", "hzz330197.tar");
+            if (File.Exists(kept))
+            {
+                File.Delete(kept);
+            }
+            UploadForm form = new UploadForm();
+            form.Show();
+            using (DialogWatcher watcher = new DialogWatcher((f, t) => t.StartsWith("即将生成初始安装包") && UnitManagerTests.Yes(f)))
+            {
+                Find<Button>(form, "btn_scazb").PerformClick();
+                Assert.Equal(new[] { "即将生成初始安装包并上传到数据中心，服务上的同名初始安装包将会被覆盖，是否继续？", "ProgressForm" }, watcher.Messages);
+            }
+            Assert.True(Until(() => File.Exists(kept) ? new FileInfo(kept).Length : 0, n => n > 0) > 0);
+            form.Close();
+        }
+
+        [Fact]
         public void UploadLayerFormSendsEveryRowOfTheTickedLayer()
         {
             PointLayer("bdup", 3);

@@ -563,13 +563,54 @@ namespace LHPlatform.Tests
                     // 模块管理的载入在计时器里：关主界面前让它做完
                     Pump(300);
                 });
-                Assert.Equal(new[] { "值班平台 V" + StaticUtil.currentVersion, "模块管理", "图片资源管理", "添加角色", "角色权限设置", "项目选择", "字段显示设置", "授权管理" }, main);
+                Assert.Equal(new[] { "值班平台 V" + StaticUtil.currentVersion, "模块管理", "图片资源管理", "添加角色", "角色权限设置", "项目选择", "授权管理" }, main);
                 Assert.Equal("{\"edit\":\"C:\\\\tmp\"}", rights151);
             }
             finally
             {
                 LHSql.ExecuteNoneResult("delete from lhpower where roleId='9711'");
                 LHSql.ExecuteNoneResult("delete from lhrole where roleId=9711");
+            }
+        }
+
+        [Fact]
+        public void ReopeningARolesPowerAndChangingOnlyItsTitleKeepsItsModuleRightsAndStyleArguments()
+        {
+            LHSql.ExecuteNoneResult("insert lhrole (roleId,projectId,roleName,roleType,roleLevel,sort,delFlg) values (9712,'hzz','巡查员','1','2','9','0')");
+            LHSql.ExecuteNoneResult("insert lhpower (projectId,appId,roleId,adcd,moduleId,mainStyleId,mainStyleArgs,projectTitle,modulesPower,delFlg) values "
+                + "('hzz','-1','9712','','150','2','1@2@ff00ff','旧标题','[{\"key\":\"151\",\"value\":\"x\"}]','0')");
+            try
+            {
+                using (DialogWatcher watcher = Watch((f, t) =>
+                {
+                    if (f.GetType().Name != "PowerAdd")
+                    {
+                        return false;
+                    }
+                    return Later(() =>
+                    {
+                        LoginTests.Find<ComboBox>(f, "cbgpsType").SelectedIndex = 1;
+                        ComboBox roles = LoginTests.Find<ComboBox>(f, "cbroleID");
+                        roles.SelectedIndex = ((DataTable)roles.DataSource).Rows.Cast<DataRow>().ToList().FindIndex(r => r["roleID"].ToString() == "9712");
+                        Assert.Equal("旧标题", LoginTests.Find<TextBox>(f, "iptprojectTitle").Text);
+                        LoginTests.Find<TextBox>(f, "iptprojectTitle").Text = "新标题";
+                        LoginTests.Find<Button>(f, "btnSave").PerformClick();
+                        Assert.False(f.Visible);
+                    });
+                }))
+                {
+                    Assert.Null(SoldeTec.loadModule(Module("154")));
+                    TerminalRegistrationTests.ThrowIfFailed();
+                    Assert.Equal(new[] { "添加权限", "保存成功！" }, watcher.Messages);
+                }
+                DataRow power = LHSql.GetDataTable("select * from lhpower where projectId='hzz' and appId='-1' and roleId='9712' and adcd=''").Rows[0];
+                Assert.Equal(new[] { "150", "2", "1@2@ff00ff", "新标题", "[{\"key\":\"151\",\"value\":\"x\"}]" },
+                    new[] { "moduleId", "mainStyleId", "mainStyleArgs", "projectTitle", "modulesPower" }.Select(c => power[c].ToString()));
+            }
+            finally
+            {
+                LHSql.ExecuteNoneResult("delete from lhpower where roleId='9712'");
+                LHSql.ExecuteNoneResult("delete from lhrole where roleId=9712");
             }
         }
 

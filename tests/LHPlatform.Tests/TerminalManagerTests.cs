@@ -135,7 +135,7 @@ namespace LHPlatform.Tests
             using (DialogWatcher watcher = session.Watch((f, t) => t == "是否将当前电脑绑定登录的网络帐号？" && UnitManagerTests.Yes(f)))
             {
                 UnitManagerTests.Click(module, "btnLink");
-                Assert.Equal("绑定当前电脑成功。", watcher.Messages.Last());
+                Assert.Equal(new[] { "是否将当前电脑绑定登录的网络帐号？", "绑定当前电脑成功。" }, watcher.Messages);
             }
             Assert.Equal(new[] { "900001", "9001" }, Listed(module));
             Assert.Equal("|900001||9001|", Terminals("9001", TestEnv.CenterDb));

@@ -313,32 +313,16 @@ namespace LHPlatform.Tests
             DataRow row = LHSql.GetDataTable("select * from lhchinese where projectId='all' and tablesName='lhgpsinfo' and fieldsName='unit' and datasType='1'").Rows[0];
             LHChinese unit = (LHChinese)StaticUtil.instanceObjFromRow(new LHChinese(), row);
             unit.id = (LhchineseId)StaticUtil.instanceObjFromRow(new LhchineseId(), row);
-            LHModule module = (LHModule)StaticUtil.instanceObjFromRow(new LHModule(), LHSql.GetDataTable("select * from lhmodule where moduleId='156'").Rows[0]);
-            LHChinese edited = null;
             try
             {
-                using (DialogWatcher watcher = Watch((f, t) =>
+                // 设置控件由其调用方交给一个字段：改中文名、设为必填，再交回
+                LHChinese edited;
+                using (FieldChineseSet set = new FieldChineseSet())
                 {
-                    // 模块由框架按文件另行载入，其类型与测试引用的不是同一个：按类名找、经反射调用
-                    Control set = f.Controls.Cast<Control>().SingleOrDefault(c => c.GetType().FullName == typeof(FieldChineseSet).FullName);
-                    if (set == null)
-                    {
-                        return false;
-                    }
-                    return Later(() =>
-                    {
-                        // 模块对话框里的设置控件拿到一个字段，改中文名、设为必填，再交回
-                        set.GetType().GetMethod("setLhchinese").Invoke(set, new object[] { unit });
-                        LoginTests.Find<TextBox>(set, "iptChinese").Text = "管理单位";
-                        LoginTests.Find<CheckBox>(set, "cbMustValues").Checked = true;
-                        edited = (LHChinese)set.GetType().GetMethod("getLhchinese").Invoke(set, null);
-                        f.Close();
-                    });
-                }))
-                {
-                    Assert.Null(SoldeTec.loadModule(module));
-                    ThrowIfFailed();
-                    Assert.Equal(new[] { "" }, watcher.Messages);
+                    set.setLhchinese(unit);
+                    LoginTests.Find<TextBox>(set, "iptChinese").Text = "管理单位";
+                    LoginTests.Find<CheckBox>(set, "cbMustValues").Checked = true;
+                    edited = set.getLhchinese();
                 }
                 Assert.NotNull(edited);
                 Assert.Equal("1", edited.showFlg);

@@ -601,6 +601,7 @@ namespace ZenvoTix
                 {
 
                     string sql = "select * from lhgpspower where gpsid='" + sqlValue(StaticUtil.lhmachine.gpsId) + "'";
+                    sql = "select * from ("+sql+") lhgpspower inner join lhgpsinfo on  lhgpsinfo.gpsid=lhgpspower.gpsid order by lhgpspower.gpsType";
                     DataTable dt = LHSql.GetDataTable(sql);
                     if (dt != null && dt.Rows.Count > 0)
                     {

@@ -24,7 +24,8 @@ namespace MisaFen.Module
             this.txtHistory.Dock = DockStyle.Fill;
             Panel panelInput = new Panel();
             panelInput.Dock = DockStyle.Bottom;
-            panelInput.Height = 90;
+            // 按输入区的设计宽度布局，停靠后右锚定的按钮随面板实际宽度移动
+            panelInput.Size = new Size(470, 90);
             this.txtInput.Multiline = true;
             this.txtInput.SetBounds(5, 5, 380, 80);
             this.txtInput.Anchor = AnchorStyles.Left | AnchorStyles.Top | AnchorStyles.Right;
