@@ -1,5 +1,5 @@
 // Stand-in for the LhEarthLib 3D globe engine (a renderer that cannot be had): features are plain
-// objects holding their geometry, style and key-value pairs; nothing is drawn.
+// objects holding their geometry, style and key-value pairs; the map draws them flat.
 using System.Collections.Generic;
 using System.Drawing;
 using LhEarthLib.GIS.Behind;
@@ -27,8 +27,8 @@ namespace LhEarthLib.GIS.Features
             lock (values) return values.TryGetValue(key, out v) ? v : null;
         }
 
-        /// <summary>The globe would redraw the feature with its new properties.</summary>
-        public void Update() { }
+        /// <summary>The map redraws the feature with its new properties.</summary>
+        public void Update() { LhLayer.Changed(); }
 
         /// <summary>The user would now drag the feature; without input it stays where it is.</summary>
         public void StartMove() { }
@@ -154,6 +154,7 @@ namespace LhEarthLib.GIS.Features.Renderable
         }
 
         private readonly List<List<LhCoordinate>> boundarys;
+        internal List<List<LhCoordinate>> Boundarys { get { return boundarys; } }
         public int LineWidth { get; set; } = 1;
         public Color LineColor { get; set; } = Color.White;
         public int LineOpacity { get; set; } = 255;

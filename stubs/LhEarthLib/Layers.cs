@@ -1,6 +1,8 @@
 // Stand-in for the LhEarthLib 3D globe engine (a renderer that cannot be had): layers keep their
 // features in memory; every access is locked because features are added from ThreadPool threads.
+// Each change is counted, so that the map redraws.
 using System.Collections.Generic;
+using System.Threading;
 using LhEarthLib.GIS.Features;
 using LhEarthLib.GIS.Features.Annotation;
 
@@ -11,13 +13,18 @@ namespace LhEarthLib.GIS.Layers
         private readonly List<LhFeature> features = new List<LhFeature>();
         private readonly Dictionary<string, object> values = new Dictionary<string, object>();
         private string id;
+        private bool visible = true;
+        /// <summary>Changes of any layer or feature so far; the map redraws when it has moved.</summary>
+        internal static int changes;
+
+        internal static void Changed() { Interlocked.Increment(ref changes); }
 
         protected LhLayer(string name) { Name = name; }
 
         public string Name { get; }
         /// <summary>Defaults to the layer's name.</summary>
         public string Id { get { return id ?? Name; } set { id = value; } }
-        public bool Visible { get; set; } = true;
+        public bool Visible { get { return visible; } set { visible = value; Changed(); } }
         public bool PickEnabled { get; set; } = true;
         public double MinActiveAltitude { get; set; }
         public double MaxActiveAltitude { get; set; } = double.MaxValue;
@@ -30,6 +37,7 @@ namespace LhEarthLib.GIS.Layers
                 if (!features.Contains(feature)) features.Add(feature);
             }
             feature.Layer = this;
+            Changed();
         }
 
         /// <summary>The globe would redraw the feature; here it only has to be on the layer.</summary>
@@ -43,12 +51,14 @@ namespace LhEarthLib.GIS.Layers
 
         public bool RemoveFeature(LhFeature feature)
         {
+            Changed();
             lock (features) return features.Remove(feature);
         }
 
         public void RemoveAllFeatures()
         {
             lock (features) features.Clear();
+            Changed();
         }
 
         public int GetFeaturesCount()
@@ -60,6 +70,8 @@ namespace LhEarthLib.GIS.Layers
         {
             lock (values) values[key] = value;
         }
+
+        internal List<LhFeature> Features() { return Snapshot(); }
 
         /// <summary>A copy, so callers may remove features while walking it.</summary>
         protected List<LhFeature> Snapshot()

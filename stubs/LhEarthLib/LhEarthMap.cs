@@ -1,14 +1,29 @@
 // Stand-in for the LhEarthLib 3D globe engine (a renderer that cannot be had): the globe control is
-// a plain Control that keeps its layers and view in memory, raises EarthLoadEnd once its handle
-// exists and ViewChanged after each fly-to, and draws only its background.
+// a plain Control that keeps its layers and view in memory and raises EarthLoadEnd once its handle
+// exists. It draws each visible layer's features flat in the view box (lon/lat mapped linearly to
+// the client area: points, icons and annotations as a small mark with their label, lines and
+// polygons as lines); the wheel zooms around the cursor and, like each fly-to, raises ViewChanged.
+// Mouse input raises the feature events (left/right click within a few pixels, hover in/out), the
+// map's right click, and ends a track (a click for a point; clicks then a double click for a line
+// or polygon). A balloon is a small panel with the html's text and one button per input button.
+// No styles, textures, 3D or animation.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
+using System.Net;
+using System.Text.RegularExpressions;
+using System.Threading;
 using System.Windows.Forms;
 using LhEarthLib.Events;
 using LhEarthLib.GIS;
 using LhEarthLib.GIS.Behind;
 using LhEarthLib.GIS.Behind.Enums;
+using LhEarthLib.GIS.Features;
+using LhEarthLib.GIS.Features.Annotation;
+using LhEarthLib.GIS.Features.Icon;
+using LhEarthLib.GIS.Features.Renderable;
+using LhEarthLib.GIS.Layers;
 
 namespace LhEarthLib
 {
@@ -19,11 +34,23 @@ namespace LhEarthLib
         private double zoom = 20000000;
         private int flySpeed;
         private bool loadEndRaised;
+        private Panel balloon;
         private string balloonHtml;
         private LhCoordinate balloonCoord;
         private string trackMode;
+        private readonly List<LhCoordinate> trackCoords = new List<LhCoordinate>();
+        private LhFeature hovered;
+        private readonly System.Windows.Forms.Timer redraw = new System.Windows.Forms.Timer { Interval = 300 };
+        private int drawnChanges = -1;
 
-        public LhEarthMap() { BackColor = Color.FromArgb(0, 0, 40); }
+        public LhEarthMap()
+        {
+            BackColor = Color.FromArgb(0, 0, 40);
+            DoubleBuffered = true;
+            // Features change from worker threads: redraw when a layer or feature has changed since
+            redraw.Tick += (s, e) => { if (drawnChanges != LhLayer.changes) Invalidate(); };
+            redraw.Start();
+        }
 
         public LhLayerCollection Layers { get; } = new LhLayerCollection();
 
@@ -67,7 +94,7 @@ namespace LhEarthLib
                 extent = new LhSector(Math.Max(-90, coord.Lat - half), Math.Max(-180, coord.Lon - half),
                     Math.Min(90, coord.Lat + half), Math.Min(180, coord.Lon + half));
             }
-            ViewChanged?.Invoke(this, new LhViewChangedEventArgs());
+            OnViewChanged();
         }
 
         public void FlyToViewExtent(LhSector sector)
@@ -79,17 +106,279 @@ namespace LhEarthLib
                 double span = Math.Max(sector.RightTopCoord.Lat - sector.LeftBottomCoord.Lat, sector.RightTopCoord.Lon - sector.LeftBottomCoord.Lon);
                 zoom = Math.Max(100, span * 111000);
             }
+            OnViewChanged();
+        }
+
+        private void OnViewChanged()
+        {
+            if (IsHandleCreated) BeginInvoke((MethodInvoker)delegate { PlaceBalloon(); Invalidate(); });
             ViewChanged?.Invoke(this, new LhViewChangedEventArgs());
         }
 
-        public void ShowGlobeBrowserBalloon(string html, LhCoordinate coord) { balloonHtml = html; balloonCoord = coord; }
-        public void ShowGlobeBrowserBalloon2(string html, LhCoordinate coord) { ShowGlobeBrowserBalloon(html, coord); }
-        public void CloseGlobeBrowserBalloon() { balloonHtml = null; balloonCoord = null; }
+        public void ShowGlobeBrowserBalloon(string html, LhCoordinate coord)
+        {
+            CloseGlobeBrowserBalloon();
+            if (html == null || coord == null) return;
+            balloon = new Panel { BackColor = Color.White, BorderStyle = BorderStyle.FixedSingle, AutoSize = true, Padding = new Padding(4) };
+            FlowLayoutPanel flow = new FlowLayoutPanel { FlowDirection = FlowDirection.TopDown, AutoSize = true, WrapContents = false, Location = new Point(4, 4) };
+            Button close = new Button { Text = "×", Size = new Size(24, 22) };
+            close.Click += (s, e) => CloseGlobeBrowserBalloon();
+            flow.Controls.Add(close);
+            // Table rows and line breaks become lines of text; the tags are dropped.
+            string text = Regex.Replace(html, "<head.*?</head>", "", RegexOptions.Singleline | RegexOptions.IgnoreCase);
+            text = Regex.Replace(text, "<br\\s*/?>|</tr>|</p>|</div>", "\n", RegexOptions.IgnoreCase);
+            text = Regex.Replace(text, "</td>", " ", RegexOptions.IgnoreCase);
+            text = WebUtility.HtmlDecode(Regex.Replace(text, "<[^>]*>", ""));
+            string[] lines = text.Split('\n').Select(l => Regex.Replace(l, "[ \t\r]+", " ").Trim()).Where(l => l.Length > 0).ToArray();
+            flow.Controls.Add(new Label { Text = string.Join(Environment.NewLine, lines), AutoSize = true, MaximumSize = new Size(360, 0) });
+            foreach (Match m in Regex.Matches(html, "<input\\b[^>]*>", RegexOptions.IgnoreCase))
+            {
+                if (!Regex.IsMatch(m.Value, "type\\s*=\\s*['\"]?button", RegexOptions.IgnoreCase)) continue;
+                string id = Attribute(m.Value, "id"), parameter = Attribute(m.Value, "onclick");
+                Button button = new Button { Text = Attribute(m.Value, "value"), AutoSize = true };
+                button.Click += (s, e) => GlobeBalloonButtonClick?.Invoke(this, new LhBalloonButtonClickEventArgs(id, parameter));
+                flow.Controls.Add(button);
+            }
+            balloon.Controls.Add(flow);
+            balloonHtml = html;
+            balloonCoord = coord;
+            Controls.Add(balloon);
+            PlaceBalloon();
+            balloon.BringToFront();
+        }
 
-        /// <summary>The user would now click the shape on the globe; the *TrackEnd event follows that input.</summary>
-        public void TrackPoint() { trackMode = "point"; }
-        public void TrackPolyline() { trackMode = "polyline"; }
-        public void TrackPolygon() { trackMode = "polygon"; }
+        private static string Attribute(string tag, string name)
+        {
+            Match m = Regex.Match(tag, "\\b" + name + "\\s*=\\s*(?:'([^']*)'|\"([^\"]*)\"|([^\\s>]*))", RegexOptions.IgnoreCase);
+            return m.Success ? WebUtility.HtmlDecode(m.Groups[1].Value + m.Groups[2].Value + m.Groups[3].Value) : null;
+        }
+
+        /// <summary>The balloon stands above its coordinate's point, kept inside the map.</summary>
+        private void PlaceBalloon()
+        {
+            if (balloon == null) return;
+            Point p = ToPoint(balloonCoord);
+            balloon.Location = new Point(Math.Max(0, Math.Min(p.X - balloon.Width / 2, Width - balloon.Width)), Math.Max(0, p.Y - balloon.Height - 8));
+        }
+
+        public void ShowGlobeBrowserBalloon2(string html, LhCoordinate coord) { ShowGlobeBrowserBalloon(html, coord); }
+
+        public void CloseGlobeBrowserBalloon()
+        {
+            if (balloon == null) return;
+            Controls.Remove(balloon);
+            balloon.Dispose();
+            balloon = null;
+            balloonHtml = null;
+            balloonCoord = null;
+        }
+
+        /// <summary>The user now clicks the shape on the map; the *TrackEnd event follows that input.</summary>
+        public void TrackPoint() { StartTrack("point"); }
+        public void TrackPolyline() { StartTrack("polyline"); }
+        public void TrackPolygon() { StartTrack("polygon"); }
+
+        private void StartTrack(string mode)
+        {
+            trackMode = mode;
+            trackCoords.Clear();
+        }
+
+        private Point ToPoint(LhCoordinate c)
+        {
+            LhSector v = GetEarthViewExtent();
+            double w = v.RightTopCoord.Lon - v.LeftBottomCoord.Lon, h = v.RightTopCoord.Lat - v.LeftBottomCoord.Lat;
+            return new Point((int)Math.Round((c.Lon - v.LeftBottomCoord.Lon) / w * ClientSize.Width),
+                (int)Math.Round((v.RightTopCoord.Lat - c.Lat) / h * ClientSize.Height));
+        }
+
+        private LhCoordinate ToCoord(Point p)
+        {
+            LhSector v = GetEarthViewExtent();
+            double w = v.RightTopCoord.Lon - v.LeftBottomCoord.Lon, h = v.RightTopCoord.Lat - v.LeftBottomCoord.Lat;
+            return new LhCoordinate(v.RightTopCoord.Lat - (double)p.Y / Math.Max(1, ClientSize.Height) * h,
+                v.LeftBottomCoord.Lon + (double)p.X / Math.Max(1, ClientSize.Width) * w);
+        }
+
+        private static LhCoordinate PointCoord(LhFeature f)
+        {
+            return f is LhPointPlacemark ? ((LhPointPlacemark)f).Coord : f is LhUserIcon ? ((LhUserIcon)f).Coord
+                : f is LhGlobeAnnotation ? ((LhGlobeAnnotation)f).Coord : null;
+        }
+
+        private static string Label(LhFeature f)
+        {
+            return f is LhPointPlacemark ? ((LhPointPlacemark)f).LabelText : f is LhUserIcon ? ((LhUserIcon)f).ToolTipText
+                : f is LhGlobeAnnotation ? ((LhGlobeAnnotation)f).Text : f is LhPolyline ? ((LhPolyline)f).LabelText : null;
+        }
+
+        /// <summary>The rings of a line, polygon or multipolygon (a polygon's ring is closed).</summary>
+        private static IEnumerable<List<LhCoordinate>> Rings(LhFeature f)
+        {
+            if (f is LhPolygon) return new[] { ((LhPoly)f).ListCoord.Concat(((LhPoly)f).ListCoord.Take(1)).ToList() };
+            if (f is LhPoly) return new[] { ((LhPoly)f).ListCoord };
+            if (f is LhMultiPolygon) return ((LhMultiPolygon)f).Boundarys.Select(b => b.Concat(b.Take(1)).ToList());
+            return new List<LhCoordinate>[0];
+        }
+
+        private List<LhFeature> VisibleFeatures()
+        {
+            return Layers.ListLayer.Where(l => l.Visible).SelectMany(l => l.Features()).ToList();
+        }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            drawnChanges = LhLayer.changes;
+            Graphics g = e.Graphics;
+            foreach (LhFeature f in VisibleFeatures())
+            {
+                LhCoordinate c = PointCoord(f);
+                string label = Label(f);
+                if (c != null)
+                {
+                    Point p = ToPoint(c);
+                    g.FillEllipse(Brushes.Yellow, p.X - 4, p.Y - 4, 8, 8);
+                    if (!string.IsNullOrEmpty(label)) g.DrawString(label, Font, Brushes.White, p.X + 6, p.Y - 6);
+                    continue;
+                }
+                Color color = f is LhPoly ? ((LhPoly)f).LineColor : f is LhMultiPolygon ? ((LhMultiPolygon)f).LineColor : Color.White;
+                using (Pen pen = new Pen(Color.FromArgb(255, color), Math.Max(1, f is LhPoly ? ((LhPoly)f).LineWidth : 1)))
+                    foreach (List<LhCoordinate> ring in Rings(f))
+                    {
+                        Point[] points = ring.Where(x => x != null).Select(ToPoint).ToArray();
+                        if (points.Length > 1) g.DrawLines(pen, points);
+                        if (points.Length > 0 && !string.IsNullOrEmpty(label)) g.DrawString(label, Font, Brushes.White, points[0]);
+                    }
+            }
+            if (trackCoords.Count > 0)
+            {
+                Point[] points = trackCoords.Select(ToPoint).ToArray();
+                if (points.Length > 1) g.DrawLines(Pens.Red, points);
+                foreach (Point p in points) g.FillRectangle(Brushes.Red, p.X - 2, p.Y - 2, 5, 5);
+            }
+        }
+
+        /// <summary>The topmost feature within a few pixels of p (inside a polygon counts), or null.</summary>
+        private LhFeature FeatureAt(Point p)
+        {
+            List<LhFeature> features = VisibleFeatures();
+            for (int i = features.Count - 1; i >= 0; i--)
+            {
+                LhFeature f = features[i];
+                LhCoordinate c = PointCoord(f);
+                if (c != null)
+                {
+                    Point q = ToPoint(c);
+                    if (Math.Abs(q.X - p.X) <= 6 && Math.Abs(q.Y - p.Y) <= 6) return f;
+                    continue;
+                }
+                foreach (List<LhCoordinate> ring in Rings(f))
+                {
+                    Point[] r = ring.Where(x => x != null).Select(ToPoint).ToArray();
+                    for (int j = 1; j < r.Length; j++)
+                        if (Distance(p, r[j - 1], r[j]) <= 4) return f;
+                    if (!(f is LhPolyline) && Inside(p, r)) return f;
+                }
+            }
+            return null;
+        }
+
+        private static double Distance(Point p, Point a, Point b)
+        {
+            double dx = b.X - a.X, dy = b.Y - a.Y, len = dx * dx + dy * dy;
+            double t = len == 0 ? 0 : Math.Max(0, Math.Min(1, ((p.X - a.X) * dx + (p.Y - a.Y) * dy) / len));
+            double x = a.X + t * dx - p.X, y = a.Y + t * dy - p.Y;
+            return Math.Sqrt(x * x + y * y);
+        }
+
+        private static bool Inside(Point p, Point[] ring)
+        {
+            bool inside = false;
+            for (int i = 0, j = ring.Length - 1; i < ring.Length; j = i++)
+                if ((ring[i].Y > p.Y) != (ring[j].Y > p.Y)
+                    && p.X < (double)(ring[j].X - ring[i].X) * (p.Y - ring[i].Y) / (ring[j].Y - ring[i].Y) + ring[i].X) inside = !inside;
+            return inside;
+        }
+
+        /// <summary>A click gives the map the focus, so that the wheel reaches it.</summary>
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            Focus();
+            base.OnMouseDown(e);
+        }
+
+        protected override void OnMouseWheel(MouseEventArgs e)
+        {
+            base.OnMouseWheel(e);
+            // Each notch zooms by a fifth around the cursor's coordinate.
+            double f = e.Delta > 0 ? 0.8 : 1.25;
+            LhCoordinate c = ToCoord(e.Location);
+            lock (viewLock)
+            {
+                LhSector v = extent;
+                double minLat = c.Lat - (c.Lat - v.LeftBottomCoord.Lat) * f, maxLat = c.Lat + (v.RightTopCoord.Lat - c.Lat) * f;
+                double minLon = c.Lon - (c.Lon - v.LeftBottomCoord.Lon) * f, maxLon = c.Lon + (v.RightTopCoord.Lon - c.Lon) * f;
+                if (maxLat - minLat > 180 || maxLon - minLon > 360) { minLat = -90; maxLat = 90; minLon = -180; maxLon = 180; }
+                extent = new LhSector(Math.Max(-90, minLat), Math.Max(-180, minLon), Math.Min(90, maxLat), Math.Min(180, maxLon));
+                zoom = Math.Max(100, Math.Max(maxLat - minLat, maxLon - minLon) * 111000);
+            }
+            OnViewChanged();
+        }
+
+        protected override void OnMouseClick(MouseEventArgs e)
+        {
+            base.OnMouseClick(e);
+            LhCoordinate c = ToCoord(e.Location);
+            if (e.Button == MouseButtons.Left && trackMode != null)
+            {
+                trackCoords.Add(c);
+                if (trackMode == "point") EndTrack(PointTrackEnd);
+                else Invalidate();
+                return;
+            }
+            LhFeature f = FeatureAt(e.Location);
+            if (e.Button == MouseButtons.Left && f != null)
+                FeatureLeftClick?.Invoke(this, new LhFeatureMouseEventArgs(f, c, e.Location));
+            else if (e.Button == MouseButtons.Right && f != null)
+                FeatureRightClick?.Invoke(this, new LhFeatureMouseEventArgs(f, c, e.Location));
+            else if (e.Button == MouseButtons.Right)
+                MapRightClick?.Invoke(this, new LhMapMouseEventArgs(c, e.Location));
+        }
+
+        protected override void OnMouseDoubleClick(MouseEventArgs e)
+        {
+            base.OnMouseDoubleClick(e);
+            if (e.Button != MouseButtons.Left || trackCoords.Count == 0) return;
+            if (trackMode == "polyline") EndTrack(PolylineTrackEnd);
+            else if (trackMode == "polygon") EndTrack(PolygonTrackEnd);
+        }
+
+        private void EndTrack(EventHandler<LhCoordsMapTrackEventArgs> handler)
+        {
+            LhCoordinate[] coords = trackCoords.ToArray();
+            trackMode = null;
+            trackCoords.Clear();
+            Invalidate();
+            handler?.Invoke(this, new LhCoordsMapTrackEventArgs(coords));
+        }
+
+        protected override void OnMouseMove(MouseEventArgs e)
+        {
+            base.OnMouseMove(e);
+            LhFeature f = FeatureAt(e.Location);
+            if (f == hovered) return;
+            LhCoordinate c = ToCoord(e.Location);
+            if (hovered != null) FeatureMouseHoverOut?.Invoke(this, new LhFeatureMouseEventArgs(hovered, c, e.Location));
+            hovered = f;
+            if (f != null) FeatureMouseHoverIn?.Invoke(this, new LhFeatureMouseEventArgs(f, c, e.Location));
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing) redraw.Dispose();
+            base.Dispose(disposing);
+        }
     }
 }
 
@@ -108,6 +397,7 @@ namespace LhEarthLib.GIS
         {
             if (layer == null) return;
             lock (layers) if (!layers.Contains(layer)) layers.Add(layer);
+            LhLayer.Changed();
         }
 
         public void AddRenderableLayer(LhRenderableLayer layer) { AddLayer(layer); }
@@ -119,11 +409,12 @@ namespace LhEarthLib.GIS
         public bool HasLayer(string name) { return GetLayerByName(name) != null; }
 
         public void RemoveLayer(string name) { RemoveLayer(GetLayerByName(name)); }
-        public void RemoveLayer(LhLayer layer) { lock (layers) layers.Remove(layer); }
+        public void RemoveLayer(LhLayer layer) { lock (layers) layers.Remove(layer); LhLayer.Changed(); }
 
         public void MoveLayerToTop(LhLayer layer)
         {
             lock (layers) if (layers.Remove(layer)) layers.Add(layer);
+            LhLayer.Changed();
         }
     }
 }

@@ -80,7 +80,7 @@ namespace LHPlatform.Tests
             {
                 Assert.True(SoldeTec.loginMethod("center01", "center01pw"));
                 Assert.Equal("900001", StaticUtil.lhgpsInfo.gpsId);
-                Assert.Equal("|13|", StaticUtil.lhgpsPowner.roleList);
+                Assert.Equal("|15|", StaticUtil.lhgpsPowner.roleList);
                 Assert.Equal("1", LHSql.GetSingleValue("select powerStatus from lhgpspower where gpsid='900001' and projectId='hzz'"));
             }
             finally

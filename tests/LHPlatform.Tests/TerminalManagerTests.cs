@@ -51,7 +51,7 @@ namespace LHPlatform.Tests
         {
             // 中心的网络帐号center01已同步到本地（如启动时的同步那样）
             UnitManagerTests.Exec("replace lhgpsinfo (gpsId,imei,mac,gpsType,name,owner,adcd,status) values ('900001','center01','','2','帐号','中心网络帐号','330100000000000','1')");
-            UnitManagerTests.Exec("replace lhgpspower (gpsId,projectId,gpsType,adcd,roleList,groupList,powerStatus) values ('900001','hzz','2','330100000000000','|13|','|330100000000000|','1')");
+            UnitManagerTests.Exec("replace lhgpspower (gpsId,projectId,gpsType,adcd,roleList,groupList,powerStatus) values ('900001','hzz','2','330100000000000','|15|','|330100000000000|','1')");
             Control module = session.Open("107");
             Assert.Equal("关联网络帐号", UnitManagerTests.Find<Button>(module, "btnLink").Text);
             using (DialogWatcher watcher = session.Watch((f, t) => t == "请输入帐号密码进行验证" && UnitManagerTests.Later(f, () =>

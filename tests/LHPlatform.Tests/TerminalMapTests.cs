@@ -38,14 +38,17 @@ namespace LHPlatform.Tests
             StaticUtil.serverPowerIP = null;
             LHGis.lhEarthMap = map;
             Cleanup();
-            LHSql.ExecuteNoneResult("insert lhrole (roleId,projectId,roleName,roleType,sort,delFlg) values (9213,'hzz','视频监控','3','9','0')");
+            // 视频监控角色如中心所设（同步下来的示例摄像头不在本类的终端之列）
+            LHSql.ExecuteNoneResult("replace lhrole (roleId,projectId,roleName,roleType,sort,delFlg) values (14,'hzz','视频监控','3','3','0')");
+            LHSql.ExecuteNoneResult("delete from lhgpspower where gpsId='900101'");
+            LHSql.ExecuteNoneResult("delete from lhgpsinfo where gpsId=900101");
             LHSql.ExecuteNoneResult("insert lhgpsinfo (gpsId,imei,gpsType,owner,ownerPhone,unit,adcd,lat,lon,height,status) values "
                 + "(92101,'cam-01','3','东门监控','13800000001','示例市河长办','330100000000000','30.2500','120.1600','12','1'),"
                 + "(92102,'cam-02','3','西湖监控','13800000002','示例市河长办','330100000000000','30.2400','120.1400','8','1'),"
                 + "(92103,'cam-03','3','北门监控','13800000003','示例市河长办','330100000000000','','','','1')");
             LHSql.ExecuteNoneResult("insert lhgpspower (gpsId,projectId,gpsType,adcd,roleList,groupList,powerStatus) values "
-                + "('92101','hzz','3','330100000000000','|9213|','|330100000000000|','1'),('92102','hzz','3','330100000000000','|9213|','|330100000000000|','1'),"
-                + "('92103','hzz','3','330100000000000','|9213|','|330100000000000|','1')");
+                + "('92101','hzz','3','330100000000000','|14|','|330100000000000|','1'),('92102','hzz','3','330100000000000','|14|','|330100000000000|','1'),"
+                + "('92103','hzz','3','330100000000000','|14|','|330100000000000|','1')");
             // 同主界面打开模块：按lhmodule行载入，放进界面，再激活
             host.Show();
             module = (Control)SoldeTec.loadModule((LHModule)StaticUtil.instanceObjFromRow(new LHModule(),
@@ -74,7 +77,6 @@ namespace LHPlatform.Tests
         {
             LHSql.ExecuteNoneResult("delete from lhgpspower where gpsId in ('92101','92102','92103')");
             LHSql.ExecuteNoneResult("delete from lhgpsinfo where gpsId in (92101,92102,92103)");
-            LHSql.ExecuteNoneResult("delete from lhrole where roleId=9213");
             LHSql.ExecuteNoneResult("delete from gpspath where gpsID in ('92101','92102')");
             LHSql.ExecuteNoneResult("delete from lhmessage where receiveId='92101'");
             Center("delete from gpspath where gpsID='92101'");
