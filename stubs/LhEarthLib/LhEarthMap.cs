@@ -206,7 +206,7 @@ namespace LhEarthLib
                 : f is LhGlobeAnnotation ? ((LhGlobeAnnotation)f).Coord : null;
         }
 
-        private static string Label(LhFeature f)
+        private static string LabelOf(LhFeature f)
         {
             return f is LhPointPlacemark ? ((LhPointPlacemark)f).LabelText : f is LhUserIcon ? ((LhUserIcon)f).ToolTipText
                 : f is LhGlobeAnnotation ? ((LhGlobeAnnotation)f).Text : f is LhPolyline ? ((LhPolyline)f).LabelText : null;
@@ -234,7 +234,7 @@ namespace LhEarthLib
             foreach (LhFeature f in VisibleFeatures())
             {
                 LhCoordinate c = PointCoord(f);
-                string label = Label(f);
+                string label = LabelOf(f);
                 if (c != null)
                 {
                     Point p = ToPoint(c);

@@ -75,9 +75,7 @@ namespace SolvoriaCenter
             string folder = System.Text.Encoding.UTF8.GetString(sub.Value ?? new byte[0]);
             string rel = "slfhissue/" + System.Text.Encoding.UTF8.GetString(pid.Value) + "/postgis/" + (folder == "" ? "" : folder + "/")
                 + file.Key.Substring(file.Key.LastIndexOfAny(new[] { '/', '\\' }) + 1); // the client's name may carry its Windows path
-            string full = Path.GetFullPath(Path.Combine(CenterFiles, rel));
-            if (!full.StartsWith(CenterFiles + Path.DirectorySeparatorChar))
-                return new JObject { { "code", "0" }, { "filePath", "路径无效" } }.ToString(Formatting.None);
+            string full = Path.Combine(CenterFiles, rel);
             Directory.CreateDirectory(Path.GetDirectoryName(full));
             File.WriteAllBytes(full, file.Value);
             return new JObject { { "code", "1" }, { "filePath", rel } }.ToString(Formatting.None);
