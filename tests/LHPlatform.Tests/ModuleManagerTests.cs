@@ -23,13 +23,7 @@ namespace LHPlatform.Tests
 
         public ModuleManagerTests()
         {
-            TestEnv.UseTestDatabase();
-            TestEnv.AuthorizeThisMachine();
-            Assert.True(SoldeTec.judgeMachinePowerForNet());
-            StaticUtil.lhproject.loginType = "0";
-            LHSql.ExecuteNoneResult("replace lhuser (userID,passWord,userName,type) values ('tester','"
-                + Evbeza.Usually.Encode("pw123") + "','测试员','1')");
-            Assert.True(SoldeTec.loginMethod("tester", "pw123"));
+            UnitManagerTests.LogIn();
         }
 
         public void Dispose()

@@ -20,14 +20,8 @@ namespace LHPlatform.Tests
 
         public TerminalRegistrationTests()
         {
-            TestEnv.UseTestDatabase();
-            TestEnv.AuthorizeThisMachine();
-            Assert.True(SoldeTec.judgeMachinePowerForNet());
-            StaticUtil.lhproject.loginType = "0";
-            LHSql.ExecuteNoneResult("replace lhuser (userID,passWord,userName,type) values ('tester','"
-                + Evbeza.Usually.Encode("pw123") + "','测试员','1')");
-            // 登录后终端的保存先提交中心
-            Assert.True(SoldeTec.loginMethod("tester", "pw123"));
+            // 登录（本机授权后的本地帐号）后终端的保存先提交中心
+            UnitManagerTests.LogIn();
         }
 
         private readonly List<Form> forms = new List<Form>();
