@@ -1,3 +1,4 @@
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace BaseDataModule
@@ -7,6 +8,11 @@ namespace BaseDataModule
     /// </summary>
     public class LhParenButton : Button
     {
+        public LhParenButton()
+        {
+            // 设计器只设白色文字（底图为透明占位），底色取设计器所设的边框绿色
+            this.BackColor = Color.FromArgb(17, 207, 93);
+        }
     }
 }
 

@@ -5,7 +5,8 @@
 // polygons as lines); the wheel zooms around the cursor and, like each fly-to, raises ViewChanged.
 // Mouse input raises the feature events (left/right click within a few pixels, hover in/out), the
 // map's right click, and ends a track (a click for a point; clicks then a double click for a line
-// or polygon). A balloon is a small panel with the html's text and one button per input button.
+// or polygon). A balloon is a small panel with the html's text and one button per input button
+// or link with an onclick.
 // No styles, textures, 3D or animation.
 using System;
 using System.Collections.Generic;
@@ -131,11 +132,14 @@ namespace LhEarthLib
             text = WebUtility.HtmlDecode(Regex.Replace(text, "<[^>]*>", ""));
             string[] lines = text.Split('\n').Select(l => Regex.Replace(l, "[ \t\r]+", " ").Trim()).Where(l => l.Length > 0).ToArray();
             flow.Controls.Add(new Label { Text = string.Join(Environment.NewLine, lines), AutoSize = true, MaximumSize = new Size(360, 0) });
-            foreach (Match m in Regex.Matches(html, "<input\\b[^>]*>", RegexOptions.IgnoreCase))
+            // Input buttons and links with an onclick (a balloon's media rows) become buttons.
+            foreach (Match m in Regex.Matches(html, "<input\\b[^>]*>|<a\\b[^>]*>(.*?)</a>", RegexOptions.IgnoreCase | RegexOptions.Singleline))
             {
-                if (!Regex.IsMatch(m.Value, "type\\s*=\\s*['\"]?button", RegexOptions.IgnoreCase)) continue;
+                bool link = m.Value.StartsWith("<a", StringComparison.OrdinalIgnoreCase);
                 string id = Attribute(m.Value, "id"), parameter = Attribute(m.Value, "onclick");
-                Button button = new Button { Text = Attribute(m.Value, "value"), AutoSize = true };
+                if (link ? parameter == null : !Regex.IsMatch(m.Value, "type\\s*=\\s*['\"]?button", RegexOptions.IgnoreCase)) continue;
+                string caption = link ? WebUtility.HtmlDecode(Regex.Replace(m.Groups[1].Value, "<[^>]*>", "")) : Attribute(m.Value, "value");
+                Button button = new Button { Text = caption, AutoSize = true };
                 button.Click += (s, e) => GlobeBalloonButtonClick?.Invoke(this, new LhBalloonButtonClickEventArgs(id, parameter));
                 flow.Controls.Add(button);
             }
