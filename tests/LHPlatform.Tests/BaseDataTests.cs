@@ -6,7 +6,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
-using System.Threading;
 using System.Windows.Forms;
 using BaseDataModule;
 using LhEarthLib;
@@ -35,10 +34,7 @@ namespace LHPlatform.Tests
 
         public BaseDataTests()
         {
-            TestEnv.UseTestDatabase();
-            programDataAdcd = StaticUtil.dataADCD;
-            TestEnv.NamePostGisDatabase(DataAdcd);
-            TestEnv.DropPostGisDatabase();
+            programDataAdcd = TestEnv.UsePostGisDatabase(DataAdcd);
             // 主界面的顺序：地图交给LHGis，启动PostGIS（建库）
             LHGis.lhEarthMap = map;
             LHGis.StartPostGIS();
@@ -57,23 +53,9 @@ namespace LHPlatform.Tests
             }
             map.Dispose();
             BaseDataCommon.dataTaskList = null;
-            TestEnv.DropPostGisDatabase();
-            TestEnv.NamePostGisDatabase(programDataAdcd);
+            TestEnv.LeavePostGisDatabase(programDataAdcd);
             MapUtil.adcdAdcd = programDataAdcd;
             Directory.Delete(dir, true);
-        }
-
-        private static T Until<T>(Func<T> get, Func<T, bool> ok, int milliseconds = 20000)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            T value = get();
-            while (!ok(value) && watch.ElapsedMilliseconds < milliseconds)
-            {
-                Application.DoEvents();
-                Thread.Sleep(50);
-                value = get();
-            }
-            return value;
         }
 
         private static T Find<T>(Control root, string name) where T : Control
@@ -224,7 +206,7 @@ namespace LHPlatform.Tests
                 Assert.Equal("point", ((LayerTableDTO)node.Tag).geoType);
 
                 node.Checked = true;
-                Assert.Equal(3, Until(() => Features("bdpoint"), n => n == 3));
+                Assert.Equal(3, TestEnv.Until(() => Features("bdpoint"), n => n == 3));
                 Assert.True(map.Layers.GetLayerByName("basedatabdpoint").Visible);
                 node.Checked = false;
                 Assert.False(map.Layers.GetLayerByName("basedatabdpoint").Visible);
@@ -473,7 +455,7 @@ namespace LHPlatform.Tests
                 TreeView tree = Find<TreeView>(module, "treeview1");
                 tree.Nodes["bdpoint"].Checked = true;
                 tree.SelectedNode = tree.Nodes["bdpoint"];
-                Until(() => Features("bdpoint"), n => n == 1);
+                TestEnv.Until(() => Features("bdpoint"), n => n == 1);
                 using (DialogWatcher watcher = new DialogWatcher())
                 {
                     Raise("MapRightClick", new LhMapMouseEventArgs(new LhCoordinate(30.5, 120.5), new System.Drawing.Point(5, 5)));
@@ -505,7 +487,7 @@ namespace LHPlatform.Tests
             try
             {
                 Find<TreeView>(module, "treeview1").Nodes["bdpoint"].Checked = true;
-                Until(() => Features("bdpoint"), n => n == 1);
+                TestEnv.Until(() => Features("bdpoint"), n => n == 1);
                 point = (BaseDataPointDTO)((LhRenderableLayer)map.Layers.GetLayerByName("basedatabdpoint")).GetFeaturesList()[0];
                 using (DialogWatcher watcher = new DialogWatcher((f, t) =>
                 {
@@ -544,7 +526,7 @@ namespace LHPlatform.Tests
             LhRenderableLayer layer = MapUtil.getMapLayer("bdpoint");
             LayerTableDTO dto = new LayerTableDTO { tablename = "bdpoint", tablecnname = "监测点", styletype = "0" };
             MapUtil.drawLayerByJsonList("bdpoint", dto, layer);
-            Assert.Equal(3, Until(() => Features("bdpoint"), n => n == 3));
+            Assert.Equal(3, TestEnv.Until(() => Features("bdpoint"), n => n == 3));
 
             MapUtil.showAdcdFilterUC("bdpoint", dto, layer);
             AdcdFilterUC filter = map.Controls.OfType<AdcdFilterUC>().Single();
@@ -553,7 +535,7 @@ namespace LHPlatform.Tests
             Assert.Equal("全部", regions.GetItemText(regions.Items[0]));
             regions.SelectedIndex = 2;
             Find<Button>(filter, "btn_cx").PerformClick();
-            Assert.Equal(2, Until(() => Features("bdpoint"), n => n == 2));
+            Assert.Equal(2, TestEnv.Until(() => Features("bdpoint"), n => n == 2));
             Assert.Equal("330197002000000", MapUtil.adcdAdcd);
         }
 
@@ -604,7 +586,7 @@ namespace LHPlatform.Tests
                 Find<Button>(form, "btn_scazb").PerformClick();
                 Assert.Equal(new[] { "即将生成初始安装包并上传到数据中心，服务上的同名初始安装包将会被覆盖，是否继续？", "ProgressForm" }, watcher.Messages);
             }
-            Assert.True(Until(() => File.Exists(kept) ? new FileInfo(kept).Length : 0, n => n > 0) > 0);
+            Assert.True(TestEnv.Until(() => File.Exists(kept) ? new FileInfo(kept).Length : 0, n => n > 0) > 0);
             form.Close();
         }
 

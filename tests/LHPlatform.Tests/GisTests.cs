@@ -1,13 +1,11 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Reflection;
 using System.Text.RegularExpressions;
-using System.Threading;
 using System.Windows.Forms;
 using LhEarthLib;
 using LhEarthLib.Events;
@@ -36,10 +34,7 @@ namespace LHPlatform.Tests
 
         public GisTests()
         {
-            TestEnv.UseTestDatabase();
-            programDataAdcd = StaticUtil.dataADCD;
-            TestEnv.NamePostGisDatabase(DataAdcd);
-            TestEnv.DropPostGisDatabase();
+            programDataAdcd = TestEnv.UsePostGisDatabase(DataAdcd);
             // 主界面的顺序：建地图、交给LHGis、启动PostGIS（建库），之后地图句柄创建时加载完成
             LHGis.lhEarthMap = map;
             LHGis.StartPostGIS();
@@ -55,8 +50,7 @@ namespace LHPlatform.Tests
             map.Dispose();
             LHGis.lhEarthMap = programMap;
             watcher.Dispose();
-            TestEnv.DropPostGisDatabase();
-            TestEnv.NamePostGisDatabase(programDataAdcd);
+            TestEnv.LeavePostGisDatabase(programDataAdcd);
         }
 
         /// <summary>
@@ -103,20 +97,7 @@ namespace LHPlatform.Tests
             bool loaded = false;
             map.EarthLoadEnd += (s, e) => loaded = true;
             IntPtr handle = map.Handle;
-            Until(() => loaded, ok => ok);
-        }
-
-        private static T Until<T>(Func<T> get, Func<T, bool> ok, int milliseconds = 20000)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            T value = get();
-            while (!ok(value) && watch.ElapsedMilliseconds < milliseconds)
-            {
-                Application.DoEvents();
-                Thread.Sleep(50);
-                value = get();
-            }
-            return value;
+            TestEnv.Until(() => loaded, ok => ok);
         }
 
         private List<LhFeature> Features(string layerName)
@@ -127,7 +108,7 @@ namespace LHPlatform.Tests
 
         private List<LhFeature> WaitFeatures(string layerName, int count)
         {
-            return Until(() => Features(layerName), f => f.Count == count);
+            return TestEnv.Until(() => Features(layerName), f => f.Count == count);
         }
 
         /// <summary>
@@ -208,12 +189,12 @@ namespace LHPlatform.Tests
             map.FlyTo(new LhCoordinate(30.26, 120.15, 1500), LhEarthLib.GIS.Behind.Enums.LhLocationType.mvKeepEarthTargetPoint);
             BaseDataPointDTO point = (BaseDataPointDTO)WaitFeatures("mapLevel_gispoint", 1).Single();
             Assert.Equal("一号点", point.CNName);
-            Assert.Equal(3, ((BaseDataLineDTO)Until(() => Features("mapLevel_gisriver"), f => f.Count == 1 && ((BaseDataLineDTO)f[0]).ListCoord.Count == 3).Single()).ListCoord.Count);
+            Assert.Equal(3, ((BaseDataLineDTO)TestEnv.Until(() => Features("mapLevel_gisriver"), f => f.Count == 1 && ((BaseDataLineDTO)f[0]).ListCoord.Count == 3).Single()).ListCoord.Count);
             Assert.True(map.Layers.GetLayerByName("mapLevel_gispoint").Visible);
 
             // 4万公里：没有高于视口的分级，全部隐藏
             map.FlyTo(new LhCoordinate(30.26, 120.15, 40000000), LhEarthLib.GIS.Behind.Enums.LhLocationType.mvKeepEarthTargetPoint);
-            Assert.False(Until(() => map.Layers.GetLayerByName("mapLevel_gisriver").Visible || map.Layers.GetLayerByName("mapLevel_gispoint").Visible, v => !v));
+            Assert.False(TestEnv.Until(() => map.Layers.GetLayerByName("mapLevel_gisriver").Visible || map.Layers.GetLayerByName("mapLevel_gispoint").Visible, v => !v));
         }
 
         [Fact]
@@ -275,7 +256,7 @@ namespace LHPlatform.Tests
                 watcher.Messages.Clear();
                 Match lost = Regex.Match(html, "id='(mapLevel2)' onclick='([^']*)'");
                 Raise("GlobeBalloonButtonClick", new LhBalloonButtonClickEventArgs(lost.Groups[1].Value, lost.Groups[2].Value));
-                Assert.Empty(Until(() => Application.OpenForms.OfType<MediaForm>().ToList(), f => f.Count == 0));
+                Assert.Empty(TestEnv.Until(() => Application.OpenForms.OfType<MediaForm>().ToList(), f => f.Count == 0));
                 Assert.Equal(new[] { "获取文件失败" }, watcher.Messages.Where(m => m != "LayerTableForm"));
             }
             finally
@@ -297,7 +278,7 @@ namespace LHPlatform.Tests
 
             DrawMapUtil.drawLayerFeature("gispoint", layer);
 
-            List<BaseDataPointDTO> points = Until(() => layer.GetFeaturesList(), f => f.Count == 250).OfType<BaseDataPointDTO>().ToList();
+            List<BaseDataPointDTO> points = TestEnv.Until(() => layer.GetFeaturesList(), f => f.Count == 250).OfType<BaseDataPointDTO>().ToList();
             Assert.Equal(250, points.Select(p => p.Id).Distinct().Count());
             Assert.True(layer.Visible);
             BaseDataPointDTO point = points.Single(p => p.CNName == "点7");
@@ -327,7 +308,7 @@ namespace LHPlatform.Tests
 
             DrawMapUtil.drawLayerFeature("gisgrade", layer);
 
-            Dictionary<string, BaseDataLineDTO> lines = Until(() => layer.GetFeaturesList(), f => f.Count == 4).OfType<BaseDataLineDTO>().ToDictionary(l => l.CNName);
+            Dictionary<string, BaseDataLineDTO> lines = TestEnv.Until(() => layer.GetFeaturesList(), f => f.Count == 4).OfType<BaseDataLineDTO>().ToDictionary(l => l.CNName);
             Assert.Equal(new[] { Argb(255, 0, 0), Argb(0, 0, 255), Argb(0, 255, 0), Argb(0, 255, 0) },
                 new[] { "河A", "河B", "河C", "河" }.Select(n => lines[n].LineColor.ToArgb()));
             Assert.Equal(new[] { 2, 3, 4, 4 }, new[] { "河A", "河B", "河C", "河" }.Select(n => lines[n].LineWidth));
@@ -369,13 +350,13 @@ namespace LHPlatform.Tests
 
             LHGis.startMapViewLevel();
             Assert.Equal(2, WaitFeatures("mapLevel_gispoint", 2).Count);
-            LhLayer empty = Until(() => map.Layers.GetLayerByName("mapLevel_gisempty"), l => l.Visible);
+            LhLayer empty = TestEnv.Until(() => map.Layers.GetLayerByName("mapLevel_gisempty"), l => l.Visible);
             Assert.True(empty.Visible);
             Assert.Equal(0, empty.GetFeaturesCount());
 
             LhRenderableLayer points = (LhRenderableLayer)map.Layers.GetLayerByName("mapLevel_gispoint");
             DrawMapUtil.drawLayerFeature("gisempty", points);
-            Assert.Empty(Until(() => points.GetFeaturesList(), f => f.Count == 0));
+            Assert.Empty(TestEnv.Until(() => points.GetFeaturesList(), f => f.Count == 0));
             Assert.True(points.Visible);
         }
 

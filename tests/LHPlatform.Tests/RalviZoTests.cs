@@ -27,10 +27,7 @@ namespace LHPlatform.Tests
 
         public RalviZoTests()
         {
-            TestEnv.UseTestDatabase();
-            programDataAdcd = StaticUtil.dataADCD;
-            TestEnv.NamePostGisDatabase(DataAdcd);
-            TestEnv.DropPostGisDatabase();
+            programDataAdcd = TestEnv.UsePostGisDatabase(DataAdcd);
             ServiceUtil.initPostGis();
         }
 
@@ -44,8 +41,7 @@ namespace LHPlatform.Tests
                 timer.SetValue(null, null);
             }
             BaseDataCommon.dataTaskList = null;
-            TestEnv.DropPostGisDatabase();
-            TestEnv.NamePostGisDatabase(programDataAdcd);
+            TestEnv.LeavePostGisDatabase(programDataAdcd);
         }
 
         private static bool Until(Func<bool> ok, int milliseconds = 20000)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -71,6 +72,43 @@ namespace LHPlatform.Tests
         {
             NpgsqlConnection.ClearAllPools();
             Pg(ObdaTor.PgsqlHelper.postgresConnectionString, "DROP DATABASE IF EXISTS \"" + PublicConstants.dataBaseName + "\" WITH (FORCE)");
+        }
+
+        /// <summary>
+        /// 测试用自己的PostGIS库（按给定的数据行政区划命名，先删除）；返回程序原来的数据行政区划，测试结束时交给LeavePostGisDatabase
+        /// </summary>
+        public static string UsePostGisDatabase(string dataAdcd)
+        {
+            UseTestDatabase();
+            string programDataAdcd = StaticUtil.dataADCD;
+            NamePostGisDatabase(dataAdcd);
+            DropPostGisDatabase();
+            return programDataAdcd;
+        }
+
+        /// <summary>
+        /// 删除测试的PostGIS库，程序回到原来的数据行政区划与库名
+        /// </summary>
+        public static void LeavePostGisDatabase(string programDataAdcd)
+        {
+            DropPostGisDatabase();
+            NamePostGisDatabase(programDataAdcd);
+        }
+
+        /// <summary>
+        /// 处理界面消息，直到get取到的值满足ok或超时；返回最后取到的值
+        /// </summary>
+        public static T Until<T>(Func<T> get, Func<T, bool> ok, int milliseconds = 20000)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            T value = get();
+            while (!ok(value) && watch.ElapsedMilliseconds < milliseconds)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(50);
+                value = get();
+            }
+            return value;
         }
 
         /// <summary>
