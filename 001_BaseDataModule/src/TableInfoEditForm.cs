@@ -236,7 +236,7 @@ namespace BaseDataModule
                 string[] fileNames = dialog.FileNames;
                 foreach (string fileName in fileNames)
                 {
-                    string copyName = fileName.Substring(fileName.LastIndexOf('\\') + 1);
+                    string copyName = fileName.Substring(fileName.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
                     string newName = currentTicks + "_" + copyName;
                     File.Copy(fileName, directory + newName, true);
                     bindDataToDv(copyName, newName);

@@ -1,7 +1,10 @@
 // Stand-in for the LhEarthLib 3D globe engine (a renderer that cannot be had): features are plain
-// objects holding their geometry, style and key-value pairs; the map draws them flat.
+// objects holding their geometry, style and key-value pairs; the map draws them flat. Between
+// StartMove and StopMove (StartEdit and StopEdit for a line's or polygon's vertices) the map's left
+// drags change the geometry; Stop…(false) puts back the geometry from the start.
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using LhEarthLib.GIS.Behind;
 using LhEarthLib.GIS.Behind.Enums;
 using LhEarthLib.GIS.Layers;
@@ -30,9 +33,39 @@ namespace LhEarthLib.GIS.Features
         /// <summary>The map redraws the feature with its new properties.</summary>
         public void Update() { LhLayer.Changed(); }
 
-        /// <summary>The user would now drag the feature; without input it stays where it is.</summary>
-        public void StartMove() { }
-        public void StopMove(bool save) { }
+        /// <summary>Set from StartMove until StopMove: a left drag on the map moves the whole feature.</summary>
+        internal bool Moving { get; private set; }
+        private LhCoordinate[] startCoords;
+
+        public void StartMove() { Moving = true; KeepStart(); }
+        public void StopMove(bool save) { Moving = false; Stop(save); }
+
+        protected void KeepStart() { startCoords = Coords(); }
+
+        /// <summary>Keeps the dragged geometry, or puts back the one from the start.</summary>
+        protected void Stop(bool save)
+        {
+            if (!save && startCoords != null) SetCoords(startCoords);
+            startCoords = null;
+            LhLayer.Changed();
+        }
+
+        /// <summary>The feature's vertices (a point's one coordinate); none for other features.</summary>
+        internal virtual LhCoordinate[] Coords() { return new LhCoordinate[0]; }
+        internal virtual void SetCoords(LhCoordinate[] coords) { }
+
+        /// <summary>Every vertex by the same offset; new coordinates, so those kept from the start stay as they were.</summary>
+        internal void MoveBy(double lat, double lon)
+        {
+            SetCoords(Coords().Select(c => new LhCoordinate(c.Lat + lat, c.Lon + lon, c.Alt)).ToArray());
+        }
+
+        internal void MoveVertex(int index, double lat, double lon)
+        {
+            LhCoordinate[] coords = Coords();
+            coords[index] = new LhCoordinate(lat, lon, coords[index].Alt);
+            SetCoords(coords);
+        }
     }
 }
 
@@ -60,6 +93,9 @@ namespace LhEarthLib.GIS.Features.Renderable
         public string ImagePath { get; set; }
         public double ImageScale { get; set; } = 1.0;
         public Point ImageOffset { get; set; }
+
+        internal override LhCoordinate[] Coords() { return Coord == null ? new LhCoordinate[0] : new[] { Coord }; }
+        internal override void SetCoords(LhCoordinate[] coords) { if (coords.Length > 0) Coord = coords[0]; }
     }
 
     /// <summary>Common part of lines and polygons: vertices, line style, vertex editing.</summary>
@@ -75,9 +111,17 @@ namespace LhEarthLib.GIS.Features.Renderable
         public Color LineColorHilight { get; set; } = Color.White;
         public int LineOpacityHilight { get; set; } = 255;
         public LhLineStyle LineStyle { get; set; }
-        /// <summary>The user would now drag vertices; without input the vertices stay as they are.</summary>
-        public bool StartEdit() { return true; }
-        public void StopEdit(bool save) { }
+        /// <summary>Set from StartEdit until StopEdit: a left drag that starts near a vertex moves that vertex.</summary>
+        internal bool Editing { get; private set; }
+
+        public bool StartEdit() { Editing = true; KeepStart(); return true; }
+        public void StopEdit(bool save) { Editing = false; Stop(save); }
+
+        internal override LhCoordinate[] Coords() { return ListCoord.ToArray(); }
+        internal override void SetCoords(LhCoordinate[] coords)
+        {
+            for (int i = 0; i < coords.Length && i < ListCoord.Count; i++) ListCoord[i] = coords[i];
+        }
 
         protected void SetLine(int width, Color color, int opacity, int widthHilight, Color colorHilight, int opacityHilight)
         {
@@ -191,6 +235,9 @@ namespace LhEarthLib.GIS.Features.Icon
         public string ToolTipText { get; set; }
         public Color ToolTipColor { get; set; } = Color.White;
         public Font ToolTipFont { get; set; }
+
+        internal override LhCoordinate[] Coords() { return Coord == null ? new LhCoordinate[0] : new[] { Coord }; }
+        internal override void SetCoords(LhCoordinate[] coords) { if (coords.Length > 0) Coord = coords[0]; }
     }
 }
 

@@ -6,7 +6,10 @@
 // Mouse input raises the feature events (left/right click within a few pixels, hover in/out), the
 // map's right click, and ends a track (a click for a point; clicks then a double click for a line
 // or polygon). A balloon is a small panel with the html's text and one button per input button
-// or link with an onclick.
+// or link with an onclick. While a feature is moving (StartMove) a left drag anywhere on the map
+// moves it by the drag's offset; while a line or polygon is edited (StartEdit) a left drag that
+// starts near one of its vertices moves that vertex. The map redraws as it goes, and such a drag
+// is not also a click.
 // No styles, textures, 3D or animation.
 using System;
 using System.Collections.Generic;
@@ -41,6 +44,10 @@ namespace LhEarthLib
         private string trackMode;
         private readonly List<LhCoordinate> trackCoords = new List<LhCoordinate>();
         private LhFeature hovered;
+        private LhFeature dragged;
+        private int dragVertex;
+        private LhCoordinate dragLast;
+        private bool dragMoved;
         private readonly System.Windows.Forms.Timer redraw = new System.Windows.Forms.Timer { Interval = 300 };
         private int drawnChanges = -1;
 
@@ -233,7 +240,8 @@ namespace LhEarthLib
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            drawnChanges = LhLayer.changes;
+            // Only a paint of the whole map counts as drawn: a part uncovered by a closing dialog is not.
+            if (e.ClipRectangle.Contains(ClientRectangle)) drawnChanges = LhLayer.changes;
             Graphics g = e.Graphics;
             foreach (LhFeature f in VisibleFeatures())
             {
@@ -309,7 +317,34 @@ namespace LhEarthLib
         protected override void OnMouseDown(MouseEventArgs e)
         {
             Focus();
+            dragMoved = false;
+            dragged = null;
+            if (e.Button == MouseButtons.Left)
+                foreach (LhFeature f in VisibleFeatures())
+                {
+                    dragVertex = !f.Moving && f is LhPoly && ((LhPoly)f).Editing ? VertexAt(f, e.Location) : -1;
+                    if (f.Moving || dragVertex >= 0) { dragged = f; break; }
+                }
+            dragLast = ToCoord(e.Location);
             base.OnMouseDown(e);
+        }
+
+        /// <summary>The index of the feature's first vertex within a few pixels of p, or -1.</summary>
+        private int VertexAt(LhFeature f, Point p)
+        {
+            LhCoordinate[] coords = f.Coords();
+            for (int i = 0; i < coords.Length; i++)
+            {
+                Point q = ToPoint(coords[i]);
+                if (Math.Abs(q.X - p.X) <= 6 && Math.Abs(q.Y - p.Y) <= 6) return i;
+            }
+            return -1;
+        }
+
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            dragged = null;
+            base.OnMouseUp(e);
         }
 
         protected override void OnMouseWheel(MouseEventArgs e)
@@ -333,6 +368,7 @@ namespace LhEarthLib
         protected override void OnMouseClick(MouseEventArgs e)
         {
             base.OnMouseClick(e);
+            if (dragMoved) return;
             LhCoordinate c = ToCoord(e.Location);
             if (e.Button == MouseButtons.Left && trackMode != null)
             {
@@ -370,9 +406,18 @@ namespace LhEarthLib
         protected override void OnMouseMove(MouseEventArgs e)
         {
             base.OnMouseMove(e);
+            LhCoordinate c = ToCoord(e.Location);
+            if (dragged != null)
+            {
+                if (dragVertex < 0) dragged.MoveBy(c.Lat - dragLast.Lat, c.Lon - dragLast.Lon);
+                else dragged.MoveVertex(dragVertex, c.Lat, c.Lon);
+                dragLast = c;
+                dragMoved = true;
+                Invalidate();
+                return;
+            }
             LhFeature f = FeatureAt(e.Location);
             if (f == hovered) return;
-            LhCoordinate c = ToCoord(e.Location);
             if (hovered != null) FeatureMouseHoverOut?.Invoke(this, new LhFeatureMouseEventArgs(hovered, c, e.Location));
             hovered = f;
             if (f != null) FeatureMouseHoverIn?.Invoke(this, new LhFeatureMouseEventArgs(f, c, e.Location));
