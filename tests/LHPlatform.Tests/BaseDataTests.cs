@@ -517,6 +517,116 @@ namespace LHPlatform.Tests
             Assert.Equal("监测点|一号监测点|0", TestEnv.Pg(null, "select tablecnname||'|'||pmname||'|'||uploadflag from baselayerupload"));
         }
 
+        /// <summary>
+        /// 勾选图层，在地图上右击它唯一的要素，点菜单项；返回该要素
+        /// </summary>
+        private T RightClickMenu<T>(BaseDataManager module, string table, string label) where T : LhEarthLib.GIS.Features.LhFeature
+        {
+            Find<TreeView>(module, "treeview1").Nodes[table].Checked = true;
+            TestEnv.Until(() => Features(table), n => n == 1);
+            T feature = (T)((LhRenderableLayer)map.Layers.GetLayerByName("basedata" + table)).GetFeaturesList()[0];
+            Raise("FeatureRightClick", new LhFeatureMouseEventArgs(feature, new LhCoordinate(0, 0), new System.Drawing.Point(5, 5)));
+            Label item = Find<Label>(Application.OpenForms.OfType<LocationEditForm>().Single(f => f.Visible), label);
+            Assert.True(item.Visible);
+            Click(item);
+            return feature;
+        }
+
+        private static bool Answer(Form dialog, bool asked, DialogResult answer)
+        {
+            if (asked)
+            {
+                dialog.DialogResult = answer;
+            }
+            return asked;
+        }
+
+        /// <summary>
+        /// 地图右击弹出的结束菜单，回答“是否保存？”
+        /// </summary>
+        private string[] EndOnTheMap(string menuText, DialogResult save)
+        {
+            using (DialogWatcher watcher = new DialogWatcher((f, t) => Answer(f, t == "是否保存？", save)))
+            {
+                Raise("MapRightClick", new LhMapMouseEventArgs(new LhCoordinate(0, 0), new System.Drawing.Point(5, 5)));
+                Label menu = Find<Label>(Application.OpenForms.OfType<LocationStopEditForm>().Single(f => f.Visible), "lb_stopmove");
+                Assert.Equal(menuText, menu.Text);
+                Click(menu);
+                return watcher.Messages.ToArray();
+            }
+        }
+
+        [Fact]
+        public void AMovedFeatureIsSavedWhereItWasDroppedOnlyWhenTheUserSaysSo()
+        {
+            PointLayer("bdpoint", 1);
+            BaseDataManager module = new BaseDataManager();
+            module.activeFunction();
+            try
+            {
+                BaseDataPointDTO point = RightClickMenu<BaseDataPointDTO>(module, "bdpoint", "lb_move");
+                // 地球上拖动之后的位置
+                point.Coord = new LhCoordinate(30.5, 120.75);
+                Assert.Equal(new[] { "是否保存？" }, EndOnTheMap("结束移动", DialogResult.No));
+                Assert.Equal("POINT(120.01 30.01)", TestEnv.Pg(null, "select ST_AsText(geom) from bdpoint"));
+                Assert.Equal(0L, TestEnv.Pg(null, "select count(*) from baselayerupload"));
+
+                RightClickMenu<BaseDataPointDTO>(module, "bdpoint", "lb_move").Coord = new LhCoordinate(30.5, 120.75);
+                Assert.Equal(new[] { "是否保存？", "移动节点成功！" }, EndOnTheMap("结束移动", DialogResult.Yes));
+            }
+            finally
+            {
+                module.inactiveFunction();
+            }
+            Assert.Equal("POINT(120.75 30.5)", TestEnv.Pg(null, "select ST_AsText(geom) from bdpoint"));
+            Assert.Equal("bdpoint|点1|0", TestEnv.Pg(null, "select tablecnname||'|'||pmname||'|'||uploadflag from baselayerupload"));
+        }
+
+        [Fact]
+        public void AnEditedVertexOfALineIsSaved()
+        {
+            using (new DialogWatcher())
+            {
+                ImportShapeUtil.importShapeFiles(new List<string> { Shape("bdriver", 3, new[] { new[] { new[] { 120.0, 30.0, 120.1, 30.1, 120.2, 30.0 } } }, new[] { "name:C:10:0" }, new[] { "甲河" }) });
+            }
+            BaseDataManager module = new BaseDataManager();
+            module.activeFunction();
+            try
+            {
+                BaseDataLineDTO line = RightClickMenu<BaseDataLineDTO>(module, "bdriver", "lb_bjjd");
+                line.ListCoord[1] = new LhCoordinate(30.25, 120.1);
+                Assert.Equal(new[] { "是否保存？", "编辑节点成功！" }, EndOnTheMap("结束节点编辑", DialogResult.Yes));
+            }
+            finally
+            {
+                module.inactiveFunction();
+            }
+            Assert.Equal("LINESTRING(120 30,120.1 30.25,120.2 30)", TestEnv.Pg(null, "select ST_AsText(ST_LineMerge(geom)) from bdriver"));
+        }
+
+        [Fact]
+        public void ADeletedFeatureLeavesTheMapAndItsRowIsFlaggedAndQueuedForUpload()
+        {
+            PointLayer("bdpoint", 1);
+            BaseDataManager module = new BaseDataManager();
+            module.activeFunction();
+            try
+            {
+                using (DialogWatcher watcher = new DialogWatcher((f, t) => Answer(f, t.StartsWith("确定要删除吗"), DialogResult.Yes)))
+                {
+                    RightClickMenu<BaseDataPointDTO>(module, "bdpoint", "lb_sc");
+                    Assert.Equal(new[] { "确定要删除吗？删除后将无法恢复！" }, watcher.Messages);
+                }
+                Assert.Equal(0, Features("bdpoint"));
+            }
+            finally
+            {
+                module.inactiveFunction();
+            }
+            Assert.Equal(1L, TestEnv.Pg(null, "select count(*) from bdpoint where flag=1"));
+            Assert.Equal("bdpoint|点1|0", TestEnv.Pg(null, "select tablecnname||'|'||pmname||'|'||uploadflag from baselayerupload"));
+        }
+
         [Fact]
         public void RegionFilterRedrawsTheLayerWithOnlyTheChosenSubRegion()
         {
