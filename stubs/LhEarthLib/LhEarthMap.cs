@@ -406,18 +406,19 @@ namespace LhEarthLib
         protected override void OnMouseMove(MouseEventArgs e)
         {
             base.OnMouseMove(e);
-            LhCoordinate c = ToCoord(e.Location);
             if (dragged != null)
             {
-                if (dragVertex < 0) dragged.MoveBy(c.Lat - dragLast.Lat, c.Lon - dragLast.Lon);
-                else dragged.MoveVertex(dragVertex, c.Lat, c.Lon);
-                dragLast = c;
+                LhCoordinate at = ToCoord(e.Location);
+                if (dragVertex < 0) dragged.MoveBy(at.Lat - dragLast.Lat, at.Lon - dragLast.Lon);
+                else dragged.MoveVertex(dragVertex, at.Lat, at.Lon);
+                dragLast = at;
                 dragMoved = true;
                 Invalidate();
                 return;
             }
             LhFeature f = FeatureAt(e.Location);
             if (f == hovered) return;
+            LhCoordinate c = ToCoord(e.Location);
             if (hovered != null) FeatureMouseHoverOut?.Invoke(this, new LhFeatureMouseEventArgs(hovered, c, e.Location));
             hovered = f;
             if (f != null) FeatureMouseHoverIn?.Invoke(this, new LhFeatureMouseEventArgs(f, c, e.Location));
