@@ -55,8 +55,10 @@ namespace BaseDataModule
                 this.setTitle("字段汉化排序");
                 this.loadData();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                this.btn_bc.Enabled = false;
+                MessageBox.Show("加载字段信息失败：" + ex.Message);
             }
         }
         /// <summary>
