@@ -14,9 +14,9 @@ namespace BaseDataModule
     public partial class CreateLayerTableForm : LhParentForm
     {
         /// <summary>
-        /// Row and column of the last clicked grid cell, set in dv_task_CellClick. The edit,
-        /// value-change and validation handlers read these instead of their own event arguments, so
-        /// they act on the clicked cell.
+        /// Row and column of the grid cell being worked on, set in dv_task_CellClick and again when
+        /// an editor is shown or an edit ends. The validation helpers read these, so they act on
+        /// the edited cell.
         /// </summary>
         private int editRowIndex = 0;
         private int editCellIndex = 0;
@@ -326,6 +326,8 @@ namespace BaseDataModule
 
         private void dv_task_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
         {
+            editRowIndex = dv_task.CurrentCell.RowIndex;
+            editCellIndex = dv_task.CurrentCell.ColumnIndex;
             if (e.Control.GetType().BaseType.Name == "TextBox")
             {
                 // The same editing TextBox can be shown again for another cell, so all three
@@ -360,6 +362,8 @@ namespace BaseDataModule
             // Only a change in the type column (index 2) resets length and precision. Text and
             // attachment get length 100 with precision locked, number gets length 11 with
             // precision editable, and date and hypertext lock both cells empty.
+            int editRowIndex = e.RowIndex;
+            int editCellIndex = e.ColumnIndex;
             if (editCellIndex == 2)
             {
                 string typeflag = dv_task.Rows[editRowIndex].Cells[editCellIndex].Value.ToString();
@@ -396,6 +400,8 @@ namespace BaseDataModule
             // Length limits depend on the type. A number column allows at most 100 and falls back
             // to 11, any other type allows at most 8000 and falls back to 100. Precision allows at
             // most 9.
+            editRowIndex = e.RowIndex;
+            editCellIndex = e.ColumnIndex;
             if (editCellIndex == 3)
             {
                 // Type codes are the string ids from addXlDatas: "0" text, "1" number, "2" date,
