@@ -173,7 +173,7 @@ namespace BaseDataModule
 
         private void btn_sc_Click(object sender, EventArgs e)
         {
-            if (dv_task.CurrentRow != null && dv_task.CurrentRow.Index >= 0)
+            if (dv_task.CurrentRow != null && dv_task.CurrentRow.Index >= 0 && dv_task.CurrentRow.Selected)
             {
                 if (DialogResult.Yes == MessageBox.Show("确定要删除选定的项吗？", "系统提示", MessageBoxButtons.YesNo))
                 {
@@ -338,7 +338,7 @@ namespace BaseDataModule
 
         private void btn_bc_Click(object sender, EventArgs e)
         {
-            if (dv_task.CurrentRow != null && dv_task.CurrentRow.Index >= 0)
+            if (dv_task.CurrentRow != null && dv_task.CurrentRow.Index >= 0 && dv_task.CurrentRow.Selected)
             {
                 string oriElevation = dv_task.CurrentRow.Cells["elevation"].Value.ToString();
                 // The duplicate check runs only when the altitude changes, because an unchanged
