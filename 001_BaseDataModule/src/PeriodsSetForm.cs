@@ -111,9 +111,11 @@ namespace BaseDataModule
             // exactly one row was affected.
             if (i == 1)
             {
-                if (isNewFlag == true)
+                if (isNewFlag == true && !createPeriodsTables(tb_qsxh.Text))
                 {
-                    createPeriodsTables(tb_qsxh.Text);
+                    MessageBox.Show("保存失败！", "系统提示", MessageBoxButtons.OK);
+                    loadData();
+                    return;
                 }
                 MessageBox.Show("保存成功！", "系统提示", MessageBoxButtons.OK);
                 loadData();
@@ -184,7 +186,9 @@ namespace BaseDataModule
                 copyFeaturemedia(pn);
             }
             catch (Exception e)
-            {}
+            {
+                return false;
+            }
             finally
             {
                 // The flag makes hiding the progress window happen once even when copying fails
@@ -277,7 +281,15 @@ namespace BaseDataModule
                 
             }
             catch (Exception ex)
-            {}
+            {
+                MessageBox.Show("删除失败！" + ex.Message, "系统提示", MessageBoxButtons.OK);
+                try
+                {
+                    loadData();
+                }
+                catch (Exception)
+                {}
+            }
             finally
             {
                 // Hides the progress window if an exception skipped the normal Hide call.
