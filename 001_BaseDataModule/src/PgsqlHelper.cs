@@ -293,6 +293,7 @@ namespace BaseDataModule
             catch (Exception NpgsqlException)
             {
                 scTran.Rollback();
+                iResult = 0;
                 CommonUtils.writeLogToFile("数据库操作错误:系统没有按要求更新数据库记录！错误信息为："
                     + NpgsqlException.Message);
                 CommonUtils.writeLogToFile("sql语句为：" +sql);
@@ -405,7 +406,7 @@ namespace BaseDataModule
                     PgsqlHelper.CloseDataBase(conn);
                 }
             }
-            return true;
+            return conn != null;
         }
         #endregion
     }
