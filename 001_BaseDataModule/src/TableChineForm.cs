@@ -32,7 +32,9 @@ namespace BaseDataModule
                 loadData();
                 addXlDatas();
             }
-            catch (Exception ){
+            catch (Exception ex){
+                MessageBox.Show(ex.Message);
+                this.btn_bc.Enabled = false;
             }
         }
 
