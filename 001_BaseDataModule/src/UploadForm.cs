@@ -168,13 +168,14 @@ namespace BaseDataModule
                         keyAndFieldsDic.Add("mapviewlevel", "adcd,projectid,topicname,elevation");
                     }
                     // The result is shown to the user whether it succeeded or failed; exceptions
-                    // are swallowed by the catch below, so no message appears then.
+                    // are caught below and shown to the user with their message.
                     flag = RalviZo.BaseDataUploadUtil.uploadConfigData(configData, keyAndFieldsDic);
                     showUploadTips(flag);
                 }
             }
             catch (Exception ex)
             {
+                MessageBox.Show("上传失败！" + ex.Message, "系统提示", MessageBoxButtons.OK);
             }
         }
 
@@ -410,6 +411,7 @@ namespace BaseDataModule
             }
             catch (Exception ex)
             {
+                MessageBox.Show("初始安装包生成或上传失败！" + ex.Message, "系统提示", MessageBoxButtons.OK);
             }
         }
 
@@ -451,6 +453,7 @@ namespace BaseDataModule
             }
             catch (Exception ex)
             {
+                MessageBox.Show("上传失败！" + ex.Message, "系统提示", MessageBoxButtons.OK);
             }
         }
 
