@@ -191,6 +191,14 @@ namespace MisaFen
         /// <returns></returns>
         private static DbConnection GetDBConnection(string connectString)
         {
+            return GetDBConnection(connectString, databaseType);
+        }
+
+        /// <summary>
+        /// 按指定数据库类型连接指定数据库
+        /// </summary>
+        private static DbConnection GetDBConnection(string connectString, int dbType)
+        {
             DbConnection scConnect = null;
 
             try
@@ -200,14 +208,14 @@ namespace MisaFen
                     return null;
                 }
 
-                if (databaseType == 0)
+                if (dbType == 0)
                 {
                     MySqlConnection connect = new MySqlConnection();
                     connect.ConnectionString = connectString;
                     connect.Open();
                     scConnect = connect;
                 }
-                else if (databaseType == 1)
+                else if (dbType == 1)
                 {
                     SqlConnection connect = new SqlConnection();
                     connect.ConnectionString = connectString;
@@ -774,7 +782,7 @@ namespace MisaFen
         {
             DataTable dataTable = null;
 
-            DbConnection scConnect = GetDBConnection(connectString);
+            DbConnection scConnect = GetDBConnection(connectString, _databaseType);
 
             if (scConnect == null)
             {
@@ -1003,16 +1011,19 @@ namespace MisaFen
         {
             string currLine;
             string csSql = "";
-            MySqlConnection myConnection;
-            MySqlCommand myCommand;
+            DbConnection myConnection;
+            DbCommand myCommand;
             System.IO.StreamReader objReader;
 
             try
             {
                 using (objReader = new System.IO.StreamReader(varFileName, System.Text.Encoding.GetEncoding("utf-8")))
                 {
-                    myConnection = new MySqlConnection(strConnectionString);
-                    myConnection.Open();
+                    myConnection = GetDBConnection();
+                    if (myConnection == null)
+                    {
+                        return false;
+                    }
 
                     try
                     {
@@ -1020,7 +1031,7 @@ namespace MisaFen
                         {
                             // A statement ends with a line ending in ";". The buffer is cleared
                             // only when the next line is read, so a statement split over several
-                            // lines is joined without separators.
+                            // lines is joined with line breaks.
                             if (csSql.EndsWith(";"))
                             {
                                 csSql = "";
@@ -1039,7 +1050,7 @@ namespace MisaFen
                                 continue;
                             }
 
-                            csSql = csSql + currLine;
+                            csSql = csSql.Length == 0 ? currLine : csSql + "\n" + currLine;
 
                             if (csSql.EndsWith(";"))
                             {
@@ -1048,7 +1059,8 @@ namespace MisaFen
                                     continue;
                                 }
 
-                                myCommand = new MySqlCommand(csSql, myConnection);
+                                myCommand = myConnection.CreateCommand();
+                                myCommand.CommandText = csSql;
 
                                 // The first failing statement stops the run. Statements already
                                 // executed stay applied, and the method returns false after
