@@ -547,7 +547,7 @@ namespace PririRio.sync
                         reponseData = reponseData + "," + StaticUtil.lhmachine.gpsId;
                     }
 
-                    if (StaticUtil.lhgpsInfo != null && !StaticUtil.lhgpsInfo.gpsId.Equals(StaticUtil.lhmachine.gpsId))
+                    if (StaticUtil.lhgpsInfo != null && (StaticUtil.lhmachine == null || !StaticUtil.lhgpsInfo.gpsId.Equals(StaticUtil.lhmachine.gpsId)))
                     {
                         reponseData = reponseData + "," + StaticUtil.lhgpsInfo.gpsId;
                     }
@@ -624,7 +624,7 @@ namespace PririRio.sync
                 return;
             }
 
-            if (string.IsNullOrWhiteSpace(StaticUtil.lhproject.serverForGpsupload))
+            if (StaticUtil.lhproject == null || string.IsNullOrWhiteSpace(StaticUtil.lhproject.serverForGpsupload))
             {
                 return;
             }
