@@ -13,6 +13,7 @@ namespace MisaFen
         // 下载相关属性
         private string DownloadAddress;
         private string FilePath;
+        private bool downloadFailed = false;
 
         // 上传相关属性
         private HttpWebRequest HttpRes;
@@ -83,6 +84,7 @@ namespace MisaFen
             int i = 0; //进度
             Stream responseStream = null;
             Stream stream = null;
+            this.downloadFailed = false;
 
             try
             {
@@ -94,7 +96,10 @@ namespace MisaFen
                 long contentLength = httpResponse.ContentLength;
 
                 // 返回进度条最大值
-                this.progressBar1.Maximum = (int)contentLength;
+                if (contentLength > 0)
+                {
+                    this.progressBar1.Maximum = (int)contentLength;
+                }
 
                 //从获得的相应中拿到数据流get{
                 responseStream = httpResponse.GetResponseStream();
@@ -117,14 +122,20 @@ namespace MisaFen
                     stream.Write(bytes, 0, size);
 
                     // 下载进度条进行
-                    this.progressBar1.Value = (int)curSzie;
+                    if (contentLength > 0)
+                    {
+                        this.progressBar1.Value = (int)curSzie;
+                    }
                     // 读取字节数
                     size = responseStream.Read(bytes, 0, bytes.Length);
 
                     // Percent is computed in float before truncating to int: 512 of 2048 bytes
                     // gives 0.25 * 100 = 25. Integer division would give 0 until the last byte.
-                    i = (int)(((float)curSzie / (float)contentLength) * 100);
-                    this.lb_progress.Text = i.ToString() + "%";
+                    if (contentLength > 0)
+                    {
+                        i = (int)(((float)curSzie / (float)contentLength) * 100);
+                        this.lb_progress.Text = i.ToString() + "%";
+                    }
                     
                     // 让进度条显示
                     System.Windows.Forms.Application.DoEvents();
@@ -133,6 +144,8 @@ namespace MisaFen
             }
             catch (Exception e)
             {
+                this.downloadFailed = true;
+                this.lb_tipcontent.Text = "下载失败";
             }
             finally
             {
@@ -145,11 +158,14 @@ namespace MisaFen
                     responseStream.Close();
                 }
 
-                // This runs in finally, so the success text and the auto-close also happen after
-                // an exception swallowed by the empty catch above.
-                this.lb_tipcontent.Text = "下载成功";
+                // This runs in finally; the success text and the auto-close happen only when the
+                // catch above did not record a failure.
+                if (!this.downloadFailed)
+                {
+                    this.lb_tipcontent.Text = "下载成功";
+                }
                 this.bt_sure.Visible = true;
-                if (autoCloseFlg)
+                if (autoCloseFlg && !this.downloadFailed)
                 {
                     this.DialogResult = DialogResult.OK;
                     this.Close();
@@ -160,7 +176,7 @@ namespace MisaFen
 
         private void bt_sure_Click(object sender, EventArgs e)
         {
-            this.DialogResult = DialogResult.OK;
+            this.DialogResult = this.downloadFailed ? DialogResult.Abort : DialogResult.OK;
             this.Close();
         }
 
