@@ -92,7 +92,12 @@ namespace MisaFen
                     if (service.Status != ServiceControllerStatus.Running)
                     {
                         service.Start();
-                        service.WaitForStatus(ServiceControllerStatus.Running);
+                        service.Refresh();
+                        while (service.Status != ServiceControllerStatus.Running && service.Status != ServiceControllerStatus.Stopped)
+                        {
+                            System.Threading.Thread.Sleep(500);
+                            service.Refresh();
+                        }
                     }
                 }
                 else
