@@ -1531,7 +1531,7 @@ namespace MisaFen
                 string paramb = "projectid=" + StaticUtil.softID;
                 paramb = paramb + "&imei=" + HttpUtility.UrlEncode(StaticUtil.regcode, Encoding.UTF8);
                 paramb = paramb + "&userid=" + userId;
-                paramb = paramb + "&password=" + password;
+                paramb = paramb + "&password=" + HttpUtility.UrlEncode(password, Encoding.UTF8);
                 paramb = paramb + "&adcd=" + StaticUtil.dataADCD;
 
                 string resultb = StaticUtil.requestServlet(urlb, paramb, false);
@@ -1549,7 +1549,7 @@ namespace MisaFen
             string param = "projectid=" + StaticUtil.softID;
             param = param + "&imei=" + HttpUtility.UrlEncode(StaticUtil.regcode, Encoding.UTF8);
             param = param + "&userid=" + userId;
-            param = param + "&password=" + password;
+            param = param + "&password=" + HttpUtility.UrlEncode(password, Encoding.UTF8);
 
             string result = StaticUtil.requestServlet(url, param, false);
 
@@ -1566,7 +1566,7 @@ namespace MisaFen
             param = "projectid=" + StaticUtil.softID;
             param = param + "&imei=" + HttpUtility.UrlEncode(StaticUtil.regcode, Encoding.UTF8);
             param = param + "&userid=" + userId;
-            param = param + "&password=" + password;
+            param = param + "&password=" + HttpUtility.UrlEncode(password, Encoding.UTF8);
 
             result = StaticUtil.requestServlet(url, param, false);
 
