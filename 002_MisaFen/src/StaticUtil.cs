@@ -597,7 +597,10 @@ namespace MisaFen
             {
                 using (FileStream file = new FileStream(path, FileMode.Open, FileAccess.Read))
                 {
-                    Image img = Image.FromStream(file);
+                    // The image keeps reading its stream, so it gets a copy that stays open.
+                    MemoryStream memory = new MemoryStream();
+                    file.CopyTo(memory);
+                    Image img = Image.FromStream(memory);
                     file.Close();
                     return img;
                 } 
@@ -2157,7 +2160,7 @@ namespace MisaFen
                 string url = "http://" + lhproject.serverForPower + "/SolvoriaCenter/servlet/GetSingleLoginAccountList";
                 string parameter = "gpsid=" + lhgpsInfo.gpsId;
                 string result = requestServlet(url, parameter, false);
-                if (result != null && result.Length > 0)
+                if (result != null && result.Length > 0 && !result.Equals("servletFalse"))
                 {
                     lhloginuserlist = JsonConvert.DeserializeObject<List<LHLoginUser>>(result);
                 }
