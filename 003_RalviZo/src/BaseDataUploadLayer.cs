@@ -209,8 +209,11 @@ namespace RalviZo{
                 isExcute = !String.IsNullOrWhiteSpace(StaticUtil.lhproject.serverForGisupload);
                 if (isExcute)
                 {
-                    UPLOAD_DATA_ADDRESS = "http://" + StaticUtil.lhproject.serverForGisupload + UPLOAD_DATA_ADDRESS;
-                    UPLOAD_FILE_DATA_ADDRESS = "http://" + StaticUtil.lhproject.serverForGisupload + UPLOAD_FILE_DATA_ADDRESS;
+                    if (UPLOAD_DATA_ADDRESS.StartsWith("/", StringComparison.Ordinal))
+                    {
+                        UPLOAD_DATA_ADDRESS = "http://" + StaticUtil.lhproject.serverForGisupload + UPLOAD_DATA_ADDRESS;
+                        UPLOAD_FILE_DATA_ADDRESS = "http://" + StaticUtil.lhproject.serverForGisupload + UPLOAD_FILE_DATA_ADDRESS;
+                    }
                     PROJECTID = StaticUtil.lhproject.projectId;
                 }
                 else
