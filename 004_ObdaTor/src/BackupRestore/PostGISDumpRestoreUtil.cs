@@ -193,8 +193,7 @@ namespace ObdaTor.BackupRestore
         private static bool ReCreateDatabase(string dbname, string user)
         {//先判断数据库是否已存在,如果是，删除此数据库，然后进行新建
 
-            // The result reflects only the last SQL step run, so a failed DROP or CREATE can be
-            // masked by a successful GRANT.
+            // A failed DROP or CREATE stops early; otherwise the result reflects the GRANT step.
             bool flag = false;
             try
             {
@@ -235,12 +234,20 @@ namespace ObdaTor.BackupRestore
                         // nor while other sessions are connected to it.
                         sql = string.Format("DROP DATABASE {0}", QuoteIdentifier(dbname));
                         flag = ExecuteNonQuery(conn, sql);
+                        if (!flag)
+                        {
+                            return false;
+                        }
                     }
 
                     // Names are quoted so mixed case and special characters survive; the database
                     // is owned by the restoring user.
                     sql = string.Format("CREATE DATABASE {0} OWNER {1} ENCODING \"UTF-8\"", QuoteIdentifier(dbname), QuoteIdentifier(user));
                     flag = ExecuteNonQuery(conn, sql);
+                    if (!flag)
+                    {
+                        return false;
+                    }
 
                     sql = string.Format("GRANT ALL PRIVILEGES ON DATABASE {0} to {1}", QuoteIdentifier(dbname), QuoteIdentifier(user));
                     flag = ExecuteNonQuery(conn, sql);
