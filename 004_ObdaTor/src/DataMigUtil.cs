@@ -265,6 +265,10 @@ namespace ObdaTor
                 }
                 JToken token=JToken.Parse(json);
                 string code = token["code"].ToString();
+                if (!"1".Equals(code))
+                {
+                    return false;
+                }
             }
             catch (Exception e)
             {
