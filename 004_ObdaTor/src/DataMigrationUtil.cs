@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text;
 using System.Data;
 using System.IO;
+using Npgsql;
 
 namespace ObdaTor
 {
@@ -77,9 +78,9 @@ namespace ObdaTor
 
             pgctlPath = pgctlPath + "\\pg_ctl";
             string pgsqPath = serviceExePath + "\\pgsql\\data";
-            // Builds the pg_ctl arguments, for example " -D <root>\pgsql\data start". The data
-            // path is not quoted, so a path containing spaces splits into several arguments.
-            string args = String.Format(" -D {0} {1}", pgsqPath, type);
+            // Builds the pg_ctl arguments, for example " -D "<root>\pgsql\data" start". The data
+            // path is quoted, so a path containing spaces stays one argument.
+            string args = String.Format(" -D \"{0}\" {1}", pgsqPath, type);
 
             string result;
             //启动或停止postgis服务
@@ -175,12 +176,46 @@ namespace ObdaTor
                     // Data is copied only when the create statement actually produced the table.
                     // An empty column list creates nothing and skips the table.
                     migrateSingleTableData(tableName, dt);
+                    resetSerialSequences(tableName, dt);
 
                 }
             }
             catch (System.Exception ex)
             {
+                CommonUtils.writeLogToFile("迁移表" + tableName + "异常" + ex);
+            }
+        }
 
+        /// <summary>
+        /// Rows keep their ids, so each serial column's sequence is moved past the largest one.
+        /// </summary>
+        private static void resetSerialSequences(string tableName, DataTable dt)
+        {
+            string quotedTable = "\"" + tableName.Replace("\"", "\"\"") + "\"";
+            NpgsqlConnection conn = PgsqlHelper.OpenDataBase();
+            if (conn == null)
+            {
+                return;
+            }
+            try
+            {
+                foreach (DataRow dr in dt.Rows)
+                {
+                    string columnName = dr["column_name"].ToString();
+                    string columnDefault = dr["column_default"].ToString();
+                    if (!string.IsNullOrWhiteSpace(columnDefault) && ("gid".Equals(columnName) || columnDefault.StartsWith("nextval")))
+                    {
+                        string quotedColumn = "\"" + columnName.Replace("\"", "\"\"") + "\"";
+                        NpgsqlCommand cmd = new NpgsqlCommand("select setval(pg_get_serial_sequence(@table, @column), coalesce(max(" + quotedColumn + "), 0) + 1, false) from " + quotedTable, conn);
+                        cmd.Parameters.AddWithValue("table", quotedTable);
+                        cmd.Parameters.AddWithValue("column", columnName);
+                        cmd.ExecuteScalar();
+                    }
+                }
+            }
+            finally
+            {
+                PgsqlHelper.CloseDataBase(conn);
             }
         }
 
@@ -342,8 +377,11 @@ namespace ObdaTor
             }
             else if ("varchar".Equals(columnType) || "char".Equals(columnType) || "bpchar".Equals(columnType))
             {
-                // varchar(20) keeps its length. An unlimited varchar yields "varchar()".
-                columnType = columnType + "(" + row["character_maximum_length"].ToString() + ")";
+                // varchar(20) keeps its length. An unlimited varchar stays plain "varchar".
+                if (!string.IsNullOrWhiteSpace(row["character_maximum_length"].ToString()))
+                {
+                    columnType = columnType + "(" + row["character_maximum_length"].ToString() + ")";
+                }
             }
             else if ("decimal".Equals(columnType) || "numeric".Equals(columnType))
             {
@@ -558,11 +596,13 @@ namespace ObdaTor
                     {
                         type = "POINT";
                         j = coor.IndexOf(",");
-                        // Only the first point is kept, using the form without inner parentheses,
-                        // for example "(1 2,3 4)" becomes "(1 2)". j - 1 also drops the character
-                        // before the comma. A single point has no comma, so j is -1 and Substring
-                        // throws.
-                        coor = coor.Substring(0, j - 1) + ")";
+                        if (j < 0)
+                        {
+                            j = coor.Length - 1;
+                        }
+                        // Only the first point is kept, with or without inner parentheses: both
+                        // "((1 2),(3 4))" and "(1 2,3 4)" become "(1 2)".
+                        coor = "(" + coor.Substring(1, j - 1).Trim('(', ')') + ")";
                     }
 
                     singleGeom = type + coor;
