@@ -372,7 +372,7 @@ namespace ObdaTor
             string sql = "";
             // "######" is the marker for no style field. The literal is then selected as the style
             // value, so every row shares the same value.
-            if (styleFiledName.Equals("######"))
+            if (styleFiledName.Equals("######") || string.IsNullOrWhiteSpace(styleFiledName))
             {
                 if (string.IsNullOrWhiteSpace(labelFieldName))
                 {
