@@ -177,6 +177,7 @@ namespace ObdaTor
         private static List<string> listStrLayer = new List<string>();
         private static List<string> listStrLayerForce = new List<string>();
         private static List<string> listStrLayerForceNot = new List<string>();
+        private static readonly object renderLock = new object();
         /// <summary>
         /// Base folder two directory levels above the startup folder. The pgsql scripts and the
         /// backup file are resolved from it, so the folder layout must keep that depth.
@@ -406,10 +407,9 @@ namespace ObdaTor
                 {
                     if (!PostgreHelper.ExistColumn("baselayerupload", "adcd"))
                     {
-                        // Adding a NOT NULL column with no default to a table that already has
-                        // rows can fail. The outer catch would then log the error and stop startup
-                        // at this point.
-                        sql = "ALTER TABLE [baselayerupload] ADD COLUMN [adcd] varchar(255) NOT NULL";
+                        // The default lets the NOT NULL column be added to a table that already
+                        // has rows, matching the default used when the table is created.
+                        sql = "ALTER TABLE [baselayerupload] ADD COLUMN [adcd] varchar(255) DEFAULT 0 NOT NULL";
                         PostgreHelper.ExecuteNonQuery(sql);
                     }
                     if (!PostgreHelper.ExistColumn("baselayerupload", "uploadFlag"))
@@ -1728,11 +1728,14 @@ namespace ObdaTor
         {
             foreach (string layer in listLayer)
             {
-                // One thread is started per layer and none is waited for. Several layers may draw
-                // at once, and this call returns before they finish.
+                // One thread is started per layer and none is waited for. The threads draw one at
+                // a time, and this call returns before they finish.
                 Thread thread = new Thread(() =>
                 {
-                    RenderFeatures_ZoomByLevel(layer);
+                    lock (renderLock)
+                    {
+                        RenderFeatures_ZoomByLevel(layer);
+                    }
                 });
                 thread.Start();
             }
