@@ -1219,7 +1219,11 @@ private static void drawSingleLayer(Object obj)
                 {
                     return;
                 }
-                tableQueueDic[tableName].Enqueue(jsonList);
+                Queue<List<String[]>> queue = tableQueueDic[tableName];
+                lock (queue)
+                {
+                    queue.Enqueue(jsonList);
+                }
                 if (i == 0)
                 {
                     object obj = new object[] { LeftBottomCoordLat, tableName, layer, topicID, commonStyleDTOList, uniqueString };
@@ -1264,15 +1268,29 @@ private static void drawSingleLayer(Object obj)
                 {
                     if (tableQueueIsEndDic.Count == 0)
                         break;
-                    if (tableQueueIsEndDic[tableName] && tableQueueDic[tableName].Count == 0)
-                        break;
+                    Queue<List<String[]>> queue = tableQueueDic[tableName];
+                    if (tableQueueIsEndDic[tableName])
+                    {
+                        lock (queue)
+                        {
+                            if (queue.Count == 0)
+                                break;
+                        }
+                    }
                     if (currentLeftBottomCoordLat != LeftBottomCoordLat) //如果停止绘制了，就不在绘制该要素的图形
                     {
                         break;
                     }
-                    if (tableQueueDic[tableName].Count > 0)
+                    List<String[]> jsonList = null;
+                    lock (queue)
                     {
-                        List<String[]> jsonList = tableQueueDic[tableName].Dequeue();
+                        if (queue.Count > 0)
+                        {
+                            jsonList = queue.Dequeue();
+                        }
+                    }
+                    if (jsonList != null)
+                    {
                         parseAndDrawFeature(LeftBottomCoordLat, tableName, jsonList, layer, mapviewLevelTopicID, commonStyleList, "mapviewlevelfeature");
                     }
                 }
