@@ -285,6 +285,7 @@ namespace ObdaTor
                     catch (NpgsqlException e)
                     {
                         transaction.Rollback();
+                        executeNum = 0;
                         CommonUtils.writeLogToFile("数据库操作错误:系统没有按要求更新数据库记录！错误信息为：" + e.Message);
                         CommonUtils.writeLogToFile("sql语句为：" + executeSql);
                     }
@@ -397,7 +398,7 @@ namespace ObdaTor
                     PgsqlHelper.CloseDataBase(scConnect);
                 }
             }
-            return true;
+            return scConnect != null;
         }
         #endregion
 
@@ -470,7 +471,7 @@ namespace ObdaTor
                     PgsqlHelper.CloseDataBase(scConnect);
                 }
             }
-            return true;
+            return scConnect != null;
         }
         #endregion
     }
