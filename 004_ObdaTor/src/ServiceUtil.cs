@@ -198,7 +198,7 @@ namespace ObdaTor
 
             string mysqlDataPath = parentPath + "\\"+PublicConstants.pgsqlName+"\\data";
             // Creates a UTF-8 cluster with the C locale and a superuser named userName.
-            string mysqldargs = " -E UTF-8 --locale=C -U " + PublicConstants.userName + " -D "+mysqlDataPath;
+            string mysqldargs = " -E UTF-8 --locale=C -U " + PublicConstants.userName + " -D \"" + mysqlDataPath + "\"";
             string value;
             bool isSuccess = CommonUtils.executeCommand(mysqldPath, out value, true, mysqldargs);
             if (!isSuccess && value != null)
@@ -227,7 +227,7 @@ namespace ObdaTor
 
             string mysqlDataPath = parentPath + "\\" + PublicConstants.pgsqlName + "\\data";
             // -o passes "-p <port>" to the server, so the service listens on PublicConstants.port.
-            string mysqldargs = " register -D " + mysqlDataPath + " -N " + PublicConstants.pgsqlName + " -o \"-p " + PublicConstants.port + "\" ";
+            string mysqldargs = " register -D \"" + mysqlDataPath + "\" -N " + PublicConstants.pgsqlName + " -o \"-p " + PublicConstants.port + "\" ";
             string value;
             bool isSuccess = CommonUtils.executeCommand(mysqldPath, out value, true, mysqldargs);
             if (!isSuccess && value != null)
@@ -306,7 +306,7 @@ namespace ObdaTor
                     // netstat -ano TCP lines have five columns, with the PID last at index 4. UDP
                     // lines have no state column, so their four parts fail the length check.
                     string[] arr_line = re.Split(line);
-                    if (arr_line.Length >= 5)
+                    if (arr_line.Length >= 5 && arr_line[1].EndsWith(":" + port))
                     {
                         // One process can own several sockets, so duplicate PIDs are skipped.
                         if (int.TryParse(arr_line[4], out listenpid))
