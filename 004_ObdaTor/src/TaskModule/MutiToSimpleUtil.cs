@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Text;
 using System.Data;
+using System.IO;
 using ObdaTor;
 
 namespace TaskModule
@@ -12,7 +13,7 @@ namespace TaskModule
 
         /// <summary>
         /// Returns the path of a log file named after the table. The generated insert statements
-        /// are built here but not written to that file.
+        /// are built here and written to that file.
         /// </summary>
         public static string mutiToSimple(string tableName)
         {
@@ -26,10 +27,11 @@ namespace TaskModule
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
                     DataRow row = dt.Rows[i];
-                    // Each statement overwrites the previous one, so only the last row's SQL
-                    // survives the loop, and it is discarded.
-                    sqlStr = getSingleRecordInsertSql(dt, row, tableName);
+                    // Each row's statement is appended to the collected SQL.
+                    sql.Append(getSingleRecordInsertSql(dt, row, tableName)).Append(";").Append(Environment.NewLine);
                 }
+                Directory.CreateDirectory(sqlPath);
+                File.WriteAllText(filePath, sql.ToString());
             }
             return filePath;
         }
@@ -121,9 +123,12 @@ namespace TaskModule
                     {
                         type = "POINT";
                         j = coor.IndexOf(",");
-                        // Keeps the first point and drops one character before the comma. A
-                        // single-point value has no comma and throws.
-                        coor = coor.Substring(0, j - 1) + ")";
+                        if (j < 0)
+                        {
+                            j = coor.Length - 1;
+                        }
+                        // Keeps the first point, with or without inner parentheses.
+                        coor = "(" + coor.Substring(1, j - 1).Trim('(', ')') + ")";
                     }
 
                     singleGeom = type + coor;
