@@ -909,6 +909,11 @@ namespace LHModule1
             // This is a Windows Forms timer, so ticks run on the UI thread and can add features to
             // the layers directly. One point appears every 500 ms, so 6 points take about 3
             // seconds.
+            if (t1 != null)
+            {
+                t1.Stop();
+                t1.Dispose();
+            }
             t1 = new Timer();
             t1.Tick += new EventHandler(t_Tick);
             t1.Enabled = true;
