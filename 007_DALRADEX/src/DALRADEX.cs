@@ -138,7 +138,7 @@ namespace DALRADEX
             }
             if (singleLoginObj.loginType.Equals("0"))
             {
-                if (!singleLoginObj.loginUrl.StartsWith(singleLoginObj.finalUrl))
+                if (!singleLoginObj.loginUrl.StartsWith(singleLoginObj.finalUrl) && string.IsNullOrWhiteSpace(singleLoginObj.key))
                 {
                     this.DocumentCompleted += new WebBrowserDocumentCompletedEventHandler(this.webBrowser1_DocumentCompleted);
                 }
