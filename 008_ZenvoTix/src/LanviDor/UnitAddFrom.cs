@@ -374,10 +374,10 @@ namespace LanviDor
                     if (optGroup.unitCode.StartsWith(optGroup.adcd))
                     {
                         // unitCode is stored with the region code in front. When it starts with
-                        // adcd, the first 15 characters are cut off so only the local part is
+                        // adcd, that adcd prefix is cut off so only the local part is
                         // edited. For example, adcd "110000000000000" and unitCode
                         // "110000000000000A01" show as "A01".
-                        uCode = optGroup.unitCode.Substring(15);
+                        uCode = optGroup.unitCode.Substring(optGroup.adcd.Length);
                     }
                 }
                 this.iptUnitCode.Text = uCode;
@@ -400,8 +400,9 @@ namespace LanviDor
                 }
 
                 // A 15-character parentAdcd is what getLhgroupInstance writes when the checkbox is
-                // on or the parent is a region. Seeing one here restores the checkbox to checked.
-                if (!string.IsNullOrWhiteSpace(optGroup.parentAdcd)&&optGroup.parentAdcd.Length==15)
+                // on or the parent is a region. Only one equal to the record's own adcd restores
+                // the checkbox to checked.
+                if (!string.IsNullOrWhiteSpace(optGroup.parentAdcd)&&optGroup.parentAdcd.Length==15&&optGroup.parentAdcd==optGroup.adcd)
                 {
                     cbAddAdcd.Checked = true;
                 }
@@ -822,16 +823,16 @@ namespace LanviDor
         {
             LHGroup groupInstance = new LHGroup();
 
-            if (optType == 0)
+            if (optType == 0 && lhalias == null)
             {
                 // An empty groupId makes the server assign a new key on save.
                 groupInstance.groupId = "";
             }
             else
             {
-                // In edit mode the instance is optGroup itself, so every call writes the current
-                // form values into optGroup. This happens even when called only to refresh the
-                // pmid.
+                // In edit mode, or once a new group has been saved, the instance is optGroup
+                // itself, so every call writes the current form values into optGroup. This
+                // happens even when called only to refresh the pmid.
                 groupInstance = optGroup;
             }
             groupInstance.type = cbType.SelectedIndex.ToString();
