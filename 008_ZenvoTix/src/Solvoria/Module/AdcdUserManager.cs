@@ -349,9 +349,17 @@ namespace Solvoria.Module {
 
             if (adcdIpt.Enabled) {
                 groupBoxInfo.Visible = false;
-                // The added node has no text and no Tag, so selecting it leaves the panel
-                // unchanged.
-                treeView1.SelectedNode.Nodes.Add(new TreeNode());
+                // The added node carries the alias name and an LHAdcd tag, so it can be selected,
+                // edited, deleted and used as a parent.
+                LHAdcd newAdcd = new LHAdcd();
+                newAdcd.adcd = currentAlias.id.adcd;
+                newAdcd.name = currentAlias.alias;
+                newAdcd.level = currentAlias.level;
+                newAdcd.sort = currentAlias.sort;
+                newAdcd.delFlg = "0";
+                TreeNode newNode = new TreeNode(currentAlias.alias);
+                newNode.Tag = newAdcd;
+                treeView1.SelectedNode.Nodes.Add(newNode);
                 treeView1.SelectedNode.Expand();
             } else {
                 // In edit mode the node text and its cached LHAdcd are updated in place so the
