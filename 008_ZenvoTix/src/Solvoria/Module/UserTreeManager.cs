@@ -281,6 +281,11 @@ namespace Solvoria.Module
             newTreeNode.id.parentId = parentId;
             newTreeNode.id.projectId = StaticUtil.softID;
             newTreeNode.id.setAdcd = StaticUtil.ADCD;
+            if (listBoxUserTree.SelectedValue == null)
+            {
+                MessageBox.Show("请选择一项。");
+                return;
+            }
             newTreeNode.id.dictValue = listBoxUserTree.SelectedValue.ToString();
             newTreeNode.delFlg = "0";
             newTreeNode.modifytm = StaticUtil.getCurrentDate2();
