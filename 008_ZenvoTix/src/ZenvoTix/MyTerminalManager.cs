@@ -600,7 +600,7 @@ namespace ZenvoTix
                 if (MessageBox.Show("是否将当前电脑绑定登录的网络帐号？", "系统提示", MessageBoxButtons.YesNo) == DialogResult.Yes)
                 {
 
-                    string sql = "select * from lhgpspower where gpsid='" + sqlValue(StaticUtil.lhmachine.gpsId) + "'";
+                    string sql = "select * from lhgpspower where gpsid='" + sqlValue(StaticUtil.lhmachine.gpsId) + "' and projectId='" + sqlValue(StaticUtil.softID) + "'";
                     sql = "select * from ("+sql+") lhgpspower inner join lhgpsinfo on  lhgpsinfo.gpsid=lhgpspower.gpsid order by lhgpspower.gpsType";
                     DataTable dt = LHSql.GetDataTable(sql);
                     if (dt != null && dt.Rows.Count > 0)
