@@ -330,8 +330,8 @@ namespace ZenvoTix
 
                     lhUserTree.delFlg = "1";
                     lhUserTree.modifytm = StaticUtil.getCurrentDate2();
-                    lhUserTree.modifyUserId = StaticUtil.lhgpsInfo.gpsId;
-                    lhUserTree.modifyUserName = StaticUtil.lhgpsInfo.owner;
+                    lhUserTree.modifyUserId = StaticUtil.lhgpsInfo != null ? StaticUtil.lhgpsInfo.gpsId : "-1";
+                    lhUserTree.modifyUserName = StaticUtil.lhgpsInfo != null ? StaticUtil.lhgpsInfo.owner : "服务器";
 
                     String responseInfo = SoldeTec.saveOrUpdateInstanceToServer(lhUserTree, "lhusertree");
                     if (responseInfo == null || responseInfo.Length == 0)
@@ -687,8 +687,8 @@ namespace ZenvoTix
 
             row.delFlg = "0";
             row.modifytm = StaticUtil.getCurrentDate2();
-            row.modifyUserId = StaticUtil.lhgpsInfo.gpsId;
-            row.modifyUserName = StaticUtil.lhgpsInfo.owner;
+            row.modifyUserId = StaticUtil.lhgpsInfo != null ? StaticUtil.lhgpsInfo.gpsId : "-1";
+            row.modifyUserName = StaticUtil.lhgpsInfo != null ? StaticUtil.lhgpsInfo.owner : "服务器";
             row.sort = lhgroup.sort;
 
             String responseInfo = SoldeTec.saveOrUpdateInstanceToServer(row, "lhusertree");
