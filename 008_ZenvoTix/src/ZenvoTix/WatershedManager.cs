@@ -363,7 +363,7 @@ namespace ZenvoTix
                 // is soft-deleted one by one.
                 LHGroup parentNode = this.treeView1.SelectedNode.Parent.Tag as LHGroup;
                 //删除关联。。。把关联的lhusertree删除
-                string sql = "select * from lhusertree where adcd='-1' and groupId='" + toSqlText(node.groupId) + "' and parentId='" + toSqlText(parentNode.groupId) + "'";
+                string sql = "select * from lhusertree where adcd='-1' and groupId='" + toSqlText(node.groupId) + "' and parentId='" + toSqlText(parentNode.groupId) + "' and projectId='" + toSqlText(StaticUtil.softID) + "'";
                 DataTable dt = LHSql.GetDataTable(sql);
 
                 foreach (DataRow row in dt.Rows)
@@ -376,8 +376,16 @@ namespace ZenvoTix
 
                     lhusertree.delFlg = "1";
                     lhusertree.modifytm = StaticUtil.getCurrentDate2();
-                    lhusertree.modifyUserId = StaticUtil.lhgpsInfo.gpsId;
-                    lhusertree.modifyUserName = StaticUtil.lhgpsInfo.owner;
+                    if (StaticUtil.lhgpsInfo != null)
+                    {
+                        lhusertree.modifyUserId = StaticUtil.lhgpsInfo.gpsId;
+                        lhusertree.modifyUserName = StaticUtil.lhgpsInfo.owner;
+                    }
+                    else
+                    {
+                        lhusertree.modifyUserId = "-1";
+                        lhusertree.modifyUserName = "服务器";
+                    }
 
                     //先提交数据库，提交成功后，存储到本地数据窟                                      
                     string returStr = SoldeTec.saveOrUpdateInstanceToServer(lhusertree, "lhusertree");
@@ -771,8 +779,16 @@ namespace ZenvoTix
             newTree.id.setAdcd = parent.adcd;
             newTree.delFlg = "0";
             newTree.modifytm = StaticUtil.getCurrentDate2();
-            newTree.modifyUserId = StaticUtil.lhgpsInfo.gpsId;
-            newTree.modifyUserName = StaticUtil.lhgpsInfo.owner;
+            if (StaticUtil.lhgpsInfo != null)
+            {
+                newTree.modifyUserId = StaticUtil.lhgpsInfo.gpsId;
+                newTree.modifyUserName = StaticUtil.lhgpsInfo.owner;
+            }
+            else
+            {
+                newTree.modifyUserId = "-1";
+                newTree.modifyUserName = "服务器";
+            }
             newTree.sort = lhgroup.sort;
 
             //先提交数据库，提交成功后，存储到本地数据窟                                      
