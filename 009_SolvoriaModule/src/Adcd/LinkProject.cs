@@ -106,6 +106,8 @@ namespace Solvoria.Module.Adcd
                 // With no alias row the node shows as unlinked, and the alias defaults to the
                 // region's own name.
                 this.linkCB.Checked = false;
+                lhalias = null;
+                this.iptSort.Text = "";
             }
         }
         /// <summary>
@@ -171,6 +173,8 @@ namespace Solvoria.Module.Adcd
             else
             {
                 this.linkCB.Checked = false;
+                lhalias = null;
+                this.iptSort.Text = "";
             }
         }
 
