@@ -45,8 +45,8 @@ namespace Solvoria.Module
         private int dataFlg;//0查看 1编辑 2编辑下级
         private LHAdcd optlhadcd;
         /// <summary>
-        /// Set only in mode 2. When it is non-empty, checkData requires the new code to start with
-        /// it.
+        /// Filled only in mode 2 and cleared in mode 1. When it is non-empty, checkData requires
+        /// the new code to start with it.
         /// </summary>
         private String realAdcd;
         /// <param name="_row">选中的行政区划</param>
@@ -84,7 +84,9 @@ namespace Solvoria.Module
                 this.levelCB.SelectedIndex = Convert.ToInt32(optlhadcd.level);
                 this.weatherIpt.Text = optlhadcd.weatherId;
                 this.linkAdcdIpt.Text = optlhadcd.baseAdcd;
+                this.iptsort.Text = optlhadcd.sort;
                 this.projectType = optlhadcd.projectType;
+                realAdcd = null;
 
                 // The code is the key that saveBtn_Click writes by, so it stays locked in edit
                 // mode.
