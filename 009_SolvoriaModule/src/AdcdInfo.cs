@@ -29,13 +29,16 @@ namespace Solvoria.Module
         private Button editBtn;
         private AdcdAdd adcdAdd1;
         private LHAdcd currentAdcd;
+        private EventHandler forwardedSaveSuccess;
         public void setData(LHAdcd row)
         {
             currentAdcd = row;
             adcdAdd1.setData(row, 0);
             // Copies the handlers currently on saveSuccessEvent, so subscribe before calling
-            // setData. Each call adds them again.
-            adcdAdd1.saveSuccessEvent += saveSuccessEvent;
+            // setData. Each call replaces the handlers forwarded by the previous call.
+            adcdAdd1.saveSuccessEvent -= forwardedSaveSuccess;
+            forwardedSaveSuccess = saveSuccessEvent;
+            adcdAdd1.saveSuccessEvent += forwardedSaveSuccess;
         }
 
         private void editBtn_Click(object sender, EventArgs e)
