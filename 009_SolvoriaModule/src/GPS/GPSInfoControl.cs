@@ -32,12 +32,14 @@ namespace Solvoria.Module.GPS
             flowLayoutPanel1.Controls.Clear();
             lhgpsinfo = _lhgpsinfo;
             gpsType = _gpsType;
-            // A null record starts a new one. kzInfo and oldImei are assigned only when an
-            // existing record is passed, and they are not reset otherwise.
+            // A null record starts a new one. kzInfo and oldImei are taken from an existing
+            // record, and cleared for a new one.
             if (lhgpsinfo == null)
             {
                 lhgpsinfo = new LHGpsInfo();
                 lhgpsinfo.gpsType = gpsType.ToString();
+                kzInfo = null;
+                oldImei = null;
             }
             else
             {
