@@ -252,7 +252,10 @@ namespace Solvoria.Module
             this.getshenData();
             this.setValueByPower();
             this.initFlg = false;
-            this.getTreeByAdcd();
+            if (this.currentgpspower == null)
+            {
+                this.getTreeByAdcd();
+            }
         }
 
         private void cbshen_SelectedIndexChanged(object sender, EventArgs e)
@@ -1520,7 +1523,10 @@ namespace Solvoria.Module
 
         private void treeView1_AfterExpand(object sender, TreeViewEventArgs e)
         {
-            this.setGroupTreeSelectedByNode(e.Node, this.currentgpspower.groupList);
+            if (this.currentgpspower != null)
+            {
+                this.setGroupTreeSelectedByNode(e.Node, this.currentgpspower.groupList);
+            }
         }
     }
 }
