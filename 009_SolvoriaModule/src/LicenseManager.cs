@@ -110,9 +110,9 @@ namespace Solvoria.Module
                 foreach (LHProject lhproject in allProjectList)
                 {
                     // projectType is compared as a string here, while the SQL branch compares it
-                    // as a number. Only types 0 and 3 are kept, in the projectType, sort order of
-                    // the query.
-                    if (lhproject.projectType.Equals("0") || lhproject.projectType.Equals("3"))
+                    // as a number. Only types 0 and 3 with delFlg 0 are kept, in the projectType,
+                    // sort order of the query.
+                    if ((lhproject.projectType.Equals("0") || lhproject.projectType.Equals("3")) && "0".Equals(lhproject.delFlg))
                     {
                         projectList.Add(lhproject);
                     }
