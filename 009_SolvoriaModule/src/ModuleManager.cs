@@ -334,9 +334,10 @@ namespace Solvoria.Module
             }
             // The new module takes the selected module's id as parent and inherits its projectId.
             // Its own moduleId starts empty.
-            module.parentId = (treeView1.SelectedNode.Tag as LHModule).moduleId;
-            module.projectId = (treeView1.SelectedNode.Tag as LHModule).projectId;
-            string moduleName = (treeView1.SelectedNode.Tag as LHModule).moduleName;
+            LHModule parentModule = treeView1.SelectedNode.Tag as LHModule;
+            module.parentId = parentModule == null ? "0" : parentModule.moduleId;
+            module.projectId = parentModule == null ? null : parentModule.projectId;
+            string moduleName = parentModule == null ? treeView1.SelectedNode.Text : parentModule.moduleName;
             ModuleAdd add = new ModuleAdd();
             add.Text = "添加【" + moduleName + "】的下级模块";
             add.setModuleData(module,this.loginExList);
@@ -397,13 +398,21 @@ namespace Solvoria.Module
             // Only an explicit No cancels. Closing the box some other way does not return No.
             if (MessageBox.Show("确定要删除模块【" + text + "】吗？删除后，所有下级模块都将删除。", "系统提示", MessageBoxButtons.YesNo)
                  == DialogResult.No) return;
+            deleteFailed = false;
             deleteModule(md);
             this.getData();
+            if (deleteFailed)
+            {
+                MessageBox.Show("提交服务器失败，请重试或联系系统管理员！");
+                return;
+            }
             // With a project, the menu elsewhere is built at login, so the user is told to log in
             // again.
             string msg = StaticUtil.lhproject == null ? "删除成功！" : "删除成功，请重新登录系统刷新模块显示！";
             MessageBox.Show(msg);
         }
+
+        private bool deleteFailed = false;
 
         private void deleteModule(LHModule module)
         {
@@ -431,7 +440,7 @@ namespace Solvoria.Module
             if (LHSql.databaseType != 1)
             {
                 string result = SoldeTec.saveOrUpdateInstanceToServer(module, "lhmodule");
-                if (result == null || result.Length == 0 || result.Trim() == "-1" || result == "servletFalse") return;
+                if (result == null || result.Length == 0 || result.Trim() == "-1" || result == "servletFalse") { deleteFailed = true; return; }
             }
             
             // Children are read without the delFlg filter, so rows already flagged are visited and
@@ -502,6 +511,8 @@ namespace Solvoria.Module
         //菜单右击菜单
         private void treeView1_NodeMouseClick(object sender, TreeNodeMouseClickEventArgs e)
         {
+            treeView1.SelectedNode = e.Node;
+            if (e.Node == null || e.Node.Tag == null) return;
             if (StaticUtil.lhproject != null)
             {
                 if (treeView1.SelectedNode == null || treeView1.SelectedNode.Tag == null || treeView1.SelectedNode.Level == 0)
