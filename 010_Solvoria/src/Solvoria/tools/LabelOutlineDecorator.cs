@@ -72,7 +72,7 @@ namespace Solvoria.tools
                     this.label.Text,
                     this.label.Font.FontFamily,
                     (int)this.label.Font.Style,
-                    this.label.Font.Size,
+                    e.Graphics.DpiY * this.label.Font.SizeInPoints / 72,
                     layout,
                     sf);
 
