@@ -356,7 +356,7 @@ namespace Solvoria.tools
                 string __cmd = "select * from lhplugin where pluginID='" + toSqlText(plugKey) + "'";
                 DataTable __dt = LHSql.GetDataTable(__cmd);
                 if (__dt == null) { break; }
-                else if (__dt.Rows.Count == 0) { return; }//--没有这个文件
+                else if (__dt.Rows.Count == 0) { continue; }//--没有这个文件
                 else
                 {
                     DataRow __dr = __dt.Rows[0];
@@ -659,8 +659,8 @@ namespace Solvoria.tools
 
             string __cmdStr1 = "select appList from lhgpspower where projectId='" + toSqlText(StaticUtil.softID) + "' and gpsid='"+toSqlText(StaticUtil.lhgpsInfo.gpsId)+"'";
             object __obj = LHSql.GetSingleValue(__cmdStr1);
-            string __status = __obj.ToString();
-            if (__status.IndexOf(lhdevelopTeam.lhgroup.groupId + "@0") > -1)
+            string __status = __obj == null ? "" : __obj.ToString();
+            if (__status.IndexOf("|" + lhdevelopTeam.lhgroup.groupId + "@0|") > -1)
             {
                 __showStatus = true;
                 name += "(审核中)";
