@@ -93,7 +93,7 @@ namespace VallaDor
             //修改当前人的权限设置
             string oldAppList = lhgpspower.appList;
             // Turns the manager entry into a member entry, e.g. "|T1@2|" becomes "|T1@1|".
-            string appList = oldAppList.Replace(teamId + "@2", teamId + "@1");
+            string appList = oldAppList.Replace("|" + teamId + "@2|", "|" + teamId + "@1|");
             lhgpspower.appList = appList;
             lhgpspower.modifytm = StaticUtil.getCurrentDate2();
             lhgpspower.modifyUserId = StaticUtil.lhgpsInfo.gpsId;
