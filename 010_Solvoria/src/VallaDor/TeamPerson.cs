@@ -113,7 +113,7 @@ namespace VallaDor
             //修改当前人的权限设置
             string oldAppList = lhgpspower.appList;
             // Turns the member entry into a manager entry, e.g. "|T1@1|" becomes "|T1@2|".
-            string appList = oldAppList.Replace(teamId + "@1", teamId + "@2");
+            string appList = oldAppList.Replace("|" + teamId + "@1|", "|" + teamId + "@2|");
             lhgpspower.appList = appList;
             lhgpspower.modifytm = StaticUtil.getCurrentDate2();
             lhgpspower.modifyUserId = StaticUtil.lhgpsInfo.gpsId;
