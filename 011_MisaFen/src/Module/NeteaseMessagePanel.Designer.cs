@@ -46,6 +46,7 @@ namespace MisaFen.Module
             this.labTitle.Text = "张三  12:23:11";
             this.labTitle.Click += new System.EventHandler(this.NeteaseMessagePanel_Click);
             this.labTitle.MouseHover += new System.EventHandler(this.NeteaseMessagePanel_MouseHover);
+            this.labTitle.MouseLeave += new System.EventHandler(this.NeteaseMessagePanel_MouseLeave);
             // 
             // labContent
             // 
@@ -58,6 +59,7 @@ namespace MisaFen.Module
             this.labContent.Text = "收到新消息......";
             this.labContent.Click += new System.EventHandler(this.NeteaseMessagePanel_Click);
             this.labContent.MouseHover += new System.EventHandler(this.NeteaseMessagePanel_MouseHover);
+            this.labContent.MouseLeave += new System.EventHandler(this.NeteaseMessagePanel_MouseLeave);
             // 
             // label3
             // 
@@ -71,6 +73,7 @@ namespace MisaFen.Module
             this.label3.Text = "收到新消息";
             this.label3.Click += new System.EventHandler(this.NeteaseMessagePanel_Click);
             this.label3.MouseHover += new System.EventHandler(this.NeteaseMessagePanel_MouseHover);
+            this.label3.MouseLeave += new System.EventHandler(this.NeteaseMessagePanel_MouseLeave);
             // 
             // NeteaseMessagePanel
             // 
