@@ -426,7 +426,7 @@ namespace MisaFen
                 FileInfo fi = new FileInfo(oriPath);
                 fi.MoveTo(desPath);
             }
-            if (File.Exists(oriPath) && File.Exists(desPath))
+            if (File.Exists(oriPath) && File.Exists(desPath) && !string.Equals(oriPath, desPath, StringComparison.OrdinalIgnoreCase))
             {
                 FileInfo fi = new FileInfo(oriPath);
                 fi.Delete();
