@@ -1474,7 +1474,7 @@ namespace WFEOWebBroswer
             if (gpstype == 100 || gpstype == 0)
             {
                 string adcd = getAdcdByType(minlevel);
-                string sql = "select ginfo.* as g,re.latitude as latitude,re.longitude as longitude,re.tm as tm,re.outBorderFlg as outBorderFlg,gpower.roleList as roleList  from gpsreal re,lhgpsinfo ginfo,lhgpspower gpower where re.gpsid=ginfo.gpsid and ginfo.gpsid=gpower.gpsid and ginfo.gpstype=0 and re.sysID='" + StaticUtil.softID + "' and gpower.projectid='" + StaticUtil.softID + "' and ginfo.adcd like '" + adcd + "%'";
+                string sql = "select ginfo.*,re.latitude as latitude,re.longitude as longitude,re.tm as tm,re.outBorderFlg as outBorderFlg,gpower.roleList as roleList  from gpsreal re,lhgpsinfo ginfo,lhgpspower gpower where re.gpsid=ginfo.gpsid and ginfo.gpsid=gpower.gpsid and ginfo.gpstype=0 and re.sysID='" + StaticUtil.softID + "' and gpower.projectid='" + StaticUtil.softID + "' and ginfo.adcd like '" + adcd + "%'";
                 DataTable dtGps = LHSql.GetDataTable(sql);
                 if (dtGps != null && dtGps.Rows.Count > 0)
                 {
@@ -1502,12 +1502,12 @@ namespace WFEOWebBroswer
             else if (gpstype == 100)
             {
                 string adcd = getAdcdByType(minlevel);
-                sql = "select t1.* as g,t2.roleList as roleList from lhgpsinfo t1,lhgpspower t2 where t1.gpsid=t2.gpsid and t2.projectid='" + StaticUtil.softID + "' and t1.gpstype<>0 and t1.adcd like '" + adcd + "%'";
+                sql = "select t1.*,t2.roleList as roleList from lhgpsinfo t1,lhgpspower t2 where t1.gpsid=t2.gpsid and t2.projectid='" + StaticUtil.softID + "' and t1.gpstype<>0 and t1.adcd like '" + adcd + "%'";
             }
             else
             {
                 string adcd = getAdcdByType(minlevel);
-                sql = "select t1.* as g, t2.roleList as roleList from lhgpsinfo t1,lhgpspower t2 where t1.gpsid=t2.gpsid and t2.projectid='" + StaticUtil.softID + "' and t1.gpstype=" + gpstype + " and t1.adcd like '" + adcd + "%'";
+                sql = "select t1.*, t2.roleList as roleList from lhgpsinfo t1,lhgpspower t2 where t1.gpsid=t2.gpsid and t2.projectid='" + StaticUtil.softID + "' and t1.gpstype=" + gpstype + " and t1.adcd like '" + adcd + "%'";
             }
             DataTable dtGps = LHSql.GetDataTable(sql);
             if (dtGps != null && dtGps.Rows.Count > 0)
