@@ -117,7 +117,7 @@ namespace VallaDor
             String oldPower = lhgpsPower.appList;
             // Moves every "teamId@0" entry to level 1; e.g. "|T1@0|T2@2|" with teamId "T1" becomes
             // "|T1@1|T2@2|".
-            String datapower = oldPower.Replace(teamId + "@0", teamId + "@1");
+            String datapower = oldPower.Replace("|" + teamId + "@0|", "|" + teamId + "@1|");
 
             lhgpsPower.appList = datapower;
             lhgpsPower.modifytm = StaticUtil.getCurrentDate2();
