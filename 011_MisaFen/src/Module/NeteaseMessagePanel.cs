@@ -30,6 +30,7 @@ namespace MisaFen.Module
                 // The picture gets the same click and hover handlers as the labels.
                 panelpic.Click += new EventHandler(NeteaseMessagePanel_Click);
                 panelpic.MouseHover += new EventHandler(NeteaseMessagePanel_MouseHover);
+                panelpic.MouseLeave += new EventHandler(NeteaseMessagePanel_MouseLeave);
                 panelpic.Visible = true;
                 panelpic.BringToFront();
                 this.Controls.Add(panelpic);
