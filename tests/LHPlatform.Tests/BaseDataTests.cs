@@ -398,7 +398,9 @@ namespace LHPlatform.Tests
                 Find<ComboBox>(form, "cb_gc").SelectedValue = "50000";
                 layers.SetItemChecked(0, true);
                 Find<Button>(form, "btn_tj").PerformClick();
-                Assert.Equal(new[] { "添加成功", "相同高程值的数据已经存在，不能重复添加" }, watcher.Messages);
+                // 添加后列表重载、没有选中行，删除不动任何一行
+                Find<Button>(form, "btn_sc").PerformClick();
+                Assert.Equal(new[] { "添加成功", "相同高程值的数据已经存在，不能重复添加", "请先选择要删除的项！" }, watcher.Messages);
             }
             Assert.Equal("######|50000|bdpoint&bdwell|近景", TestEnv.Pg(null, "select string_agg(topicname||'|'||elevation||'|'||layerlist||'|'||remark, ',') from mapviewlevel where flag=0"));
             Assert.Equal(1, Find<DataGridView>(form, "dv_task").Rows.Count);

@@ -129,11 +129,14 @@ namespace LHPlatform.Tests
         public void SqlFileRunsStatementsEndingInSemicolonAndSkipsComments()
         {
             string file = Path.GetTempFileName();
-            File.WriteAllText(file, "-- test\ncreate table if not exists t_sqlfile (a varchar(10));\ninsert t_sqlfile\n values ('x');\n");
+            File.WriteAllText(file, "-- test\ncreate table if not exists t_sqlfile (a varchar(10));\ninsert t_sqlfile\n values ('x');\ninsert t_sqlfile\nvalues ('y');\n");
             try
             {
-                Assert.True(LHSql.ExecuteSqlFile(file));
-                Assert.Equal("x", LHSql.GetSingleValue("select a from t_sqlfile"));
+                using (DialogWatcher watcher = new DialogWatcher())
+                {
+                    Assert.True(LHSql.ExecuteSqlFile(file), string.Join(",", watcher.Messages));
+                }
+                Assert.Equal("x,y", LHSql.GetSingleValue("select group_concat(a order by a) from t_sqlfile"));
             }
             finally
             {

@@ -208,22 +208,25 @@ namespace LHPlatform.Tests
         [Fact]
         public void PromotingAMemberAndApprovingARequestAreSavedOnTheCenterAndLocallyAndThePanelCountsFollow()
         {
+            // 另一团队19711的条目以本团队id结尾，不随之改变
+            LHSql.ExecuteNoneResult("update lhgpspower set appList=concat('|19711@1|',appList) where gpsId='9713'", TestEnv.CenterDb);
+            LHSql.ExecuteNoneResult("update lhgpspower set appList=concat('|19711@0|',appList) where gpsId='9714'", TestEnv.CenterDb);
             Main main = OpenMain();
             using (DialogWatcher watcher = new DialogWatcher(Pick("9713", "btnSetManager")))
             {
                 LinkClick(Team(main, 0), "llTotal");
                 Assert.Equal(new[] { "团队成员", "确定要将用户【乙成员】设为管理员吗？", "设置管理员成功！" }, watcher.Messages);
             }
-            Assert.Equal("|9711@2|", AppList("9713", TestEnv.CenterDb));
-            Assert.Equal("|9711@2|", AppList("9713", TestEnv.ConnStr));
+            Assert.Equal("|19711@1||9711@2|", AppList("9713", TestEnv.CenterDb));
+            Assert.Equal("|19711@1||9711@2|", AppList("9713", TestEnv.ConnStr));
             Assert.Equal(new[] { "2", "0", "1" }, Counts(main));
 
             using (new DialogWatcher(Pick("9714", "btnSetManager")))
             {
                 LinkClick(Team(main, 0), "llCheck");
             }
-            Assert.Equal("|9711@1||9721@1|", AppList("9714", TestEnv.CenterDb));
-            Assert.Equal("|9711@1||9721@1|", AppList("9714", TestEnv.ConnStr));
+            Assert.Equal("|19711@0||9711@1||9721@1|", AppList("9714", TestEnv.CenterDb));
+            Assert.Equal("|19711@0||9711@1||9721@1|", AppList("9714", TestEnv.ConnStr));
             Assert.Equal(new[] { "2", "1", "0" }, Counts(main));
         }
 

@@ -306,6 +306,16 @@ namespace LHPlatform.Tests
         }
 
         [Fact]
+        public void ThePagesTerminalMapListsTheProjectsTerminalsOfTheDivision()
+        {
+            using (new DialogWatcher())
+            {
+                JArray points = JArray.Parse(new DefaultWBObjectForScripting().findAllTerminalPoint("100", "2"));
+                Assert.Contains(StaticUtil.lhgpsInfo.gpsId, points.Select(p => (string)p["lhGpsInfo"]["gpsId"]));
+            }
+        }
+
+        [Fact]
         public void PageTreesStartAtTheProjectsDivisionAndListItsGroups()
         {
             Control web = Open(Module("221"));
