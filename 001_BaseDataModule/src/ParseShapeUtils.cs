@@ -43,7 +43,7 @@ namespace BaseDataModule
         {
             // The dBase header is 32 bytes: version byte, 3 date bytes, record count, header
             // length, record length, then 20 reserved bytes.
-            BinaryReader dbfReader = new BinaryReader(new FileStream(dbfPath, FileMode.Open, FileAccess.Read));
+            using BinaryReader dbfReader = new BinaryReader(new FileStream(dbfPath, FileMode.Open, FileAccess.Read));
             dbfReader.ReadByte();
             for (int i=0; i<3;i++)
             {
