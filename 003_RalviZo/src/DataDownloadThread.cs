@@ -232,8 +232,8 @@ namespace RalviZo
                     List<SingleRecordDTO> list = downloadData(json, dto);
                     if (list != null && list.Count > 0)
                     {
-                        dataNum = list.Count;
                         saveDataToDatabase(list, dto);
+                        dataNum = list.Count;
                     }
                 }
             }
