@@ -577,11 +577,14 @@ namespace ObdaTor
                     if ("MULTIPOLYGON".Equals(type))
                     {
                         type = "POLYGON";
-                        // MULTIPOLYGON(((a)),((b))) becomes POLYGON((a),(b)). Each part's rings
-                        // are merged into one polygon, and a part after the first turns into an
-                        // inner ring.
+                        // Only the first polygon is kept, with its holes, as for lines and points:
+                        // MULTIPOLYGON(((a),(h)),((b))) becomes POLYGON((a),(h)).
                         coor = coor.Substring(1, coor.Length - 2);
-                        coor = coor.Replace(")),((", "),(");
+                        j = coor.IndexOf(")),((");
+                        if (j >= 0)
+                        {
+                            coor = coor.Substring(0, j + 2);
+                        }
 
                     }
                     else if ("MULTILINESTRING".Equals(type))
