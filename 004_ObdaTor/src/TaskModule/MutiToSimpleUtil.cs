@@ -108,7 +108,11 @@ namespace TaskModule
                     {
                         type = "POLYGON";
                         coor = coor.Substring(1, coor.Length - 2);
-                        coor = coor.Replace(")),((", "),(");
+                        j = coor.IndexOf(")),((");
+                        if (j >= 0)
+                        {
+                            coor = coor.Substring(0, j + 2);
+                        }
 
                     }
                     else if ("MULTILINESTRING".Equals(type))
