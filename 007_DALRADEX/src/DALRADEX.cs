@@ -186,6 +186,7 @@ namespace DALRADEX
         }
         private void loginByKey() {
             this.Navigate(this.singleLoginObj.loginUrl);
+            loadCount = 0;
             this.timer = new System.Windows.Forms.Timer();
             this.timer.Interval = 1000;
             this.timer.Tick += new EventHandler(getkeyimer_Tick);
@@ -279,7 +280,7 @@ namespace DALRADEX
                 return true;
             }
             //相对坐标转换为绝对坐标
-            Point absolutePoint = this.PointToScreen(this.Location);
+            Point absolutePoint = this.PointToScreen(new Point(0, 0));
             ponit.X += absolutePoint.X;
             ponit.Y += absolutePoint.Y + 5;
             _bitmap.Dispose();
@@ -1867,7 +1868,12 @@ namespace DALRADEX
         }
         public void runEXE(string fullName, string args)
         {
-            StaticUtil.runEXE(fullName, args);
+            // 页面脚本只能运行程序目录内的程序
+            string path = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, fullName));
+            if (path.StartsWith(AppDomain.CurrentDomain.BaseDirectory))
+            {
+                StaticUtil.runEXE(path, args);
+            }
         }
         private bool jsIsBlank(Object str) {
             if (str == null) {
