@@ -321,7 +321,8 @@ namespace ZenvoTix
                 rng.GetBytes(randomBytes);
             }
             string yzm = (BitConverter.ToUInt32(randomBytes, 0) % 10000).ToString("D4");
-            MessageBox.Show("验证码已经发送到手机，请用手机打开程序查看验证码并输入。测试：" + yzm);
+            StaticUtil.sendNetEaseTextMessage(gpsInfo.gpsId, "关联验证码：" + yzm, "sys");
+            MessageBox.Show("验证码已经发送到手机，请用手机打开程序查看验证码并输入。");
 
             Form yzmForm = new Form();
             yzmForm.ShowIcon = false;
