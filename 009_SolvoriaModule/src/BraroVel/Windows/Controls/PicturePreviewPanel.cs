@@ -130,10 +130,10 @@ namespace BraroVel.Windows.Controls
                 {
                     this.BackgroundImageLayout = ImageLayout.Center;
                 }
-                if (this.ImageChanged != null)
-                {
-                    this.ImageChanged(this, e);
-                }
+            }
+            if (this.ImageChanged != null)
+            {
+                this.ImageChanged(this, e);
             }
         }
 
@@ -159,8 +159,8 @@ namespace BraroVel.Windows.Controls
         {
             base.OnPaint(e);
             Graphics g = e.Graphics;
-            // NoPictureTipText must not be null here. Text that is only whitespace draws nothing.
-            if (this.BackgroundImage == null && noPictureTipText.Trim() != "")
+            // Text that is null or only whitespace draws nothing.
+            if (this.BackgroundImage == null && !string.IsNullOrWhiteSpace(noPictureTipText))
             {
                 StringFormat format = new StringFormat();
                 format.Alignment = StringAlignment.Center;
