@@ -563,6 +563,7 @@ namespace WFEOWebBroswer {
 
         private void loginByKey() {
             WebViewLoadUrl(singleLoginObj.loginUrl);
+            loadCount = 0;
 
 
             timer = new Timer();
@@ -651,7 +652,7 @@ namespace WFEOWebBroswer {
                 SendKeys.SendWait("{Enter}");
                 Clipboard.SetDataObject("");
             } else {
-                Point screenpoint = this.PointToScreen(this.Location);
+                Point screenpoint = this.PointToScreen(new Point(0, 0));
 
                 resultPoint.X += screenpoint.X;
                 resultPoint.Y += (screenpoint.Y + 5);
