@@ -258,6 +258,10 @@ namespace LHPlatform.Tests
             // 每部分为[纬度,经度]
             Assert.Equal(new[] { 2, 3 }, data.Geoms[0].Select(p => p.Count));
             Assert.Equal(new[] { 30.2, 120.2 }, data.Geoms[0][1][0]);
+            // 读完即关闭dbf文件，可独占打开
+            using (new FileStream(Path.ChangeExtension(path, ".dbf"), FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+            {
+            }
         }
 
         [Fact]

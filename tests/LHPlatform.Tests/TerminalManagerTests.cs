@@ -23,7 +23,9 @@ namespace LHPlatform.Tests
 
         public void Dispose()
         {
+            StaticUtil.lhproject.msgKey = "";
             session.Dispose();
+            UnitManagerTests.Exec("delete from lhmessage where receiveId='9101'");
             UnitManagerTests.Exec("delete from lhgpspower where gpsId='900001'");
             UnitManagerTests.Exec("delete from lhgpsinfo where gpsId='900001'");
             UnitManagerTests.Exec("update lhgpspower set terminalList='' where gpsId='900001'", TestEnv.CenterDb);
@@ -89,6 +91,10 @@ namespace LHPlatform.Tests
         {
             UnitManagerTests.Person("9101", "单测手机", "|330100000000000|", "acc9101");
             UnitManagerTests.Person("9102", "单测旧手机");
+            // 本机已登录云消息，验证码以云消息发给手机
+            StaticUtil.lhproject.msgKey = "testkey";
+            StaticUtil.lhgpsPowner.msgAccid = "hzz@9001";
+            StaticUtil.lhgpsPowner.msgToken = "token9001";
             Control module = session.Open("107");
             string code = null;
             using (DialogWatcher watcher = session.Watch((f, t) =>
@@ -106,7 +112,7 @@ namespace LHPlatform.Tests
                 }
                 if (t.StartsWith("验证码已经发送到手机"))
                 {
-                    code = t.Substring(t.Length - 4);
+                    code = UnitManagerTests.Value("select messageContent from lhmessage where receiveId='9101'").Replace("关联验证码：", "");
                     return false;
                 }
                 return t == "输入验证码" && UnitManagerTests.Later(f, () =>
@@ -117,8 +123,8 @@ namespace LHPlatform.Tests
             }))
             {
                 UnitManagerTests.Click(module, "btnLinkPhone");
-                Assert.Equal(new[] { "请选择需要关联的手机", "此手机没有注册云消息服务，不能接收验证码，请联系系统管理员。",
-                    "验证码已经发送到手机，请用手机打开程序查看验证码并输入。测试：" + code, "输入验证码", "保存成功！" }, watcher.Messages);
+                Assert.Equal(new[] { "请选择需要关联的手机", "此手机没有注册云消息服务，不能接收验证码，请联系系统管理员。", "消息发送成功！",
+                    "验证码已经发送到手机，请用手机打开程序查看验证码并输入。", "输入验证码", "保存成功！" }, watcher.Messages);
             }
             Assert.Equal(new[] { "9001", "9101" }, Listed(module));
             Assert.Equal("|9001||9101|", Terminals("9101", TestEnv.CenterDb));

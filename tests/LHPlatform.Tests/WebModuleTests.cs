@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -250,6 +251,36 @@ namespace LHPlatform.Tests
                 Assert.Equal("", Page(web, "lhgis_newWindow('not json')"));
                 Assert.StartsWith("保存人员失败，保存的对象不是LHGpsInfo的Json对象。错误信息：", watcher.Messages[0]);
                 Assert.Equal("参数格式不对", watcher.Messages[1]);
+            }
+        }
+
+        [Fact]
+        public void PagesRunProgramsOnlyFromTheProgramFolder()
+        {
+            string marker = Path.Combine(Path.GetTempPath(), "runmark.txt");
+            string[] scripts = { Path.Combine(Application.StartupPath, "runmark.sh"), Path.Combine(Path.GetTempPath(), "runmark.sh") };
+            File.Delete(marker);
+            foreach (string script in scripts)
+            {
+                File.WriteAllText(script, "#!/bin/sh\necho \"$1\" >> " + marker + "\n");
+                Process.Start("chmod", "+x " + script).WaitForExit();
+            }
+            try
+            {
+                Control web = Open(Module("221"));
+                Page(web, "runEXE('runmark.sh', 'page')");
+                Page(web, "runEXE('" + scripts[1] + "', 'page-outside')");
+                Control ie = Open(Module("223"));
+                Call(ie, "runEXE", "runmark.sh", "ie");
+                Call(ie, "runEXE", scripts[1], "ie-outside");
+                Pump(() => File.Exists(marker) && File.ReadAllLines(marker).Length >= 2);
+                Thread.Sleep(1000);
+                Assert.Equal(new[] { "ie", "page" }, File.ReadAllLines(marker).OrderBy(l => l));
+            }
+            finally
+            {
+                File.Delete(marker);
+                Array.ForEach(scripts, File.Delete);
             }
         }
 
