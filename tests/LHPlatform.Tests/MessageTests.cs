@@ -43,6 +43,8 @@ namespace LHPlatform.Tests
             }
             foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f is NeteaseMessagePanel).ToList())
             {
+                // 提前关闭的提示框的计时器不随窗体停止，之后主窗体为空时会出错
+                ((Timer)typeof(NeteaseMessagePanel).GetField("autotimer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form)).Dispose();
                 form.Close();
             }
             mainForm.Close();
