@@ -3379,6 +3379,20 @@ namespace MisaFen
             }
         }
         /// <summary>
+        /// 执行程序目录内的可执行文件（页面脚本调用），目录外的不执行
+        /// </summary>
+        /// <param name="fullName">程序目录内的相对路径或完整路径</param>
+        /// <param name="args"></param>
+        public static void runEXEInAppFolder(string fullName, string args)
+        {
+            string appFolder = AppDomain.CurrentDomain.BaseDirectory;
+            string path = Path.GetFullPath(Path.Combine(appFolder, fullName));
+            if (path.StartsWith(appFolder))
+            {
+                runEXE(path, args);
+            }
+        }
+        /// <summary>
         /// 执行批处理命令
         /// </summary>
         /// <param name="batPath"></param>

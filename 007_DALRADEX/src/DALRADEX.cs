@@ -1868,12 +1868,7 @@ namespace DALRADEX
         }
         public void runEXE(string fullName, string args)
         {
-            // 页面脚本只能运行程序目录内的程序
-            string path = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, fullName));
-            if (path.StartsWith(AppDomain.CurrentDomain.BaseDirectory))
-            {
-                StaticUtil.runEXE(path, args);
-            }
+            StaticUtil.runEXEInAppFolder(fullName, args);
         }
         private bool jsIsBlank(Object str) {
             if (str == null) {

@@ -99,12 +99,7 @@ namespace WFEOWebBroswer
         /// <param name="args"></param>
         public void runEXE(string fullName, string args)
         {
-            // 页面脚本只能运行程序目录内的程序
-            string path = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, fullName));
-            if (path.StartsWith(AppDomain.CurrentDomain.BaseDirectory))
-            {
-                StaticUtil.runEXE(path, args);
-            }
+            StaticUtil.runEXEInAppFolder(fullName, args);
         }
 
         /// <summary>
